@@ -1,0 +1,252 @@
+using ElriLia.Net.Interface;
+using ElriLia.Net.Models;
+using PellaRex.Net.Enums;
+using TaldaRo;
+using Microsoft.Win32.SafeHandles;
+using Newtonsoft.Json;
+using PellaRex.Net;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using PellaRex.Net.Interface;
+using System.Timers;
+
+namespace ElriLia.Net.Controller
+{
+    public class FilaEtiquetaController : IFilaEtiquetaController
+    {
+        private static DateTime _dataHoraUltimaExclusao;
+        private readonly IHttpCoreNetController _httpController;
+        public System.Timers.Timer _timerMonitoraFilaEtiqueta = null;
+        private readonly IFuncoesController _funcoesController;
+        private string _localArquivoTxt;
+
+        public FilaEtiquetaController()
+        {
+            _httpController = Setup.RecuperaServico<IHttpCoreNetController>();
+            _funcoesController = Setup.RecuperaServico<IFuncoesController>();
+        }
+
+        private bool ModuloHabilitado()
+        {
+            if (!Util.Me.RecuperaStatusApi(true))
+                return false;
+
+            if (Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos == 0)
+                return false;
+
+            if (!string.Equals(Util.Me.RecuperarParametro<string>("ETIQUETA_IMPRESSAO_REMOTA", Util.Me.RecuperaConfiguracoes(false).EmpresaSelecionada.Emp_Codigo), "SIM", StringComparison.OrdinalIgnoreCase))
+                return false;
+
+            return true;
+        }
+
+        //0 pausa  1 retoma
+        public void StartProcess(bool inicia)
+        {
+            if (_timerMonitoraFilaEtiqueta == null)
+                return;
+            _timerMonitoraFilaEtiqueta.Enabled = inicia;
+        }
+
+        public List<MFilaEtiqueta> GetListaEtiquetas(DateTime dataInicio_, DateTime dataFim_, string empresas_ = null, int tipoImpressao_ = 0)
+        {
+            var result = new List<MFilaEtiqueta>();
+            try
+            {
+                if (!Util.Me.RecuperaStatusApi(true))
+                    return result;                
+
+                DateTime dataInicio = new DateTime(dataInicio_.Year, dataInicio_.Month, dataInicio_.Day, dataInicio_.Hour, dataInicio_.Minute, 0);
+                DateTime dataFim = new DateTime(dataFim_.Year, dataFim_.Month, dataFim_.Day, dataFim_.Hour, dataFim_.Minute, 59);
+                var sb = new StringBuilder();
+                if (!string.IsNullOrEmpty(empresas_))
+                    sb.Append("and a.filial in(" + empresas_ + ") ");
+                if (dataInicio_.Year != 1)
+                    sb.Append("and a.datahoralog between " + _funcoesController.DataMySQL(dataInicio, true) + " and " + _funcoesController.DataMySQL(dataFim, true) + " ");
+                if (tipoImpressao_ != 2)
+                    sb.Append(string.Format("and a.impresso = {0}", tipoImpressao_));
+
+                var url = string.Format("api/etiqueta/Fila/{0}", sb.ToString());
+                result = _httpController.GetAsync<List<MFilaEtiqueta>>(url);
+
+                if(result != null && result.Any())
+                {
+                    foreach (var item in result)
+                    {
+                        var objEtiqueta = Repositorio.ListaEtiquetas.Where(p => p.Id.Equals(item.Impressora)).FirstOrDefault();
+                        if(objEtiqueta != null)
+                        {
+                            item.ObjEtiqueta = objEtiqueta;
+                        }
+                    }
+                }
+
+                Repositorio.DataHoraUltimaAtualizacaoEtiqueta = DateTime.Now;
+            }
+            catch (Exception ex)
+            {
+                result = null;
+                Util.Me.EscreverLog(MethodBase.GetCurrentMethod().Name, ex.Message, TipoLog.Erro);
+            }
+
+            return result;
+        }
+
+        public List<MEtiquetas> GetListaEtiquetas()
+        {
+            List<MEtiquetas> result = null;
+            if (Util.Me.RecuperaStatusApi(true))
+                result = _httpController.GetAsync<List<MEtiquetas>>("api/etiqueta/ListaEtiquetas");
+            return result;
+        }
+
+        public bool ExcluirEtiquetas(string ids_)
+        {
+            var excluiu = false;
+            if (Util.Me.RecuperaStatusApi(true))
+                excluiu = _httpController.DeleteAsync("api/etiqueta/DeleteRegistros/" + ids_);
+            return excluiu;
+        }
+
+        public bool AtualizaEtiquetas(IList<long> listaEtiquetas)
+        {
+            var atualizou = false;
+            if (listaEtiquetas == null || listaEtiquetas.Count == 0)
+                return atualizou;
+            if (Util.Me.RecuperaStatusApi(true))
+                atualizou = _httpController.PostAsync<bool>("api/etiqueta/AtualizaFila", listaEtiquetas);
+            return atualizou;
+        }
+
+        public bool RealizaImpressaoEtiqueta(long id, string textoEtiqueta_, string portaImpressao_)
+        {
+            try
+            {
+                string[] arrayStrings = textoEtiqueta_.Split('¤');
+                StringBuilder textoEtiqueta = new StringBuilder();
+                foreach (var item in arrayStrings)
+                    textoEtiqueta.Append(string.Format("{0}\n", item.Replace("ø", "'")));
+
+                try
+                {
+                    byte[] bytes = new byte[textoEtiqueta.Length];
+                    bytes = Encoding.ASCII.GetBytes(textoEtiqueta.ToString());
+                    string IMPRESSORA = portaImpressao_;
+                    using (SafeFileHandle handle = CreateFile(IMPRESSORA, FileAccess.Write, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero))
+                    using (FileStream fs = new FileStream(handle, FileAccess.ReadWrite))
+                        fs.Write(bytes, 0, bytes.Length);
+                }
+                catch
+                {
+                    //erro estava travando a imrpessão                    
+                }
+            }
+            catch (Exception ex)
+            {
+                Util.Me.EscreverLog(MethodBase.GetCurrentMethod().Name, ex.Message, TipoLog.Erro);
+            }
+            return true;
+        }
+
+        public void ImprimirFilaAutomatica()
+        {
+            try
+            {
+                if (Util.Me.RecuperaConfiguracoes(false).EmpresaSelecionada.Emp_Codigo == -1)
+                    return;
+               
+                if (!Util.Me.RecuperaStatusApi(true))
+                    return;
+
+                StartProcess(false);
+                List<long> listaIdsOk = new List<long>();
+                DateTime dataSemTempo = new DateTime(1, 1, 1);
+                var listaEtiquetas = GetListaEtiquetas(dataSemTempo, dataSemTempo, Convert.ToString(Util.Me.RecuperaConfiguracoes(false).EmpresaSelecionada.Emp_Codigo), 0);
+
+                if (listaEtiquetas == null || listaEtiquetas.Count.Equals(0))
+                    return;
+
+                foreach (var item in listaEtiquetas.Where(p => p.ObjEtiqueta != null))
+                {
+                    bool ok = RealizaImpressaoEtiqueta(item.Id, item.Texto, item.ObjEtiqueta.Porta);
+                    if (ok)
+                        listaIdsOk.Add(item.Id);
+                }
+               
+                AtualizaEtiquetas(listaIdsOk);
+                return;
+            }
+            catch
+            {
+                return;
+            }
+            finally
+            {
+                StartProcess(true);
+            }
+        }
+
+        public List<MFilaEtiqueta> RecuperaFilaImpressaoAutomatica()
+        {
+            List<MFilaEtiqueta> result = null;
+            try
+            {
+                DateTime dataSemTempo = new DateTime(1, 1, 1);
+                result = GetListaEtiquetas(dataSemTempo, dataSemTempo);
+                if (result == null || result.Count.Equals(0))
+                    result = null;
+            }
+            catch
+            {
+            }
+            return result;
+        }
+
+        public bool Print(string texto_, string porta_)
+        {
+            var imprimiu = false;
+            try
+            {
+                byte[] bytes = new byte[texto_.Length];
+                bytes = Encoding.ASCII.GetBytes(texto_);
+                string IMPRESSORA = porta_ + ":";
+                SafeFileHandle handle = CreateFile(IMPRESSORA, FileAccess.Write, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero);
+                if (!handle.IsInvalid)
+                {
+                    imprimiu = true;
+                    using (FileStream fs = new FileStream(handle, FileAccess.ReadWrite))
+                    {
+                        fs.Write(bytes, 0, bytes.Length);
+                        fs.Close();
+                    }
+                }
+            }
+            catch { }
+            return imprimiu;
+        }
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern SafeFileHandle CreateFile(string lpFileName, FileAccess dwDesiredAccess, uint dwShareMode, IntPtr lpSecurityAttributes, FileMode dwCreationDisposition, uint dwFlagsAndAttributes, IntPtr hTemplateFile);
+
+        private void MonitoraFilaEtiquetaElapsed(Object sender, EventArgs e)
+        {
+            ImprimirFilaAutomatica();
+        }
+
+        public void MonitoraFilaEtiquetaAutomatica()
+        {
+            if (!ModuloHabilitado())
+            {
+                Util.StopTimer(ref _timerMonitoraFilaEtiqueta);
+                return;
+            }
+            if (_timerMonitoraFilaEtiqueta == null)
+                Util.StartTimer(ref _timerMonitoraFilaEtiqueta, Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos, MonitoraFilaEtiquetaElapsed);
+        }
+    }    
+}

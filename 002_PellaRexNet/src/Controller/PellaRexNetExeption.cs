@@ -1,0 +1,48 @@
+using System;
+using System.Reflection;
+
+namespace PellaRex.Net.Controller
+{
+    public class PellaRexNetExeption : Exception
+    {
+        private static ExceptionEnum _tipoException;
+        private static string _message;
+        public PellaRexNetExeption(string message) : base(message)
+        {
+            _tipoException = ExceptionEnum.Alerta;
+            _message = message;
+        }
+
+        public PellaRexNetExeption(string message, ExceptionEnum Type = ExceptionEnum.Alerta) : this(message)
+        {
+            _tipoException = Type;
+            _message = message;
+        }
+
+        public static void ShowException(Exception exception = null, MethodBase metodo = null, string observacoes = null, bool exibeErro = true, bool gravaLog = false)
+        {
+            PellaRexNet.Me.Library.AguardeFinalizar();
+            PellaRexNet.Me.Progress.Finaliza();
+            switch (_tipoException)
+            {
+                case ExceptionEnum.Alerta:
+                case ExceptionEnum.Info:
+                    Enums.TipoMensagem tipoMsg = _tipoException == ExceptionEnum.Info ? Enums.TipoMensagem.Info : Enums.TipoMensagem.Alerta;
+
+                    PellaRexNet.Me.Library.MsgBox(_message, tipoMsg, null, 0);
+                    break;
+                default:
+                    _message = null;
+                    PellaRexNet.Me.Library.TrataErro(exception, metodo, observacoes, exibeErro, gravaLog, PellaRexNet.Me.VelriVelIni.VersaoSistema);
+                    break;
+            }
+        }
+
+        public enum ExceptionEnum
+        {
+            Erro = 0,
+            Info = 1,
+            Alerta = 2
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace PellaRex.Net.Modelos
+{
+    /// <summary>
+    /// Current, minimum and maximum dates for the calendar control. Visible only inside this
+    /// assembly.
+    /// </summary>
+    internal class MUserControlCalendario
+    {
+        public DateTime DataAtual { get; set; }
+        public DateTime DataMinima { get; set; }
+        public DateTime DataMaxima { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldaRo
+{
+    /// <summary>
+    /// Records one registered interface and implementation pair by simple type name.
+    /// </summary>
+    class MGlobal
+    {
+        public string NomeController { get; set; }
+        public string NomeInterface { get; set; }
+    }
+}
