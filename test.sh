@@ -1,0 +1,23 @@
+#!/usr/bin/env bash
+# Installs what is missing (Debian's mono-complete, xvfb, mariadb-server), builds the solution and
+# runs the tests under Mono and Xvfb. Ends with the line "N passed, N failed".
+set -uo pipefail
+cd "$(dirname "$0")"
+SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null; then
+  $SUDO apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server >/dev/null || exit 1
+fi
+dotnet build Program.slnx -nologo -v q || exit 1
+export MONO_IOMAP=all
+RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
+LOG=$(mktemp)
+xvfb-run -a mono "$RUNNER" tests/Program.Tests/bin/Debug/net48/Program.Tests.dll -noshadow 2>&1 | tee "$LOG"
+RC=${PIPESTATUS[0]}
+LINE=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$LOG" | tail -1)
+TOTAL=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$LINE"); ERR=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$LINE")
+FAILED=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$LINE"); SKIP=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$LINE")
+rm -f "$LOG"
+[ -n "$LINE" ] || { echo "0 passed, 1 failed"; exit 1; }
+echo "$((TOTAL - FAILED - SKIP)) passed, $((FAILED + ERR)) failed"
+exit $RC
