@@ -1,5 +1,5 @@
 using PellaRex.Net;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Extensions;
 using PellaRex.Net.Interface;
 using ElriLia.Net.Models;

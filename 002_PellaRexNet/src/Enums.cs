@@ -16,7 +16,8 @@ namespace PellaRex.Net
         {
             Left,       // Esquerda
             Center,     // Centro
-            Right       // Direita
+            Right,       // Direita
+            Esquerda = Left, Centro = Center, Centralizado = Center
         }
 
 
@@ -121,7 +122,8 @@ namespace PellaRex.Net
             SomenteCodigo,
             SomenteDescricao,
             CodigoDescricao,
-            DescricaoCodigo
+            DescricaoCodigo,
+            TEnuExibeCodigo = SomenteCodigo, TEnuExibeDescricao = SomenteDescricao, TEnuExibeCodigoeDescricao = CodigoDescricao, TEnuExibeDescricaoeCodigo = DescricaoCodigo
         }
 
         /// <summary>
@@ -294,6 +296,7 @@ namespace PellaRex.Net
             Texto,
             Marcacao,
             Imagem,
+            Alfa = Texto, String = Texto, Boleano = Marcacao, Boolean = Marcacao, CheckBox = Marcacao,
         }
 
 
@@ -312,7 +315,8 @@ namespace PellaRex.Net
         {
             Normal,
             Erro,
-            Atencao
+            Atencao,
+            TipoInformativo = Normal, TipoAviso = Atencao
         }
 
         /// <summary>
@@ -328,7 +332,8 @@ namespace PellaRex.Net
             Exclamacao,		        // Erro  (2)
             Informacao,	            // Informação  (3)
             ConfirmarCancelar,      // OK / Cancelar (1)
-            Critico			    // Critico  (2)
+            Critico,			    // Critico  (2)
+            Info = Informacao, Alerta = Exclamacao, Erro = Exclamacao, Pergunta = SimNao, Question = SimNao
         }
 
 
@@ -378,7 +383,8 @@ namespace PellaRex.Net
             /// Exibe mensagem para o usuario de que a aplicacao esta preparando alguma impressão
             /// </summary>
             [System.ComponentModel.Description("Preparando impressão ...")]
-            preparandoImpressao
+            preparandoImpressao,
+            Consulta = carregandoInformacoes, Filtrando = carregandoInformacoes
 
         }
 
@@ -422,7 +428,8 @@ namespace PellaRex.Net
             [System.ComponentModel.Description("Alteração")]
             Update,
 
-            Null
+            Null,
+            Incluir = Insert, Inclusao = Insert, Alterar = Update, Alteracao = Update, Navegacao = Null
         }
 
         /// <summary>

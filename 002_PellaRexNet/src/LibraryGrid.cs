@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using PellaRex.Net.ClassesInternas;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 
 namespace PellaRex.Net
 {

@@ -1,6 +1,6 @@
 using System;
 using PellaRex.Net.Controller;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Modelos;
 
 namespace PellaRex.Net

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 
 namespace PellaRex.Net
 {

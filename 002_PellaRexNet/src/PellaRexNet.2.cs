@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using PellaRex.Net;
 using PellaRex.Net.ClassesInternas;
 using PellaRex.Net.Controller;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 
 namespace PellaRex.Net

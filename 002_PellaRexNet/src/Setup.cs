@@ -527,6 +527,11 @@ namespace PellaRex.Net
         public static void InstanciaContainer() => TaldaRo.Setup.InstanciaContainer();
 
         /// <summary>
+        /// Recupera um servico registrado no container
+        /// </summary>
+        public static TServico RecuperaServico<TServico>() where TServico : class => TaldaRo.Setup.RecuperaServico<TServico>();
+
+        /// <summary>
         /// Registra os controllers do assembly no container de dependencias
         /// </summary>
         public static void InjetarDependencias()

@@ -1,6 +1,6 @@
 using ElriLia.Net.Interface;
 using ElriLia.Net.Models;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using TaldaRo;
 using Microsoft.Win32.SafeHandles;
 using Newtonsoft.Json;

@@ -1,5 +1,5 @@
 using PellaRex.Net.Controller;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using ElriLia.Net.Controller;
 using ElriLia.Net.Interface;
 using ElriLia.Net.Models;

@@ -1,6 +1,6 @@
 using Linear.Controles.Net.Interface;
 using PellaRex.Net.Controller;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 using ElriLia.Net.Models;
 using System;

@@ -3,7 +3,7 @@ using PellaRex.Net.Classes.Entity;
 using PellaRex.Net.Classes.Entity.Core;
 using PellaRex.Net.Classes.Entity.Integracao;
 using PellaRex.Net.Controller;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 using System;
 using System.Diagnostics;

@@ -1,6 +1,6 @@
 #region Outros Imports
 using PellaRex.Net.Controller;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 using TaldaRo;
 using System;

@@ -2,7 +2,7 @@ using Linear.Controles.Net.Classes;
 using Linear.Controles.Net.Forms;
 using PellaRex.Net;
 using PellaRex.Net.Classes;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 using ElriLia.Net.Controllers.Factories;
 using ElriLia.Net.Interface;

@@ -4,8 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using PellaRexNet.Me;
 using System.Text;
+using PellaRex.Net.Extensions;
 
 namespace PellaRex.Net.ClassesInternas
 {
@@ -15,6 +15,8 @@ namespace PellaRex.Net.ClassesInternas
     /// </summary>
     internal class InternalStartSistema
     {
+        private static Interface.IFuncoesController Library => PellaRexNet.Me.Library;
+
         private static List<mGlobal> _listaVariaveisMySQLValidacao;
 
         /// <summary>

@@ -4,13 +4,14 @@ using System.IO;
 using System.Reflection;
 using System.Linq;
 using PellaRex.Net.Forms;
-using PellaRex.Net.Modelos.FilaImpressao;
-using PellaRexNet.Me;
+using static PellaRex.Net.Modelos.FilaImpressao;
 
 namespace PellaRex.Net.ClassesInternas
 {
     public class InternalUtil
     {
+        private static Interface.IFuncoesController Library => PellaRexNet.Me.Library;
+
         /// <summary>
         /// Linearbkp and BackuDump share one file. Every other application, not only VelriVel,
         /// uses VelriVel.ini.
@@ -189,7 +190,7 @@ namespace PellaRex.Net.ClassesInternas
                 // literals. Example: "PC\HP's" becomes "PC\\HP''s".
                 var hostSql = nomeHost?.Replace("\\", "\\\\").Replace("'", "''");
                 var impressoraSql = nomeImpressora.Replace("\\", "\\\\").Replace("'", "''");
-                var filtro = string.Format("nomemaquina = '{0}' and impressora = '{1}' and statusimpressao = {2}", hostSql, impressoraSql, (int)Enums.FilaImpressao.NaoImpresso);
+                var filtro = string.Format("nomemaquina = '{0}' and impressora = '{1}' and statusimpressao = {2}", hostSql, impressoraSql, (int)Enums.enumStatusImpressaoRelatorio.pendente);
                 var dadosFila = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("filarelatorios", filtro);
                 // With 100 or more pending jobs the user may cancel to pick another printer;
                 // answering no sends anyway.

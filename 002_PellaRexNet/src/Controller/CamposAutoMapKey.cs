@@ -1,4 +1,4 @@
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 
 namespace PellaRex.Net.Controller
 {

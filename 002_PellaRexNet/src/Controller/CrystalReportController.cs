@@ -38,6 +38,7 @@ namespace PellaRex.Net.Controller
 		{
 			CrystalReportController._modeloCrystal = modeloCrystal;
 		}
+		private ReportDocument _cryRpt;
 		private ReportDocument cryRpt
 		{
 			get

@@ -391,4 +391,15 @@ namespace PellaRex.Net.Controller
 
         #endregion:: Public Methods ::
     }
+    /// <summary>
+    /// Typed view of DalController: each call hands on to its generic methods for TEntidade.
+    /// </summary>
+    public class DalController<TEntidade> : Interface.IDalController<TEntidade>
+    {
+        private readonly DalController _dalController = new DalController();
+
+        public Task<List<TEntidade>> RecuperaListaAsync(Interface.IFiltrosController filtros) => _dalController.RecuperaListaAsync<TEntidade>(filtros);
+
+        public TEntidade RecuperaObjeto(Interface.IFiltrosController filtros) => _dalController.RecuperaObjeto<TEntidade>(filtros);
+    }
 }

@@ -1,6 +1,5 @@
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
-using PellaRex.Net.Library;
 using PellaRex.Net.Modelos;
 using System;
 using System.Collections.Generic;

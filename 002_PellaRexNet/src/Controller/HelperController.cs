@@ -504,7 +504,7 @@ namespace PellaRex.Net.Controller
         /// Este método recupera o campo contido em um datareader, caso ele não exista
         /// retorna o primeiro
         /// </summary>
-        public object RecuperaCampoDataReader(MySqlDataReader dr_, string nomeCampo_)
+        public dynamic RecuperaCampoDataReader(MySqlDataReader dr_, string nomeCampo_)
         {
             int indice = 0;
             object retorno = "*???*";

@@ -7,7 +7,7 @@ using System.Net.Http.Headers;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 using PellaRex.Net.Modelos;
 using Newtonsoft.Json;

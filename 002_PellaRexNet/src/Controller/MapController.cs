@@ -7,10 +7,9 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using PellaRex.Net.ClassesInternas;
-using PellaRex.Net.Enum;
 using PellaRex.Net.Interface;
 using PellaRex.Net.Modelos;
-using PellaRex.Net.Modelos.Auditoria;
+using static PellaRex.Net.Modelos.Auditoria;
 using MySql.Data.MySqlClient;
 using static PellaRex.Net.PellaRexNet;
 

@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using FastColoredTextBoxNS;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
 using TaldaRo;
 using Newtonsoft.Json;

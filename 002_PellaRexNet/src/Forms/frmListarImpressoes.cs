@@ -1,6 +1,6 @@
 using PellaRex.Net.Interface;
 using PellaRex.Net.Modelos;
-using PellaRex.Net.Modelos.FilaImpressao;
+using static PellaRex.Net.Modelos.FilaImpressao;
 using TaldaRo;
 using MySql.Data.MySqlClient;
 using System;

@@ -42,7 +42,7 @@ namespace PellaRex.Net.Interface
         /// <summary>
         /// Returns object even though T is given, so the result still needs a cast.
         /// </summary>
-        object ConvertVariavel<T>(object valor_);
+        dynamic ConvertVariavel<T>(object valor_);
         object AjustaValorDefaultCampo(Modelos.mShema mdl_);
         bool MsgBox(string mensagem_, Enums.TipoMensagem tipo_ = Enums.TipoMensagem.Informacao, string titulo_ = null, int segundosFechaMensagemAutomatico = 0);
         /// <summary>

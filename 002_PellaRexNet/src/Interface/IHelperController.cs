@@ -52,7 +52,7 @@ namespace PellaRex.Net.Interface
 
         void AtualizarUsuariosPadrao();
 
-        object RecuperaCampoDataReader(MySqlDataReader dr_, string nomeCampo_);
+        dynamic RecuperaCampoDataReader(MySqlDataReader dr_, string nomeCampo_);
         DataTable RecuperaDataTable(string query_, IDbConnection conexao_, int timeOut_ = -1, string nomeDataTable = null);
         T RecuperaParametro<T>(string parametro_, int empresa_ = -1, bool exibeMensagemNaoExiste_ = true, bool forcarRecuperacao = false);
         /// <summary>

@@ -1,6 +1,5 @@
 using PellaRex.Net.Controller;
 using PellaRex.Net.Modelos;
-using PellaRex.Net.Modelos.SqLite;
 
 namespace PellaRex.Net.Interface
 {

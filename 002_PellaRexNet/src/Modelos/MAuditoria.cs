@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using PellaRex.Net.Modelos;
 using MySql.Data.MySqlClient;
+using PellaRex.Net.Extensions;
 
 namespace PellaRex.Net.Modelos
 {
@@ -100,7 +101,7 @@ namespace PellaRex.Net.Modelos
 
                     // Column metadata is read here so the varchar fields can be sized to their
                     // columns before the insert.
-                    var schemaAuditoria = PellaRexNet.Me.Helper.RecuperaShemaTabela("auditoria", Modelos.Enums.BancoConexao.velrivel).Where(p => p.Table_Name.ToLower().Equals("auditoria")).ToList();
+                    var schemaAuditoria = PellaRexNet.Me.Helper.RecuperaShemaTabela("auditoria", Enums.BancoConexao.velrivel).Where(p => p.Table_Name.ToLower().Equals("auditoria")).ToList();
 
                     // Audit rows are always written as not restored.
                     mdl_.Restaurado = 0;

@@ -14,7 +14,7 @@ namespace PellaRex.Net.Modelos
         public string NomeTabelaOriginal { get; set; }
         public string NomeTabelaTemp { get; set; }
         public string FormulaName { get; set; }
-        public object FormulaValue { get; set; }
+        public dynamic FormulaValue { get; set; }
         public string NomeSubRelatorio { get; set; }
         public string NomeCampoOrdenacao { get; set; }
         public DataTable ObjetoDataTable { get; set; }

@@ -48,6 +48,7 @@ namespace PellaRex.Net.Modelos
         /// </summary>
         public bool DroparTabelasTempAposEmissao = true;
         public bool ImpressaoDireta { get; set; } = false;  
+        public ReportDocument ReportSource { get; set; }
 
         public Enums.TipoOperacaoCrystalReport TipoOperacaoCrystal { get; set; }
     }

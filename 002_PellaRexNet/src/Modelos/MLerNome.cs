@@ -8,7 +8,7 @@ namespace PellaRex.Net.Modelos
     public class mLerNome
     {
         public string NomeCampo { get; set; }
-        public object Value { get; set; }
+        public dynamic Value { get; set; }
         public int IndexCampo { get; set; }
         public string TipoCampo { get; set; }
     }

@@ -6,7 +6,7 @@ namespace PellaRex.Net.Modelos
     /// Current, minimum and maximum dates for the calendar control. Visible only inside this
     /// assembly.
     /// </summary>
-    internal class MUserControlCalendario
+    public class MUserControlCalendario
     {
         public DateTime DataAtual { get; set; }
         public DateTime DataMinima { get; set; }

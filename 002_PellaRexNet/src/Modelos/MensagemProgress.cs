@@ -14,7 +14,7 @@ namespace PellaRex.Net.Modelos
         public bool Negrito1 { get; set; }
         public bool Negrito2 { get; set; }
         public bool ExibeProgresso { get; set; }        
-        public Modelos.Enums.TipoMensagemAguarde TipoMensagagemAguarde { get; set; }
+        public Enums.TipoMensagemAguarde TipoMensagagemAguarde { get; set; }
         public string MensagemCustomizada { get; set; }
     }
 }

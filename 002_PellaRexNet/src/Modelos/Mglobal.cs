@@ -10,7 +10,7 @@ namespace PellaRex.Net.Modelos
         public long IdConexaoMySQL { get; set; }
         public bool SetarImpressoraPadrao { get; set; }
         public string ImpressoraSelecionada { get; set; }
-        public Modelos.Enums.Aplicacao Aplicacao { get; set; }
+        public Enums.Aplicacao Aplicacao { get; set; }
         public string Usuario { get; set; }
         public string Senha { get; set; }
         public bool UsuarioOperacional { get; set; }

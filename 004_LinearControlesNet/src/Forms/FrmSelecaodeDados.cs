@@ -9,7 +9,7 @@ using System.Reflection;
 using Linear.Controles.Net.Models;
 using PellaRex.Net.Interface;
 using TaldaRo;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using Linear.Controles.Net.Controller;
 
 namespace Linear.Controles.Net.Forms

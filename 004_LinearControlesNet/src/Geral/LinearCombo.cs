@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using PellaRex.Net;
 using PellaRex.Net.Modelos;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Controller;
 using Linear.Controles.Net.Core;
 using Linear.Controles.Net.Forms;

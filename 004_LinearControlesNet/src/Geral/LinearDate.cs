@@ -6,6 +6,7 @@ using System.ComponentModel;
 using Linear.Controles.Net.Core;
 using Linear.Controles.Net.Models;
 using Linear.Controles.Net.Forms;
+using PellaRex.Net.Forms;
 using Linear.Controles.Net.Properties;
 
 namespace Linear.Controles.Net.Geral
@@ -186,7 +187,7 @@ namespace Linear.Controles.Net.Geral
 			{
 				data = Convert.ToDateTime(this.mskControle.Text);
 			}
-			var modelo = new MCalendario();
+			var modelo = new PellaRex.Net.Modelos.MUserControlCalendario();
 			modelo.DataAtual = data;
 			modelo.DataMinima = this.DataMinima;
 			modelo.DataMaxima = this.DataMaxima;

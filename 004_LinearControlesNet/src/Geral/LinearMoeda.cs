@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using PellaRex.Net;
-using PellaRex.Net.Enums;
+using static PellaRex.Net.Enums;
 using PellaRex.Net.Controller;
 
 namespace Linear.Controles.Net.Geral

@@ -2,21 +2,21 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Linear.Controles.Net.Models;
+using PellaRex.Net.Modelos;
 
-namespace Linear.Controles.Net.Forms
+namespace PellaRex.Net.Forms
 {
 	/// <summary>
-	/// Borderless pop-up that returns its result by changing the MCalendario passed in.
+	/// Borderless pop-up that returns its result by changing the MUserControlCalendario passed in.
 	/// </summary>
 	public class FrmCalendario : Form
 	{
 		private IContainer components;
 		private MonthCalendar Calendario;
 
-		internal MCalendario ModeloCalendario { get; set; }
+		internal MUserControlCalendario ModeloCalendario { get; set; }
 
-		internal FrmCalendario(MCalendario modelo)
+		public FrmCalendario(MUserControlCalendario modelo)
 		{
 			this.InitializeComponent();
 			this.ModeloCalendario = modelo;
