@@ -21,5 +21,10 @@ namespace ElriLia.Net
             global::TaldaRo.Setup.Add<IDistribuicaoCargaController, DistribuicaoCargaController>();
             global::TaldaRo.Setup.Add<IIntegracaoArquivoController, IntegracaoArquivoController>();
         }
+
+        /// <summary>
+        /// Recupera um servico registrado no container.
+        /// </summary>
+        public static TServico RecuperaServico<TServico>() where TServico : class => global::TaldaRo.Setup.RecuperaServico<TServico>();
     }
 }

@@ -481,11 +481,12 @@ namespace ElriLia.Net
 				foreach (var process in System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName))
 				{
 					// Only a same-named process running from the same folder counts, so copies in
-					// other folders may run together.
+					// other folders may run together. Under Mono both main modules are the runtime,
+					// so there any same-named instance counts.
 					if (process.Id != currentProcess.Id &&
 						string.Equals(
 							_funcoesController.AjustaPath(Directory.GetParent(process.MainModule.FileName).ToString()),
-							_funcoesController.AjustaPath(Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).ToString()),
+							_funcoesController.AjustaPath(Directory.GetParent(currentProcess.MainModule.FileName).ToString()),
 							StringComparison.OrdinalIgnoreCase))
 					{
 						processExiste = true;

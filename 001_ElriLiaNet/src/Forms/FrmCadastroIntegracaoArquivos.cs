@@ -2,7 +2,7 @@ namespace ElriLia.Net.Forms
 {
     using Linear.Controles.Net.Core;
     using PellaRex.Net.Controller;
-    using PellaRex.Net.Enums;
+    using static PellaRex.Net.Enums;
     using PellaRex.Net.Interface;
     using ElriLia.Net.Interface;
     using ElriLia.Net.Models;
@@ -47,7 +47,7 @@ namespace ElriLia.Net.Forms
 
             _grid1 = _funcoesController.Grid(DBGrid1);
 
-            _funcoesController.Fontes(this, Util.RecuperaVersaoSistema());
+            _funcoesController.Fontes(this, ElriLia.Net.Util.RecuperaVersaoSistema());
 
             CabecalhoGrid();
         }

@@ -1,4 +1,3 @@
-using Linear.Controles.Net.Interface;
 using PellaRex.Net.Controller;
 using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;

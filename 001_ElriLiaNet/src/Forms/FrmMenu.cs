@@ -1,7 +1,4 @@
 using PellaRex.Net;
-using PellaRex.Net.Classes.Entity;
-using PellaRex.Net.Classes.Entity.Core;
-using PellaRex.Net.Classes.Entity.Integracao;
 using PellaRex.Net.Controller;
 using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;

@@ -101,7 +101,7 @@ namespace ElriLia.Net.Forms
         private void CabecalhoGrid()
         {
             DBGrid1.Columns.Clear();
-            _grid1.AddHeader(default(TipoInfo), "ID");
+            _grid1.AddHeader(default(TipoInfo), "ID", 0);
             _grid1.AddHeader(default(TipoInfo), "Código", 150f, Alinhamento.Centro);
             _grid1.AddHeader(default(TipoInfo), "Integração", 500f);
             _grid1.AddHeader(default(TipoInfo), "Arquivo", 600f);

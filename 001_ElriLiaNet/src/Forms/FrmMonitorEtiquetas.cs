@@ -1,10 +1,7 @@
-using Linear.Controles.Net.Classes;
 using Linear.Controles.Net.Forms;
 using PellaRex.Net;
-using PellaRex.Net.Classes;
 using static PellaRex.Net.Enums;
 using PellaRex.Net.Interface;
-using ElriLia.Net.Controllers.Factories;
 using ElriLia.Net.Interface;
 using ElriLia.Net.Models;
 using TaldaRo;

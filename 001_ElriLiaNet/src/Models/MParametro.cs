@@ -9,6 +9,6 @@ namespace ElriLia.Net.Models
         /// <summary>
         /// Typed as object, so callers must cast or convert it to what the key expects.
         /// </summary>
-        public object Pr_Valor { get; set; }
+        public dynamic Pr_Valor { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace PellaRex.Net.Forms
 		private IContainer components;
 		private MonthCalendar Calendario;
 
-		internal MUserControlCalendario ModeloCalendario { get; set; }
+		public MUserControlCalendario ModeloCalendario { get; set; }
 
 		public FrmCalendario(MUserControlCalendario modelo)
 		{

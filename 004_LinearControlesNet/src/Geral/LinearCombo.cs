@@ -10,6 +10,7 @@ using PellaRex.Net.Controller;
 using Linear.Controles.Net.Core;
 using Linear.Controles.Net.Forms;
 using Linear.Controles.Net.Models;
+using MSelecaoDados = Linear.Controles.Net.Models.MSelecaoDados;
 using System.Reflection;
 
 namespace Linear.Controles.Net.Geral

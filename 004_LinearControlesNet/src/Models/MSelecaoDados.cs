@@ -12,6 +12,16 @@ namespace Linear.Controles.Net.Models
     public class MSelecaoDados : BaseModel
     {
         /// <summary>
+        /// Defaults: order by code, no criteria and no company field; FormataCampoCodigo stays 6.
+        /// </summary>
+        public MSelecaoDados()
+        {
+            tipoOrdenacao = EnuTipoOrdenacao.codigo;
+            criterioQuery = "";
+            CriaCampoEmpresa = false;
+        }
+
+        /// <summary>
         /// Atribui a lista de dados exibida na tela de seleção.
         /// </summary>
         public List<MSelecaoDados> ListaDados;
@@ -49,7 +59,34 @@ namespace Linear.Controles.Net.Models
         /// <summary>
         /// Atribui o critério de pesquisa da qyery dos dados.
         /// </summary>
-        public string CriterioQuery { get; set; }
+        private string criterioQuery;
+        public string CriterioQuery
+        {
+            get { return criterioQuery; }
+
+            // "WHERE " is prepended, so assign only the condition; assigning "" still yields "WHERE ".
+            set { criterioQuery = "WHERE " + value; }
+        }
+
+        /// <summary>
+        /// Nome do grid que deve receber a informação
+        /// Ex.: GrdProduto
+        /// </summary>
+        public string NomeGrid { get; set; }
+
+        /// <summary>
+        /// Essa propriedade será habilitada quando NomeGrid não for null e
+        /// quando a coluna estiver como visível e selecionado o item do grid
+        /// que devera ser retornado
+        /// Ex.: Se colunas for:
+        /// Coluna 0 IdInterno = visível
+        /// Coluna 1 Código = visível
+        /// Coluna 2 Descrição = visível
+        /// 
+        /// Vou querer pegar o item selecionado no formulário de Linear.Controles.Forms.FrmDadosProduto
+        /// na Coluna 1
+        /// </summary>
+        public int NumeroColuna { get; set; }
 
         /// <summary>
         /// Itens que devem ser selecionados no checkboxList com base nos dados pré existentes vindo da tabela - relation.
@@ -80,6 +117,18 @@ namespace Linear.Controles.Net.Models
         /// Atribui a ordenação que a query irá executar.
         /// </summary>
         public EnuTipoOrdenacao Ordenacao { get; set; }
+
+        public EnuTipoOrdenacao tipoOrdenacao { get { return Ordenacao; } set { Ordenacao = value; } }
+
+        public bool CriaCampoEmpresa { get; set; }
+
+        public dynamic Objeto { get; set; }
+    }
+
+    public enum EnuTipoOrdenacao
+    {
+        codigo,
+        descricao
     }
 
     /// <summary>

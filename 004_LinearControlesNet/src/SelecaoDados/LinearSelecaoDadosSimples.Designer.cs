@@ -59,8 +59,8 @@ namespace Linear.Controles.Net.SelecaoDados
       this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 69F));
       this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 26F));
       this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-      this.tableLayoutPanel1.Controls.Add(this.txtDescricao, 0, 0);
-      this.tableLayoutPanel1.Controls.Add(this.btnBusca, 0, 0);
+      this.tableLayoutPanel1.Controls.Add(this.txtDescricao, 2, 0);
+      this.tableLayoutPanel1.Controls.Add(this.btnBusca, 1, 0);
       this.tableLayoutPanel1.Controls.Add(this.txtCodigo, 0, 0);
       this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
       this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);

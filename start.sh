@@ -1,0 +1,23 @@
+#!/usr/bin/env bash
+# Starts ElriLia.Net with what it needs from stubs/: MariaDB, the WsLinearApi stand-in (port from
+# WSLINEARAPI_PORT, default 5080), then the program under Mono (under Xvfb when there is no display).
+# Installs what is missing and builds first. The program's own files live in ElriLiaNetFiles/ beside
+# the folder it runs from; on a first start it offers to create ConfigEtiquetas.ini
+# (RotaApi http://127.0.0.1:5080/ and the company).
+set -uo pipefail
+cd "$(dirname "$0")"
+SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null; then
+  $SUDO apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server >/dev/null || exit 1
+fi
+dotnet build Program.slnx -nologo -v q || exit 1
+$SUDO /etc/init.d/mariadb start >/dev/null
+API=stubs/WsLinearApi/bin/Debug/net48
+$SUDO bash "$API/setup.sh" || exit 1
+export MONO_IOMAP=all
+(cd "$API" && exec mono WsLinearApi.exe) &
+API_PID=$!
+trap 'kill $API_PID 2>/dev/null' EXIT
+cd 001_ElriLiaNet/bin/Debug/net48
+if [ -n "${DISPLAY:-}" ]; then mono ElriLia.Net.exe; else xvfb-run -a mono ElriLia.Net.exe; fi
