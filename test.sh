@@ -9,10 +9,17 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command
   DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server >/dev/null || exit 1
 fi
 dotnet build Program.slnx -nologo -v q || exit 1
+$SUDO /etc/init.d/mariadb start >/dev/null || exit 1
+# PellaRex.Net's test database and its security library's logins (settings from the environment, else made up for this run)
+rnd() { od -An -N12 -tx1 /dev/urandom | tr -d ' \n'; }
+export LINEAR_SEGURANCA_USUARIO="${LINEAR_SEGURANCA_USUARIO:-velrivel_teste}" LINEAR_SEGURANCA_SENHA="${LINEAR_SEGURANCA_SENHA:-$(rnd)}"
+export LINEAR_SEGURANCA_USUARIO_PADRAO="${LINEAR_SEGURANCA_USUARIO_PADRAO:-velrivel_teste_padrao}" LINEAR_SEGURANCA_SENHA_PADRAO="${LINEAR_SEGURANCA_SENHA_PADRAO:-$(rnd)}"
+bash 002_PellaRexNet/sql/setup.sh velrivel_teste || exit 1
+$SUDO bash stubs/WsLinearApi/bin/Debug/net48/setup.sh >/dev/null || exit 1
 export MONO_IOMAP=all
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 LOG=$(mktemp)
-xvfb-run -a mono "$RUNNER" tests/Program.Tests/bin/Debug/net48/Program.Tests.dll -noshadow 2>&1 | tee "$LOG"
+(cd tests/Program.Tests/bin/Debug/net48 && timeout 1800 xvfb-run -a mono "$RUNNER" Program.Tests.dll -noshadow) 2>&1 | tee "$LOG"
 RC=${PIPESTATUS[0]}
 LINE=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$LOG" | tail -1)
 TOTAL=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$LINE"); ERR=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$LINE")

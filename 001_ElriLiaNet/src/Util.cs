@@ -61,10 +61,10 @@ namespace ElriLia.Net
 					// Drops the last folder of the current directory, so the files live beside it.
 					// For example, C:\Linear\Concentrador gives
 					// C:\Linear\ElriLiaNetFiles.
-					var currentDirectory = Environment.CurrentDirectory.Split('\\');
+					var currentDirectory = Environment.CurrentDirectory.Split(Path.DirectorySeparatorChar);
 					for (int i = 0; i < currentDirectory.Length - 1; i++)
 					{
-						localAppPath.Append(currentDirectory[i] + "\\");
+						localAppPath.Append(currentDirectory[i] + Path.DirectorySeparatorChar);
 					}
 					_localFiles = Path.Combine(localAppPath.ToString(), "ElriLiaNetFiles");
 					// cria caso ñ exista
@@ -74,7 +74,7 @@ namespace ElriLia.Net
 						di.Create();
 						// Assignment replaces every other attribute and is done only when the
 						// folder is created.
-						di.Attributes = FileAttributes.Hidden;
+						File.SetAttributes(_localFiles, FileAttributes.Hidden);
 					}
 				}
 				return _localFiles;
@@ -125,7 +125,7 @@ namespace ElriLia.Net
 				// With no company selected, the exception is only logged.
 				var codigoEmpresa = Me.RecuperaConfiguracoes().EmpresaSelecionada.Emp_Cgc;
 				string caminhoExecutavel = $"LConcentrador-{codigoEmpresa}";
-				using (RegistryKey chave = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true))
+				using (RegistryKey chave = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
 				{
 					if (iniciar_)
 					{

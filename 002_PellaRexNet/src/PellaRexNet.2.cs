@@ -77,7 +77,7 @@ namespace PellaRex.Net
         /// development marker. Otherwise the search is delegated to FindArquivoIni. The fixed
         /// folder is returned without checking that the file exists there.
         /// </summary>
-        public string RecuperaDiretorioArquivoIni(string pathInicial, string arquivoIni="velrivel.ini")
+        public string RecuperaDiretorioArquivoIni(string pathInicial, string arquivoIni="VelriVel.ini")
         {
             // Each marker test uses IndexOf > 0, so a marker at position 0 does not count. A
             // rooted path still matches: "C:\Work\bin\Debug" contains \DEBUG and returns "C:\" +

@@ -44,7 +44,7 @@ namespace PellaRex.Net
             {
                 if (_linearSeguranca == null)
                 {
-                    string dll = RepositorioDLL + @"LinearNet\Linear.Seguranca.Net.dll";
+                    string dll = RepositorioDLL + System.IO.Path.Combine("LinearNet", "Linear.Seguranca.Net.dll");
                     if (!string.IsNullOrEmpty(dll) && System.IO.File.Exists(dll))
                     {
                         _linearSeguranca = PellaRexNet.Me.Library.RecuperaAssembly(dll, "Linear.Seguranca.Net.Library", true);

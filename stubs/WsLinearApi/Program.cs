@@ -272,14 +272,14 @@ namespace WsLinearApi
                                  "FROM carga_pdv WHERE status = 1 AND (@empresa = -1 OR emp_codigo = @empresa) ORDER BY data_hora_carga, controle",
                                  ("@empresa", OptionalInt(rest)));
                 case "cargacentralizada/registrarexecucao":
-                    Verb(verb, "PUT", "POST");
-                    return RegistraCarga("RegistrarExecucao", rest, body, 2);
+                    Verb(verb, "PUT");
+                    return RegistraCarga("RegistrarExecucao", rest, 2);
                 case "cargacentralizada/registrarfalha":
-                    Verb(verb, "PUT", "POST");
-                    return RegistraCarga("RegistrarFalha", rest, body, 4);
+                    Verb(verb, "PUT");
+                    return RegistraCarga("RegistrarFalha", rest, 4);
                 case "cargacentralizada/atualizaprocessamento":
-                    Verb(verb, "PUT", "POST");
-                    return RegistraCarga("AtualizaProcessamento", rest, body, null);
+                    Verb(verb, "PUT");
+                    return RegistraCarga("AtualizaProcessamento", rest, null);
 
                 // --- atualizacao (PellaRex.Net's VerificaAtualizacaoLinearLiveUpdate)
                 case "atualizacao/verificaatualizacao":
@@ -333,25 +333,27 @@ namespace WsLinearApi
         }
 
         /// <summary>
-        /// Stores one transmitted file, then queues a reception copy (status 0) for each other filial
-        /// that receives this integration. Answers the stored item without its bytes.
+        /// Stores one transmitted file (finished, status 1), its erro 'ok' when the SHA-256 of its bytes matches HashArquivo;
+        /// an accepted file is then queued for reception (status 0) by each other filial that receives this integration.
+        /// Answers the stored item without its bytes.
         /// </summary>
         private static object SalvaETransmite(JObject item)
         {
-            var erro = (string)Field(item, "Erro");
-            var ok = string.IsNullOrWhiteSpace(erro) || erro.Equals("ok", StringComparison.OrdinalIgnoreCase);
             var filial = (int?)Field(item, "Filial") ?? throw new HttpError(400, "Filial is needed");
             var integracao = (int?)Field(item, "Id_Integracao_Arquivos") ?? throw new HttpError(400, "Id_Integracao_Arquivos is needed");
-            var arquivo = Field(item, "Arquivo");
+            var arquivo = Field(item, "Arquivo")?.ToObject<byte[]>();
+            var hash = (string)Field(item, "HashArquivo");
+            string calculado = null;
+            if (arquivo != null)
+                using (var sha = System.Security.Cryptography.SHA256.Create())
+                    calculado = string.Concat(sha.ComputeHash(arquivo).Select(b => b.ToString("x2")));
+            var erro = arquivo == null ? "Arquivo não recebido." : !string.Equals(calculado, hash, StringComparison.OrdinalIgnoreCase) ? "Hash do arquivo não confere." : "ok";
             var data = (DateTime?)Field(item, "DataHoraLog");
             var id = Insert("INSERT INTO integracao_arquivos_item (filial, nomearquivo, id_integracao_arquivos, arquivo, tipodiretorio, hasharquivo, datahoralog, erro, status) " +
-                            "VALUES (@filial, @nome, @integracao, @arquivo, @tipo, @hash, @data, @erro, @status)",
-                ("@filial", filial), ("@nome", (string)Field(item, "NomeArquivo") ?? ""), ("@integracao", integracao),
-                ("@arquivo", arquivo == null || arquivo.Type == JTokenType.Null ? null : arquivo.ToObject<byte[]>()),
-                ("@tipo", (int?)Field(item, "TipoDiretorio") ?? 1), ("@hash", (string)Field(item, "HashArquivo")),
-                ("@data", data == null || data.Value.Year < 1000 ? DateTime.Now : data.Value),
-                ("@erro", ok ? "ok" : erro), ("@status", ok || ((bool?)Field(item, "Status") ?? false)));
-            if (ok)
+                            "VALUES (@filial, @nome, @integracao, @arquivo, 1, @hash, @data, @erro, 1)",
+                ("@filial", filial), ("@nome", (string)Field(item, "NomeArquivo") ?? ""), ("@integracao", integracao), ("@arquivo", arquivo),
+                ("@hash", hash), ("@data", data == null || data.Value.Year < 1000 ? DateTime.Now : data.Value), ("@erro", erro));
+            if (erro == "ok")
                 Exec("INSERT INTO integracao_arquivos_item (filial, nomearquivo, id_integracao_arquivos, arquivo, tipodiretorio, hasharquivo, datahoralog, erro, status) " +
                      "SELECT d.filial, i.nomearquivo, i.id_integracao_arquivos, i.arquivo, 0, i.hasharquivo, NOW(), '', 0 " +
                      "FROM integracao_arquivos_item i JOIN (SELECT DISTINCT filial FROM integracao_arquivos_diretorio " +
@@ -370,38 +372,19 @@ namespace WsLinearApi
         // ---------------------------------------------------------------- cargacentralizada
 
         /// <summary>
-        /// {action}/{controle}[/{caixa}[/{mensagem}]] for RegistrarExecucao and RegistrarFalha,
-        /// AtualizaProcessamento/{controle}/{status}; a JSON MCargaPDV body may give Controle and Status
-        /// instead. Sets the load's status and logs the outcome in carga_pdv_log.
+        /// PUT without a body, as DistribuicaoCargaController sends them: RegistrarExecucao/{controle}/{caixa},
+        /// RegistrarFalha/{controle}/{caixa}/{mensagem} (caixa 0: the whole load, e.g. its hash does not match),
+        /// AtualizaProcessamento/{controle}/{status}. Sets the load's status and logs the outcome in carga_pdv_log.
         /// </summary>
-        private static object RegistraCarga(string evento, string rest, JToken body, int? status)
+        private static object RegistraCarga(string evento, string rest, int? status)
         {
             var args = rest.Split(new[] { '/' }, 3);
-            var obj = body as JObject;
-            long controle;
-            if (args[0] != "")
-            {
-                if (!long.TryParse(args[0], out controle)) throw new HttpError(400, $"Expected {evento}/{{controle}}");
-            }
-            else controle = (long?)(obj != null ? Field(obj, "Controle") : null) ?? throw new HttpError(400, $"Expected {evento}/{{controle}}");
-            int? caixa = null;
-            string mensagem = null;
-            if (status == null)
-            {
-                if (args.Length > 1 && int.TryParse(args[1], out var s)) status = s;
-                else status = (int?)(obj != null ? Field(obj, "Status") : null);
-                if (status == null || status < 1 || status > 5) throw new HttpError(400, "Expected AtualizaProcessamento/{controle}/{status 1..5}");
-                if (args.Length > 2) mensagem = args[2];
-            }
-            else
-            {
-                if (args.Length > 1 && args[1] != "")
-                {
-                    if (!int.TryParse(args[1], out var c)) throw new HttpError(400, $"Expected {evento}/{{controle}}/{{caixa}}");
-                    caixa = c;
-                }
-                if (args.Length > 2) mensagem = args[2];
-            }
+            if (args.Length < 2 || !long.TryParse(args[0], out var controle) || !int.TryParse(args[1], out var valor)
+                || (status == null && (valor < 1 || valor > 5)))
+                throw new HttpError(400, status == null ? "Expected AtualizaProcessamento/{controle}/{status 1..5}" : $"Expected {evento}/{{controle}}/{{caixa}}[/{{mensagem}}]");
+            int? caixa = status == null ? (int?)null : valor;
+            status = status ?? valor;
+            var mensagem = args.Length > 2 ? args[2] : null;
             if (Exec("UPDATE carga_pdv SET status = @status WHERE controle = @controle", ("@status", status), ("@controle", controle)) == 0
                 && Convert.ToInt64(Scalar("SELECT COUNT(*) FROM carga_pdv WHERE controle = @controle", ("@controle", controle))) == 0)
                 throw new HttpError(404, $"Load {controle} not found");

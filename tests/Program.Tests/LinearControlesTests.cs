@@ -63,33 +63,6 @@ namespace Program.Tests
 
         private static string[] Coluna(DataGridView grid, int coluna) => grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[coluna].Value)).ToArray();
 
-        /// <summary>Acts on the next modal dialog of type TForm from a timer, then closes it if still open; fails if none opened.</summary>
-        private sealed class Dialogo<TForm> : IDisposable where TForm : Form
-        {
-            private readonly Timer _timer = new Timer { Interval = 50 };
-            private Exception _erro = new Exception("Nenhum diálogo " + typeof(TForm).Name + " foi aberto.");
-
-            public Dialogo(Action<TForm> acao)
-            {
-                _timer.Tick += (s, e) =>
-                {
-                    var tela = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && f.Modal);
-                    if (tela == null) return;
-                    _timer.Stop();
-                    _erro = null;
-                    try { acao(tela); } catch (Exception ex) { _erro = ex; }
-                    if (tela.Visible) tela.Close();
-                };
-                _timer.Start();
-            }
-
-            public void Dispose()
-            {
-                _timer.Dispose();
-                if (_erro != null) throw _erro;
-            }
-        }
-
         [Fact]
         public void LinearComboAddExibeConformeModoEPosicionaPorCodigo()
         {

@@ -160,7 +160,7 @@ namespace ElriLia.Net.Forms
                 _funcoesController.AguardeIniciar(this, TipoMensagemAguarde.Consulta);
                 DBGrid1.Rows.Clear();
                 StringBuilder _filtro = new StringBuilder($"filial = {Util.Me.RecuperaConfiguracoes().EmpresaSelecionada.Emp_Codigo} ");
-                _filtro.Append("and datahoralog between " + _funcoesController.DataMySQL(txtInicio.Value) + " and " + _funcoesController.DataMySQL(txtFim.Value) + " ");
+                _filtro.Append("and datahoralog between " + _funcoesController.DataMySQL(txtInicio.Value, true) + " and " + _funcoesController.DataMySQL(txtFim.Value, true) + " ");
                 // Items 0 and 1 are sent as the tipodiretorio value itself. Item 2 ("Ambos") adds
                 // no condition.
                 if (cboExibicao.SelectedIndex != 2)

@@ -53,9 +53,9 @@ namespace PellaRex.Net.ClassesInternas
         /// not be null. Example: "C:\A\B" tries "C:\A\B\", then "C:\A\", then "C:\", and then
         /// returns null.
         /// </summary>
-        public static string FindArquivoIni(string pathTemp_, string nomeArquivo= "velrivel.ini")
+        public static string FindArquivoIni(string pathTemp_, string nomeArquivo= "VelriVel.ini")
         {
-            var listaPaths = pathTemp_.Split('\\').ToList();
+            var listaPaths = pathTemp_.Split('\\', Path.DirectorySeparatorChar).ToList();
             while (true)
             {
                 string novoPathTemp = null;
@@ -65,7 +65,7 @@ namespace PellaRex.Net.ClassesInternas
                 foreach (var item in listaPaths)
                 {
                     novoPathTemp += item;
-                    if (!novoPathTemp.EndsWith("\\")) novoPathTemp += "\\";
+                    if (!novoPathTemp.EndsWith(Path.DirectorySeparatorChar.ToString())) novoPathTemp += Path.DirectorySeparatorChar;
                 }
                 if (File.Exists(Path.Combine(novoPathTemp, nomeArquivo))) pathTemp_ = novoPathTemp;
                 else
@@ -97,7 +97,7 @@ namespace PellaRex.Net.ClassesInternas
                     string rootDrive = System.IO.Path.GetPathRoot(path_);
                     if (!(!path_.ToUpper().Contains("DEBUG") && !path_.ToUpper().Contains("RELEASE") && !path_.ToUpper().Contains("PROJETOS") && !path_.ToUpper().Contains("VB98")) || path_.ToUpper().Contains("LINEARINFRA")) path_ = rootDrive + @"Projetos\Velrivel\";
                 }
-                path_ = FindArquivoIni(path_, "velrivel.ini");
+                path_ = FindArquivoIni(path_, "VelriVel.ini");
                 if (string.IsNullOrEmpty(path_)) path_ = Repositorio.AppPathDiretorioExe;
             }
             return path_.AjustaPath();
@@ -117,7 +117,7 @@ namespace PellaRex.Net.ClassesInternas
                     string rootDrive = System.IO.Path.GetPathRoot(path_);
                     if (!(!path_.ToUpper().Contains("DEBUG") && !path_.ToUpper().Contains("RELEASE") && !path_.ToUpper().Contains("PROJETOS")) || path_.ToUpper().Contains("VB98")) path_ = rootDrive + @"Projetos\Velrivel\";
                 }
-                path_ = FindArquivoIni(path_, "velrivel.ini");
+                path_ = FindArquivoIni(path_, "VelriVel.ini");
                 if (string.IsNullOrEmpty(path_)) path_ = Repositorio.AppPathDiretorioExe;
             }
 
@@ -176,7 +176,7 @@ namespace PellaRex.Net.ClassesInternas
 
                         // The security library must sit in a LinearNet subfolder of
                         // RepositorioDLL.
-                        string strProvider_ = Repositorio.RepositorioDLL.AjustaPath() + @"LinearNet\Linear.Seguranca.Net.dll";
+                        string strProvider_ = Repositorio.RepositorioDLL.AjustaPath() + Path.Combine("LinearNet", "Linear.Seguranca.Net.dll");
                         if (!File.Exists(strProvider_)) throw new Exception("No caminho informado para RepositorioDLL não existe o arquivo Linear.Seguranca.Net.dll, verifique o arquivo de configuração (INI). ");
 
                         // Runs last because it reads LinearCloud and NomeBanco and needs the

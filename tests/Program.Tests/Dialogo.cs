@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Program.Tests
+{
+    /// <summary>Acts on the next modal dialog of type TForm (and filter) from a timer, then closes it if still open; fails if none opened.</summary>
+    internal sealed class Dialogo<TForm> : IDisposable where TForm : Form
+    {
+        private readonly Timer _timer = new Timer { Interval = 50 };
+        private Exception _erro = new Exception("Nenhum diálogo " + typeof(TForm).Name + " foi aberto.");
+
+        public Dialogo(Action<TForm> acao, Func<TForm, bool> filtro = null)
+        {
+            _timer.Tick += (s, e) =>
+            {
+                var tela = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && f.Modal && (filtro == null || filtro(f)));
+                if (tela == null) return;
+                _timer.Stop();
+                _erro = null;
+                try { acao(tela); } catch (Exception ex) { _erro = ex; }
+                if (tela.Visible) tela.Close();
+            };
+            _timer.Start();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+            if (_erro != null) throw _erro;
+        }
+    }
+
+    /// <summary>Answers a MessageBox (Mono's MessageBoxForm) with the button of the given result, handing its text to texto.</summary>
+    internal static class MensagemBox
+    {
+        private static object Campo(Form f, string nome) => f.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+
+        public static Dialogo<Form> Responde(DialogResult resposta, Action<string> texto = null, string contendo = "") => new Dialogo<Form>(f =>
+        {
+            texto?.Invoke((string)Campo(f, "msgbox_text"));
+            ((Button[])Campo(f, "buttons")).First(b => b != null && b.Text == resposta.ToString()).PerformClick();
+        }, f => f.GetType().Name == "MessageBoxForm" && ((string)Campo(f, "msgbox_text")).Contains(contendo));
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PellaRex.Net;
+using Xunit;
+using static PellaRex.Net.Enums;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// P1, PellaRex.Net's start as the README's example runs it, against the local MariaDB: test.sh makes
+    /// the database velrivel_teste (002_PellaRexNet/sql) and the security library's logins from its
+    /// settings (LINEAR_SEGURANCA_*), and the build puts the library in RepositorioDLL/LinearNet/ here.
+    /// Every message box the code shows is answered from a timer, and its text kept.
+    /// </summary>
+    public class PellaRexStartTests : IDisposable
+    {
+        private static readonly string RepositorioDLL = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositorioDLL");
+        private readonly string _pasta = Path.Combine(Path.GetTempPath(), "pellarex_start_" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> _mensagens = new List<string>();
+        private readonly Timer _timer = new Timer { Interval = 50 };
+
+        public PellaRexStartTests()
+        {
+            Directory.CreateDirectory(_pasta);
+            Repositorio.LinearSegurancaNet = null; // Start keeps the library it loaded; each test starts without it
+            _timer.Tick += (s, e) =>
+            {
+                foreach (var caixa in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    _mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
+                    var botoes = caixa.Controls.OfType<Button>().ToList(); // "Deseja ...?" is answered No, a notice OK
+                    (botoes.FirstOrDefault(b => b.Text == "No") ?? botoes.First()).PerformClick();
+                }
+            };
+            _timer.Start();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+            Directory.Delete(_pasta, true);
+        }
+
+        /// <summary>The README's example.</summary>
+        private static void Iniciar(string pastaInicial)
+        {
+            string pasta = PellaRexNet.Me.RecuperaDiretorioArquivoIni(pastaInicial) ?? pastaInicial;
+            PellaRexNet.Me.VelriVelIni.AppCorrente = Aplicacao.VelriVel;
+            if (PellaRexNet.Me.ValidaVelriVelIni(pasta))
+                PellaRexNet.Me.Start(Aplicacao.VelriVel, pasta);
+        }
+
+        private void EscreveIni(string nomeBanco, string repositorioDll) =>
+            File.WriteAllLines(Path.Combine(_pasta, "VelriVel.ini"), new[]
+            {
+                "[Settings]", "provider=127.0.0.1", "nomebanco=" + nomeBanco, "porta=3306", "RepositorioDLL=" + repositorioDll
+            });
+
+        [Fact]
+        public void StartComIniDoBancoLocalCarregaBibliotecaEConecta()
+        {
+            EscreveIni("velrivel_teste", RepositorioDLL);
+            Iniciar(Directory.CreateDirectory(Path.Combine(_pasta, "bin")).FullName); // the INI is found one folder up
+
+            Assert.Empty(_mensagens);
+            Assert.NotNull(PellaRexNet.Me.LinearSegurancaNet);
+            Assert.True(PellaRexNet.Me.Helper.TestarConexaoBanco());
+            var ini = PellaRexNet.Me.VelriVelIni;
+            Assert.Equal(("127.0.0.1", "velrivel_teste", "3306"), (ini.Servidor, ini.NomeBanco, ini.PortaBanco));
+            Assert.Equal(Path.Combine(_pasta, "VelriVel.ini"), ini.ArquivoIni);
+            Assert.Equal(RepositorioDLL + Path.DirectorySeparatorChar, Repositorio.RepositorioDLL);
+            Assert.Equal(Path.Combine(RepositorioDLL, "Relatorios") + Path.DirectorySeparatorChar, ini.CaminhoRel);
+            Assert.Equal("NAO", PellaRexNet.Me.Library.RecuperaChaveIni(ini.ArquivoIni, "GERARLOGS")); // defaults written
+            Assert.Equal(_pasta + Path.DirectorySeparatorChar, PellaRexNet.Me.Library.RecuperaChaveIni(ini.ArquivoIni, "CaminhoMonitor"));
+
+            // The default user (settings LINEAR_SEGURANCA_USUARIO_PADRAO/SENHA_PADRAO) is what the applications connect with.
+            using (var conexao = PellaRexNet.Me.Helper.InstanciaConexao(BancoConexao.velrivel, Aplicacao.VelriVel))
+            using (var cmd = conexao.CreateCommand())
+            {
+                cmd.CommandText = "select current_user()";
+                Assert.StartsWith(Environment.GetEnvironmentVariable("LINEAR_SEGURANCA_USUARIO_PADRAO") + "@", Convert.ToString(cmd.ExecuteScalar()));
+            }
+        }
+
+        [Fact]
+        public void StartSemIniParaComAMensagemDoCodigo()
+        {
+            Iniciar(_pasta);
+
+            Assert.Equal(new[] { $"Arquivo VelriVel.ini não localizado no diretório: ('{_pasta}{Path.DirectorySeparatorChar}').\nDeseja criar agora?" }, _mensagens);
+            Assert.False(File.Exists(Path.Combine(_pasta, "VelriVel.ini")));
+            Assert.Null(PellaRexNet.Me.LinearSegurancaNet);
+        }
+
+        [Fact]
+        public void StartSemBibliotecaNoRepositorioDLLParaComAMensagemDoCodigo()
+        {
+            EscreveIni("velrivel_teste", _pasta);
+            Iniciar(_pasta); // ValidaVelriVelIni refuses the INI
+            PellaRexNet.Me.Start(Aplicacao.VelriVel, _pasta); // and Start alone stops too
+
+            Assert.Equal(new[]
+            {
+                "No caminho informado para RepositorioDLL não existe o arquivo Linear.Seguranca.Net.dll, verifique o arquivo de configuração (INI). \nDeseja ajustar agora?",
+                $"Atenção!!!{Environment.NewLine}A Linear.Seguranca.Net.dll não foi encontrado no local: {_pasta}{Path.DirectorySeparatorChar}, verifique a chave: RepositorioDLL do arquivo VelriVel.ini"
+            }, _mensagens);
+            Assert.Null(PellaRexNet.Me.LinearSegurancaNet);
+        }
+
+        [Fact]
+        public void StartSemBancoDeDadosPara()
+        {
+            EscreveIni("velrivel_teste_inexistente", RepositorioDLL);
+            Iniciar(_pasta);
+
+            Assert.Empty(_mensagens); // the code has no message of its own here: Start returns when ExisteBancoDados is false
+            Assert.NotNull(PellaRexNet.Me.LinearSegurancaNet);
+            Assert.False(PellaRexNet.Me.Helper.TestarConexaoBanco());
+        }
+    }
+}
