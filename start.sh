@@ -7,9 +7,9 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null; then
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null || ! [ -e /usr/lib/$(uname -m)-linux-gnu/libsqlite3.so.0 ]; then
   $SUDO apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server >/dev/null || exit 1
+  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server libsqlite3-0 >/dev/null || exit 1
 fi
 dotnet build Program.slnx -nologo -v q || exit 1
 $SUDO /etc/init.d/mariadb start >/dev/null

@@ -4,9 +4,9 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null; then
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null || ! [ -e /usr/lib/$(uname -m)-linux-gnu/libsqlite3.so.0 ]; then
   $SUDO apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server >/dev/null || exit 1
+  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server libsqlite3-0 >/dev/null || exit 1
 fi
 dotnet build Program.slnx -nologo -v q || exit 1
 $SUDO /etc/init.d/mariadb start >/dev/null || exit 1
@@ -17,6 +17,7 @@ export LINEAR_SEGURANCA_USUARIO_PADRAO="${LINEAR_SEGURANCA_USUARIO_PADRAO:-velri
 bash 002_PellaRexNet/sql/setup.sh velrivel_teste || exit 1
 $SUDO bash stubs/WsLinearApi/bin/Debug/net48/setup.sh >/dev/null || exit 1
 export MONO_IOMAP=all
+pkill -f "WsLinearApi.exe --testes"   # a service left by an interrupted run would hold the tests' port
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 LOG=$(mktemp)
 (cd tests/Program.Tests/bin/Debug/net48 && timeout 1800 xvfb-run -a mono "$RUNNER" Program.Tests.dll -noshadow) 2>&1 | tee "$LOG"

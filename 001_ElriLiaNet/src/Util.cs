@@ -473,20 +473,33 @@ namespace ElriLia.Net
 			}
 		}
 
+		/// <summary>
+		/// Under Mono a process's main module is the runtime; the program it loaded is listed in
+		/// /proc/&lt;pid&gt;/maps. Null where there is no such file (Windows) or no such program.
+		/// </summary>
+		private static string CaminhoPrograma(System.Diagnostics.Process process, string nomePrograma)
+		{
+			var maps = $"/proc/{process.Id}/maps";
+			if (!File.Exists(maps))
+				return null;
+			return File.ReadLines(maps).Where(l => l.Contains("/")).Select(l => l.Substring(l.IndexOf('/')))
+				.FirstOrDefault(l => l.EndsWith("/" + nomePrograma + ".exe", StringComparison.OrdinalIgnoreCase));
+		}
+
 		public bool VerificaSistemaExecucao()
 		{
 			using (var currentProcess = System.Diagnostics.Process.GetCurrentProcess())
 			{
 				var processExiste = false;
-				foreach (var process in System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName))
+				// Under Mono another instance runs as the runtime (mono-sgen), so those are looked at too.
+				foreach (var process in System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName).Concat(System.Diagnostics.Process.GetProcessesByName("mono-sgen")))
 				{
 					// Only a same-named process running from the same folder counts, so copies in
-					// other folders may run together. Under Mono both main modules are the runtime,
-					// so there any same-named instance counts.
+					// other folders may run together.
 					if (process.Id != currentProcess.Id &&
 						string.Equals(
-							_funcoesController.AjustaPath(Directory.GetParent(process.MainModule.FileName).ToString()),
-							_funcoesController.AjustaPath(Directory.GetParent(currentProcess.MainModule.FileName).ToString()),
+							_funcoesController.AjustaPath(Directory.GetParent(CaminhoPrograma(process, currentProcess.ProcessName) ?? process.MainModule.FileName).ToString()),
+							_funcoesController.AjustaPath(Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).ToString()),
 							StringComparison.OrdinalIgnoreCase))
 					{
 						processExiste = true;

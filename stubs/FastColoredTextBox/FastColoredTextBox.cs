@@ -141,7 +141,17 @@ namespace FastColoredTextBoxNS
             // Fonts made from the old one are dropped, not disposed: the text may still use them.
             _fonts.Clear();
             base.OnFontChanged(e);
+            Redraw();
         }
+
+        // Mono's RichTextBox drops the text's colours when its handle is made or its font changes: draw the styles again.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Redraw();
+        }
+
+        private void Redraw() => Format(() => _spans.ForEach(span => FormatStretch(span.Start, span.Length, span.Style)));
 
         internal void ApplyStyle(TextStyle style, Regex regex, int start, int end)
         {

@@ -369,7 +369,7 @@ namespace Program.Tests
             }))
                 pesquisa.ShowFormPesquisa(grid, 0);
 
-            Assert.Equal(new[] { 2 }, grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex));
+            Assert.Equal(new[] { 2 }, grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Distinct()); // the whole row in FullRowSelect
         }
 
         [Fact]
@@ -384,6 +384,86 @@ namespace Program.Tests
             Assert.False(Util.Me.IsDataValida("29/02/2023"));
             Assert.False(Util.Me.IsDataValida("abc"));
             Assert.True(Util.Me.IsDataValida(null));
+        }
+        // The jobs that read a table: PellaRex.Net started against the local MariaDB as the README's example does.
+        private static readonly string Pasta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "linear_controles_banco");
+
+        private static void IniciarBanco()
+        {
+            System.IO.Directory.CreateDirectory(Pasta);
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(Pasta, "VelriVel.ini"), new[]
+            {
+                "[Settings]", "provider=127.0.0.1", "nomebanco=velrivel_teste", "porta=3306",
+                "RepositorioDLL=" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositorioDLL")
+            });
+            PellaRex.Net.Repositorio.LinearSegurancaNet = null;
+            string pasta = PellaRex.Net.PellaRexNet.Me.RecuperaDiretorioArquivoIni(Pasta) ?? Pasta;
+            PellaRex.Net.PellaRexNet.Me.VelriVelIni.AppCorrente = Aplicacao.VelriVel;
+            if (PellaRex.Net.PellaRexNet.Me.ValidaVelriVelIni(pasta))
+                PellaRex.Net.PellaRexNet.Me.Start(Aplicacao.VelriVel, pasta);
+            var helper = PellaRex.Net.PellaRexNet.Me.Helper;
+            helper.ExecutaInstrucaoSQL("delete from empresa where emp_codigo in (911, 912)");
+            helper.ExecutaInstrucaoSQL("insert into empresa (emp_codigo, emp_razao) values (911, 'Controle Um'), (912, 'Controle Dois')");
+        }
+
+        private static void ApagaEmpresas() => PellaRex.Net.PellaRexNet.Me.Helper.ExecutaInstrucaoSQL("delete from empresa where emp_codigo in (911, 912)");
+
+        [Fact]
+        public void UtilConectadoBancoDadosComPellaRexIniciado()
+        {
+            IniciarBanco();
+            try { Assert.True(Util.ConectadoBancoDados); }
+            finally { ApagaEmpresas(); }
+        }
+
+        [Fact]
+        public void LinearComboDaTabelaPelaPellaRex()
+        {
+            IniciarBanco();
+            try
+            {
+                var combo = new LinearCombo { CampoTabela = "empresa", CampoCodigo = "emp_codigo", CampoDescricao = "emp_razao", CriterioQuery = "emp_codigo in (911, 912)" };
+                Mostra(new Form(), combo);
+                Assert.Equal(2, combo.Count());
+                combo.CarregaControle("912");
+                Assert.Equal("Controle Dois", combo.RecuperaValor(LinearCombo.EnuTipoCarregamento.descricao));
+            }
+            finally { ApagaEmpresas(); }
+        }
+
+        [Fact]
+        public void LinearSelecaoDadosSimplesAchaCodigoNaTabela()
+        {
+            IniciarBanco();
+            try
+            {
+                var selecao = new LinearSelecaoDadosSimples { CampoTabela = "empresa", CampoCodigo = "emp_codigo", CampoDescricao = "emp_razao", CriterioQuery = "emp_codigo in (911, 912)" };
+                Mostra(new Form(), selecao);
+                selecao.CarregaCampos(911);
+                Assert.Equal((911L, "Controle Um"), (selecao.RecuperaCampoId(), selecao.RecuperaCampoDescricao()));
+            }
+            finally { ApagaEmpresas(); }
+        }
+
+        [Fact]
+        public void FuncoesPesquisaDadosFormLeTabela()
+        {
+            IniciarBanco();
+            try
+            {
+                MSelecaoDados modelo;
+                using (new Dialogo<FrmSelecaodeDados>(tela =>
+                {
+                    var grid = Acha<DataGridView>(tela, "DBGrid1");
+                    for (int i = 0; i < 100 && grid.Rows.Count == 0; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                    Assert.Equal(new[] { "Controle Um", "Controle Dois" }, Coluna(grid, 3)); // by code
+                    Marca(tela, "DOIS");
+                    Confirma(tela);
+                }))
+                    modelo = Linear.Controles.Net.Funcoes.PesquisaDadosForm("empresa", "emp_codigo", "emp_razao", "emp_codigo in (911, 912)");
+                Assert.Equal("912", modelo.ItensSelecionados);
+            }
+            finally { ApagaEmpresas(); }
         }
     }
 }

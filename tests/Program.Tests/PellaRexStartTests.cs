@@ -48,7 +48,7 @@ namespace Program.Tests
         }
 
         /// <summary>The README's example.</summary>
-        private static void Iniciar(string pastaInicial)
+        internal static void Iniciar(string pastaInicial)
         {
             string pasta = PellaRexNet.Me.RecuperaDiretorioArquivoIni(pastaInicial) ?? pastaInicial;
             PellaRexNet.Me.VelriVelIni.AppCorrente = Aplicacao.VelriVel;

@@ -29,7 +29,7 @@ namespace Program.Tests
             if (_processo != null && !_processo.HasExited) return;
             AppDomain.CurrentDomain.DomainUnload -= Encerra;
             AppDomain.CurrentDomain.DomainUnload += Encerra;
-            var inicio = new ProcessStartInfo("mono", "WsLinearApi.exe") { WorkingDirectory = Pasta, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            var inicio = new ProcessStartInfo("mono", "WsLinearApi.exe --testes") { WorkingDirectory = Pasta, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             inicio.EnvironmentVariables["WSLINEARAPI_PORT"] = Porta;
             _processo = Process.Start(inicio);
             _processo.OutputDataReceived += (s, e) => { };

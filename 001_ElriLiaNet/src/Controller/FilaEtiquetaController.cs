@@ -21,7 +21,7 @@ namespace ElriLia.Net.Controller
     {
         private static DateTime _dataHoraUltimaExclusao;
         private readonly IHttpCoreNetController _httpController;
-        public System.Timers.Timer _timerMonitoraFilaEtiqueta = null;
+        public static System.Timers.Timer _timerMonitoraFilaEtiqueta = null; // one for the process: the screen's instance pauses the running timer
         private readonly IFuncoesController _funcoesController;
         private string _localArquivoTxt;
 
@@ -137,8 +137,7 @@ namespace ElriLia.Net.Controller
                     byte[] bytes = new byte[textoEtiqueta.Length];
                     bytes = Encoding.ASCII.GetBytes(textoEtiqueta.ToString());
                     string IMPRESSORA = portaImpressao_;
-                    using (SafeFileHandle handle = CreateFile(IMPRESSORA, FileAccess.Write, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero))
-                    using (FileStream fs = new FileStream(handle, FileAccess.ReadWrite))
+                    using (FileStream fs = AbrePorta(IMPRESSORA))
                         fs.Write(bytes, 0, bytes.Length);
                 }
                 catch
@@ -215,15 +214,10 @@ namespace ElriLia.Net.Controller
                 byte[] bytes = new byte[texto_.Length];
                 bytes = Encoding.ASCII.GetBytes(texto_);
                 string IMPRESSORA = porta_ + ":";
-                SafeFileHandle handle = CreateFile(IMPRESSORA, FileAccess.Write, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero);
-                if (!handle.IsInvalid)
+                using (FileStream fs = AbrePorta(IMPRESSORA))
                 {
                     imprimiu = true;
-                    using (FileStream fs = new FileStream(handle, FileAccess.ReadWrite))
-                    {
-                        fs.Write(bytes, 0, bytes.Length);
-                        fs.Close();
-                    }
+                    fs.Write(bytes, 0, bytes.Length);
                 }
             }
             catch { }
@@ -232,6 +226,16 @@ namespace ElriLia.Net.Controller
 
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern SafeFileHandle CreateFile(string lpFileName, FileAccess dwDesiredAccess, uint dwShareMode, IntPtr lpSecurityAttributes, FileMode dwCreationDisposition, uint dwFlagsAndAttributes, IntPtr hTemplateFile);
+
+        /// <summary>kernel32's CreateFile on Windows; elsewhere (no kernel32) the port is a path, a file or FIFO standing in for the device, written after what it holds.</summary>
+        private static FileStream AbrePorta(string porta)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                return new FileStream(CreateFile(porta, FileAccess.Write, 0, IntPtr.Zero, FileMode.OpenOrCreate, 0, IntPtr.Zero), FileAccess.ReadWrite);
+            var fs = new FileStream(porta.TrimEnd(':'), FileMode.OpenOrCreate, FileAccess.Write);
+            if (fs.CanSeek) fs.Seek(0, SeekOrigin.End);
+            return fs;
+        }
 
         private void MonitoraFilaEtiquetaElapsed(Object sender, EventArgs e)
         {

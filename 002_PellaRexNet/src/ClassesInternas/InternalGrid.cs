@@ -268,6 +268,7 @@ namespace PellaRex.Net.ClassesInternas
                 }
 
                 int c = grid_.SelectedRows[0].Index;
+                if (!grid_.MultiSelect) grid_.ClearSelection(); // Mono keeps the old row selected when another is set
                 if (c == -1)
                 {
                     c = 0;

@@ -41,7 +41,7 @@ namespace PellaRex.Net.Controller
 
         private const string FonteTela = "Tahoma";
         private const string CorHexaPadrao = "#FFFFC0";
-        private const string RotaVersaoLiveUpdate = "api/liveupdate/versao/";
+        private const string RotaVersaoLiveUpdate = "api/atualizacao/VerificaAtualizacao/";
         private const string HostInternetPadrao = "www.google.com";
         private const string PadraoNomeLogTef = "LogTef_{0:yyyyMMdd}.log";
         private const string ChaveCrystalInprocServer = @"SOFTWARE\SAP BusinessObjects\Crystal Reports for .NET Framework 4.0\Report Application Server\InprocServer";
@@ -988,26 +988,24 @@ namespace PellaRex.Net.Controller
 
         public System.Threading.Tasks.Task<bool> VerificaAtualizacaoLinearLiveUpdate(string rotaApi, int idSolucao, string versaoAtual)
         {
-            return Task.Run(() => ExisteNovaVersao(rotaApi, idSolucao, versaoAtual, out _));
+            return Task.Run(() => ExisteNovaVersao(rotaApi, idSolucao, versaoAtual));
         }
 
         public bool VerificaAtualizacaoLinearLiveUpdateExibeForm(string rotaApi, int idSolucao, string versaoAtual)
         {
-            if (!ExisteNovaVersao(rotaApi, idSolucao, versaoAtual, out string versaoDisponivel))
+            if (!ExisteNovaVersao(rotaApi, idSolucao, versaoAtual))
                 return false;
-            return MsgBox($"Existe uma nova versão do sistema disponível.\nVersão atual: {versaoAtual}\nNova versão: {versaoDisponivel}\n\nDeseja atualizar agora?", Enums.TipoMensagem.SimNao);
+            return MsgBox($"Existe uma nova versão do sistema disponível.\nVersão atual: {versaoAtual}\n\nDeseja atualizar agora?", Enums.TipoMensagem.SimNao);
         }
 
         /// <summary>
-        /// Consulta no serviço (WsLinearApi) a versão publicada da solução e compara com a atual.
+        /// Pergunta ao serviço (WsLinearApi) se existe versão da solução mais nova que a atual.
         /// </summary>
-        private bool ExisteNovaVersao(string rotaApi, int idSolucao, string versaoAtual, out string versaoDisponivel)
+        private bool ExisteNovaVersao(string rotaApi, int idSolucao, string versaoAtual)
         {
-            versaoDisponivel = null;
             try
             {
-                versaoDisponivel = PellaRexNet.Me.HttpController.GetAsync<string>($"{RotaVersaoLiveUpdate}{idSolucao}", rotaApi);
-                return Version.TryParse(versaoDisponivel, out var nova) && Version.TryParse(versaoAtual, out var atual) && nova > atual;
+                return PellaRexNet.Me.HttpController.GetAsync<bool>($"{RotaVersaoLiveUpdate}{idSolucao}/{versaoAtual}", rotaApi);
             }
             catch (Exception ex)
             {

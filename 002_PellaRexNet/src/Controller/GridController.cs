@@ -38,6 +38,7 @@ namespace PellaRex.Net.Controller
                     return;
 
                 var registroAtual = _grid.SelectedRows[0].Index;
+                if (!_grid.MultiSelect) _grid.ClearSelection(); // Mono keeps the old row selected when another is set
 
                 if (registroAtual == -1)
                     registroAtual = 0;
@@ -308,6 +309,7 @@ namespace PellaRex.Net.Controller
                     {
                         _grid.ClearSelection();
                         _grid.Rows[index_].Cells[contador].Selected = true;
+                        if (_grid.SelectionMode == DataGridViewSelectionMode.FullRowSelect) _grid.Rows[index_].Selected = true; // Mono selects only the cell
                         break;
                     }
                 }
