@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -42,5 +43,28 @@ namespace Program.Tests
             texto?.Invoke((string)Campo(f, "msgbox_text"));
             ((Button[])Campo(f, "buttons")).First(b => b != null && b.Text == resposta.ToString()).PerformClick();
         }, f => f.GetType().Name == "MessageBoxForm" && ((string)Campo(f, "msgbox_text")).Contains(contendo));
+    }
+
+    /// <summary>Answers every MessageBox while alive: a question ("Deseja ...?") No, a notice its only button; keeps each text.</summary>
+    internal sealed class RespostaAutomatica : IDisposable
+    {
+        private readonly Timer _timer = new Timer { Interval = 50 };
+        public List<string> Mensagens { get; } = new List<string>();
+
+        public RespostaAutomatica()
+        {
+            _timer.Tick += (s, e) =>
+            {
+                foreach (var caixa in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    Mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
+                    var botoes = caixa.Controls.OfType<Button>().ToList();
+                    (botoes.FirstOrDefault(b => b.Text == "No") ?? botoes.First()).PerformClick();
+                }
+            };
+            _timer.Start();
+        }
+
+        public void Dispose() => _timer.Dispose();
     }
 }

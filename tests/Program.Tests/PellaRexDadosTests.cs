@@ -61,25 +61,15 @@ namespace Program.Tests
     public class PellaRexDadosTests : IClassFixture<PellaRexDadosFixture>, IDisposable
     {
         private readonly PellaRexDadosFixture _fx;
-        private readonly List<string> _mensagens = new List<string>();
-        private readonly Timer _timer = new Timer { Interval = 50 };
+        private readonly RespostaAutomatica _respostas = new RespostaAutomatica();
+        private List<string> _mensagens => _respostas.Mensagens;
 
         public PellaRexDadosTests(PellaRexDadosFixture fx)
         {
             _fx = fx;
-            _timer.Tick += (s, e) =>
-            {
-                foreach (var caixa in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    _mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
-                    var botoes = caixa.Controls.OfType<Button>().ToList();
-                    (botoes.FirstOrDefault(b => b.Text == "No") ?? botoes.First()).PerformClick();
-                }
-            };
-            _timer.Start();
         }
 
-        public void Dispose() => _timer.Dispose();
+        public void Dispose() => _respostas.Dispose();
 
         private static object Escalar(string sql, params (string, object)[] parametros)
         {

@@ -22,28 +22,18 @@ namespace Program.Tests
     {
         private static readonly string RepositorioDLL = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositorioDLL");
         private readonly string _pasta = Path.Combine(Path.GetTempPath(), "pellarex_start_" + Guid.NewGuid().ToString("N"));
-        private readonly List<string> _mensagens = new List<string>();
-        private readonly Timer _timer = new Timer { Interval = 50 };
+        private readonly RespostaAutomatica _respostas = new RespostaAutomatica();
+        private List<string> _mensagens => _respostas.Mensagens;
 
         public PellaRexStartTests()
         {
             Directory.CreateDirectory(_pasta);
             Repositorio.LinearSegurancaNet = null; // Start keeps the library it loaded; each test starts without it
-            _timer.Tick += (s, e) =>
-            {
-                foreach (var caixa in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    _mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
-                    var botoes = caixa.Controls.OfType<Button>().ToList(); // "Deseja ...?" is answered No, a notice OK
-                    (botoes.FirstOrDefault(b => b.Text == "No") ?? botoes.First()).PerformClick();
-                }
-            };
-            _timer.Start();
         }
 
         public void Dispose()
         {
-            _timer.Dispose();
+            _respostas.Dispose();
             Directory.Delete(_pasta, true);
         }
 
