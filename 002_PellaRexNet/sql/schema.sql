@@ -27,7 +27,7 @@ CREATE TABLE IF NOT EXISTS usuario (
   us_sigla VARCHAR(10) NULL,
   us_senha VARCHAR(100) NULL,
   email VARCHAR(150) NULL,
-  uselinearprint TINYINT(1) NOT NULL DEFAULT 0,
+  uselinearprint INT NOT NULL DEFAULT 0,
   zoomrelatorio INT NOT NULL DEFAULT 0
 );
 
@@ -70,7 +70,7 @@ CREATE TABLE IF NOT EXISTS config_sistema (
 );
 
 CREATE TABLE IF NOT EXISTS impressora_de_relatorio (
-  id BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   hostnamemaquina VARCHAR(100) NULL,
   nomeimpressora VARCHAR(150) NULL,
   ativo TINYINT(1) NOT NULL DEFAULT 1,
@@ -89,7 +89,7 @@ CREATE TABLE IF NOT EXISTS filarelatorios (
   datahoralog DATETIME NULL,
   statusimpressao INT NOT NULL DEFAULT 0,
   fonteimpressao VARCHAR(100) NULL,
-  id_impressora BIGINT NOT NULL DEFAULT 0,
+  id_impressora INT NOT NULL DEFAULT 0,
   nomearquivo VARCHAR(255) NULL,
   arquivo LONGBLOB NULL
 );

@@ -45,11 +45,12 @@ namespace Program.Tests
         }, f => f.GetType().Name == "MessageBoxForm" && ((string)Campo(f, "msgbox_text")).Contains(contendo));
     }
 
-    /// <summary>Answers every MessageBox while alive: a question ("Deseja ...?") No, a notice its only button; keeps each text.</summary>
+    /// <summary>Answers every MessageBox while alive: a question ("Deseja ...?") No (Yes when Sim), a notice its only button; keeps each text.</summary>
     internal sealed class RespostaAutomatica : IDisposable
     {
         private readonly Timer _timer = new Timer { Interval = 50 };
         public List<string> Mensagens { get; } = new List<string>();
+        public bool Sim { get; set; }
 
         public RespostaAutomatica()
         {
@@ -59,7 +60,7 @@ namespace Program.Tests
                 {
                     Mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
                     var botoes = caixa.Controls.OfType<Button>().ToList();
-                    (botoes.FirstOrDefault(b => b.Text == "No") ?? botoes.First()).PerformClick();
+                    (botoes.FirstOrDefault(b => b.Text == (Sim ? "Yes" : "No")) ?? botoes.First()).PerformClick();
                 }
             };
             _timer.Start();

@@ -199,7 +199,8 @@ namespace PellaRex.Net.ClassesInternas
                 // Only an active printer registered for this host and name has an id. Without one,
                 // the print form is not opened.
                 var resultado = PellaRexNet.Me.Helper.LerNome("impressora_de_relatorio", "id", "N", "hostnamemaquina = '" + hostSql + "' and nomeimpressora = '" + impressoraSql + "' and ativo = 1", Enums.BancoConexao.velrivel).FirstOrDefault();
-                if (resultado == null)
+                // LerNome answers a missing row with the default value 0.
+                if (resultado == null || resultado.Value == 0)
                 {
                     Library.MsgBox("Id de impressora não encontrado, selecione outra impressora.", Enums.TipoMensagem.Exclamacao);
                     return;
