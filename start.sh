@@ -6,13 +6,7 @@
 # (RotaApi http://127.0.0.1:5080/ and the company).
 set -uo pipefail
 cd "$(dirname "$0")"
-SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null || ! [ -e /usr/lib/$(uname -m)-linux-gnu/libsqlite3.so.0 ]; then
-  $SUDO apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server libsqlite3-0 >/dev/null || exit 1
-fi
-dotnet build Program.slnx -nologo -v q || exit 1
-$SUDO /etc/init.d/mariadb start >/dev/null
+source ./preparar.sh || exit 1
 API=stubs/WsLinearApi/bin/Debug/net48
 $SUDO bash "$API/setup.sh" || exit 1
 export MONO_IOMAP=all

@@ -3,13 +3,7 @@
 # runs the tests under Mono and Xvfb. Ends with the line "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")"
-SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null || ! [ -e /usr/lib/$(uname -m)-linux-gnu/libsqlite3.so.0 ]; then
-  $SUDO apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server libsqlite3-0 >/dev/null || exit 1
-fi
-dotnet build Program.slnx -nologo -v q || exit 1
-$SUDO /etc/init.d/mariadb start >/dev/null || exit 1
+source ./preparar.sh || exit 1
 # PellaRex.Net's test database and its security library's logins (settings from the environment, else made up for this run)
 rnd() { od -An -N12 -tx1 /dev/urandom | tr -d ' \n'; }
 export LINEAR_SEGURANCA_USUARIO="${LINEAR_SEGURANCA_USUARIO:-velrivel_teste}" LINEAR_SEGURANCA_SENHA="${LINEAR_SEGURANCA_SENHA:-$(rnd)}"

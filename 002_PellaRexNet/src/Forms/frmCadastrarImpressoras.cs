@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using PellaRex.Net.ClassesInternas;
 using PellaRex.Net.Controller;
 using PellaRex.Net.Interface;
 using PellaRex.Net.Modelos;
@@ -46,13 +47,8 @@ namespace PellaRex.Net.Forms
         private void InitializeComponent()
         {
             SuspendLayout();
-            Text = "Cadastro de Impressoras - LinearPrint";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = false;
-            MinimizeBox = false;
+            InternalLayout.Dialogo(this, "Cadastro de Impressoras - LinearPrint", 700, 470);
             KeyPreview = true;
-            ClientSize = new Size(700, 470);
 
             DBGrid1.SetBounds(12, 12, 676, 250);
             DBGrid1.AllowUserToAddRows = false;
@@ -89,20 +85,9 @@ namespace PellaRex.Net.Forms
             chkAtivo.SetBounds(140, y, 100, 22);
             Controls.Add(chkAtivo);
 
-            cmdNovo.Text = "&Novo";
-            cmdNovo.SetBounds(421, 430, 85, 28);
-            cmdNovo.Click += (s, e) => LimparCampos();
-            Controls.Add(cmdNovo);
-
-            cmdSalvar.Text = "&Salvar";
-            cmdSalvar.SetBounds(512, 430, 85, 28);
-            cmdSalvar.Click += cmdSalvar_Click;
-            Controls.Add(cmdSalvar);
-
-            cmdSair.Text = "Sai&r";
-            cmdSair.SetBounds(603, 430, 85, 28);
-            cmdSair.DialogResult = DialogResult.Cancel;
-            Controls.Add(cmdSair);
+            InternalLayout.Botao(this, cmdNovo, "&Novo", 421, 430, (s, e) => LimparCampos());
+            InternalLayout.Botao(this, cmdSalvar, "&Salvar", 512, 430, cmdSalvar_Click);
+            InternalLayout.Botao(this, cmdSair, "Sai&r", 603, 430);
 
             CancelButton = cmdSair;
             Load += frmCadastrarImpressoras_Load;
@@ -111,9 +96,7 @@ namespace PellaRex.Net.Forms
 
         private void AddCampo(string descricao, Control campo, ref int y)
         {
-            Controls.Add(new Label { Text = descricao, Bounds = new Rectangle(12, y, 125, 22), TextAlign = ContentAlignment.MiddleLeft });
-            campo.SetBounds(140, y, 548, 22);
-            Controls.Add(campo);
+            InternalLayout.Campo(this, descricao, 125, campo, y, 548);
             y += 30;
         }
 

@@ -55,13 +55,8 @@ namespace PellaRex.Net.Forms
         private void InitializeComponent()
         {
             SuspendLayout();
-            Text = "Configuração do arquivo INI";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = false;
-            MinimizeBox = false;
+            InternalLayout.Dialogo(this, "Configuração do arquivo INI", 560, 370);
             KeyPreview = true;
-            ClientSize = new Size(560, 370);
 
             lblArquivo.SetBounds(12, 10, 536, 32);
             lblArquivo.AutoEllipsis = true;
@@ -89,15 +84,8 @@ namespace PellaRex.Net.Forms
             chkGerarLogs.SetBounds(210, y, 260, 22);
             Controls.Add(chkGerarLogs);
 
-            cmdSalvar.Text = "&Salvar";
-            cmdSalvar.SetBounds(372, 330, 85, 28);
-            cmdSalvar.Click += cmdSalvar_Click;
-            Controls.Add(cmdSalvar);
-
-            cmdCancelar.Text = "&Cancelar";
-            cmdCancelar.SetBounds(463, 330, 85, 28);
-            cmdCancelar.DialogResult = DialogResult.Cancel;
-            Controls.Add(cmdCancelar);
+            InternalLayout.Botao(this, cmdSalvar, "&Salvar", 372, 330, cmdSalvar_Click);
+            InternalLayout.Botao(this, cmdCancelar, "&Cancelar", 463, 330);
 
             cmdRepositorioDll.Click += (s, e) => SelecionaDiretorio(txtRepositorioDll, "Selecione o diretório do repositório das DLLs (RepositorioDLL).");
             cmdCaminhoRel.Click += (s, e) => SelecionaDiretorio(txtCaminhoRel, "Selecione o diretório dos relatórios (CaminhoRel).");
@@ -114,11 +102,7 @@ namespace PellaRex.Net.Forms
         /// </summary>
         private void AddCampo(string descricao, Control campo, ref int y, Button botao = null)
         {
-            var label = new Label { Text = descricao, AutoSize = false, TextAlign = ContentAlignment.MiddleLeft };
-            label.SetBounds(12, y, 195, 22);
-            Controls.Add(label);
-            campo.SetBounds(210, y, botao == null ? 338 : 300, 22);
-            Controls.Add(campo);
+            InternalLayout.Campo(this, descricao, 195, campo, y, botao == null ? 338 : 300);
             if (botao != null)
             {
                 botao.Text = "...";

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using PellaRex.Net.ClassesInternas;
 using PellaRex.Net.Controller;
 using PellaRex.Net.Interface;
 using PellaRex.Net.Modelos;
@@ -59,23 +60,14 @@ namespace PellaRex.Net.Forms
         private void InitializeComponent()
         {
             SuspendLayout();
-            Text = "Exportar relatório";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ClientSize = new Size(520, 160);
+            InternalLayout.Dialogo(this, "Exportar relatório", 520, 160);
 
-            Controls.Add(new Label { Text = "Formato:", Bounds = new Rectangle(12, 15, 80, 22), TextAlign = ContentAlignment.MiddleLeft });
-            cboFormato.SetBounds(95, 15, 200, 22);
+            InternalLayout.Campo(this, "Formato:", 80, cboFormato, 15, 200);
             cboFormato.DropDownStyle = ComboBoxStyle.DropDownList;
             cboFormato.Items.AddRange(Formatos.Select(f => (object)f.Descricao).ToArray());
             cboFormato.SelectedIndexChanged += (s, e) => AjustaExtensao();
-            Controls.Add(cboFormato);
 
-            Controls.Add(new Label { Text = "Arquivo:", Bounds = new Rectangle(12, 47, 80, 22), TextAlign = ContentAlignment.MiddleLeft });
-            txtArquivo.SetBounds(95, 47, 373, 22);
-            Controls.Add(txtArquivo);
+            InternalLayout.Campo(this, "Arquivo:", 80, txtArquivo, 47, 373);
             cmdArquivo.Text = "...";
             cmdArquivo.SetBounds(474, 46, 34, 24);
             cmdArquivo.Click += cmdArquivo_Click;
@@ -85,15 +77,8 @@ namespace PellaRex.Net.Forms
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
             Controls.Add(lblStatus);
 
-            cmdExportar.Text = "&Exportar";
-            cmdExportar.SetBounds(332, 120, 85, 28);
-            cmdExportar.Click += cmdExportar_Click;
-            Controls.Add(cmdExportar);
-
-            cmdCancelar.Text = "&Cancelar";
-            cmdCancelar.SetBounds(423, 120, 85, 28);
-            cmdCancelar.DialogResult = DialogResult.Cancel;
-            Controls.Add(cmdCancelar);
+            InternalLayout.Botao(this, cmdExportar, "&Exportar", 332, 120, cmdExportar_Click);
+            InternalLayout.Botao(this, cmdCancelar, "&Cancelar", 423, 120);
 
             AcceptButton = cmdExportar;
             CancelButton = cmdCancelar;

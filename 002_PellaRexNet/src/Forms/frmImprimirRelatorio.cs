@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using PellaRex.Net.ClassesInternas;
 using PellaRex.Net.Controller;
 using PellaRex.Net.Interface;
 using PellaRex.Net.Modelos;
@@ -42,43 +43,25 @@ namespace PellaRex.Net.Forms
         private void InitializeComponent()
         {
             SuspendLayout();
-            Text = "Imprimir relatório - LinearPrint";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ClientSize = new Size(520, 190);
+            InternalLayout.Dialogo(this, "Imprimir relatório - LinearPrint", 520, 190);
 
-            Controls.Add(new Label { Text = "Relatório:", Bounds = new Rectangle(12, 15, 90, 22), TextAlign = ContentAlignment.MiddleLeft });
-            lblRelatorio.SetBounds(105, 15, 403, 22);
+            InternalLayout.Campo(this, "Relatório:", 90, lblRelatorio, 15, 403);
             lblRelatorio.TextAlign = ContentAlignment.MiddleLeft;
             lblRelatorio.AutoEllipsis = true;
-            Controls.Add(lblRelatorio);
 
-            Controls.Add(new Label { Text = "Impressora:", Bounds = new Rectangle(12, 47, 90, 22), TextAlign = ContentAlignment.MiddleLeft });
-            cboImpressora.SetBounds(105, 47, 403, 22);
+            InternalLayout.Campo(this, "Impressora:", 90, cboImpressora, 47, 403);
             cboImpressora.DropDownStyle = ComboBoxStyle.DropDownList;
-            Controls.Add(cboImpressora);
 
-            Controls.Add(new Label { Text = "Cópias:", Bounds = new Rectangle(12, 79, 90, 22), TextAlign = ContentAlignment.MiddleLeft });
-            numCopias.SetBounds(105, 79, 70, 22);
+            InternalLayout.Campo(this, "Cópias:", 90, numCopias, 79, 70);
             numCopias.Minimum = 1;
             numCopias.Maximum = 99;
-            Controls.Add(numCopias);
 
             lblStatus.SetBounds(12, 115, 496, 22);
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
             Controls.Add(lblStatus);
 
-            cmdImprimir.Text = "&Imprimir";
-            cmdImprimir.SetBounds(332, 150, 85, 28);
-            cmdImprimir.Click += cmdImprimir_Click;
-            Controls.Add(cmdImprimir);
-
-            cmdCancelar.Text = "&Cancelar";
-            cmdCancelar.SetBounds(423, 150, 85, 28);
-            cmdCancelar.DialogResult = DialogResult.Cancel;
-            Controls.Add(cmdCancelar);
+            InternalLayout.Botao(this, cmdImprimir, "&Imprimir", 332, 150, cmdImprimir_Click);
+            InternalLayout.Botao(this, cmdCancelar, "&Cancelar", 423, 150);
 
             AcceptButton = cmdImprimir;
             CancelButton = cmdCancelar;
