@@ -21,12 +21,7 @@ namespace Program.Tests
         public AtualizacaoTests(WsLinearApiFixture api)
         {
             _api = api;
-            _api.Inicia();
-            TaldaRo.Setup.Clear();
-            Setup.RegistrarDependencias();
-            _api.Executa("delete from atualizacao_versao");
-            _api.Executa("delete from empresa");
-            _api.Executa("insert into empresa (emp_codigo, emp_razao, emp_cgc) values (1, 'Loja Centro', '11222333000181')");
+            _api.Prepara(false, "atualizacao_versao");
             File.WriteAllText(Util.ArquivoIniConcentrador, $"[Settings]\nRotaApi={_api.Rota}\nEmpresa=1\n");
             // The company list, the updater's once-per-process flag and its timer are statics: each test starts anew.
             Estatico(typeof(Util), "_listaEmpresas", null);

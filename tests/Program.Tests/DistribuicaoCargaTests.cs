@@ -26,14 +26,9 @@ namespace Program.Tests
         public DistribuicaoCargaTests(WsLinearApiFixture api)
         {
             _api = api;
-            _api.Inicia();
-            TaldaRo.Setup.Clear();
-            Setup.RegistrarDependencias();
-            Directory.CreateDirectory(_pastaPdv);
-            foreach (var tabela in new[] { "empresa", "parametro", "carga_diretorio", "carga_pdv", "carga_pdv_log" })
-                _api.Executa("delete from " + tabela);
             // The same companies as ElriLiaInicioTests: Util caches the list for the whole run.
-            _api.Executa("insert into empresa (emp_codigo, emp_razao, emp_cgc) values (1, 'Loja Centro', '11222333000181'), (2, 'Loja Norte', '11444777000161')");
+            _api.Prepara(true, "parametro", "carga_diretorio", "carga_pdv", "carga_pdv_log");
+            Directory.CreateDirectory(_pastaPdv);
             _api.Executa("insert into parametro (pr_chave, empresa, pr_valor) values ('EXP_TIPO', 1, '3')");
             _api.Executa("insert into carga_diretorio (emp_codigo, codigo, caminho_rx) values (1, 1, @p0)", _pastaPdv);
             File.WriteAllText(Util.ArquivoIniConcentrador, $"[Settings]\nRotaApi={_api.Rota}\nEmpresa=1\nTempoAtualizacao=1\nTipoTempo=0\n");

@@ -19,12 +19,8 @@ namespace Program.Tests
         public ElriLiaInicioTests(WsLinearApiFixture api)
         {
             _api = api;
-            _api.Inicia();
-            TaldaRo.Setup.Clear();
-            Setup.RegistrarDependencias();
+            _api.Prepara(true);
             _library = Setup.RecuperaServico<PellaRex.Net.Interface.IFuncoesController>();
-            _api.Executa("delete from empresa");
-            _api.Executa("insert into empresa (emp_codigo, emp_razao, emp_cgc) values (1, 'Loja Centro', '11222333000181'), (2, 'Loja Norte', '11444777000161')");
             File.WriteAllText(Util.ArquivoIniConcentrador, $"[Settings]\nRotaApi={_api.Rota}\nEmpresa=1\n");
             // Util caches the company list and the menu its last status in statics; each test starts anew.
             typeof(Util).GetField("_listaEmpresas", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

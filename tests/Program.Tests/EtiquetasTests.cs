@@ -21,12 +21,7 @@ namespace Program.Tests
         public EtiquetasTests(WsLinearApiFixture api)
         {
             _api = api;
-            _api.Inicia();
-            TaldaRo.Setup.Clear();
-            Setup.RegistrarDependencias();
-            foreach (var tabela in new[] { "empresa", "parametro", "etiquetas", "es1", "fila_etiqueta" })
-                _api.Executa("delete from " + tabela);
-            _api.Executa("insert into empresa (emp_codigo, emp_razao, emp_cgc) values (1, 'Loja Centro', '11222333000181'), (2, 'Loja Norte', '11444777000161')");
+            _api.Prepara(true, "parametro", "etiquetas", "es1", "fila_etiqueta");
             _api.Executa("insert into etiquetas (id, descricao, porta) values (1, 'Zebra balcão', @p0)", _porta);
             _api.Executa("insert into es1 (es1_cod, es1_desc) values (10, 'ARROZ 5KG')");
             var hoje = DateTime.Today;

@@ -28,13 +28,7 @@ namespace Program.Tests
         public IntegracaoArquivoTests(WsLinearApiFixture api)
         {
             _api = api;
-            _api.Inicia();
-            TaldaRo.Setup.Clear();
-            Setup.RegistrarDependencias();
-            _api.Executa("delete from empresa");
-            _api.Executa("insert into empresa (emp_codigo, emp_razao, emp_cgc) values (1, 'Loja Centro', '11222333000181')");
-            foreach (var tabela in new[] { "integracao_arquivos", "integracao_arquivos_diretorio", "integracao_arquivos_item" })
-                _api.Executa("delete from " + tabela);
+            _api.Prepara(false, "integracao_arquivos", "integracao_arquivos_diretorio", "integracao_arquivos_item");
             Configura(1);
             File.Delete(ArquivoJson);
             Repositorio.Clear();

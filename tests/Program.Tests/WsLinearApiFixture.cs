@@ -65,6 +65,20 @@ namespace Program.Tests
             }
         }
 
+        /// <summary>
+        /// Each ElriLia test class's start: the service running, ElriLia.Net's container made anew, the
+        /// tables emptied and company 1 (with duasEmpresas also 2) in empresa.
+        /// </summary>
+        public void Prepara(bool duasEmpresas, params string[] tabelas)
+        {
+            Inicia();
+            TaldaRo.Setup.Clear();
+            ElriLia.Net.Setup.RegistrarDependencias();
+            foreach (var tabela in tabelas.Prepend("empresa"))
+                Executa("delete from " + tabela);
+            Executa("insert into empresa (emp_codigo, emp_razao, emp_cgc) values (1, 'Loja Centro', '11222333000181')" + (duasEmpresas ? ", (2, 'Loja Norte', '11444777000161')" : ""));
+        }
+
         private static void Encerra(object sender, EventArgs e)
         {
             if (_processo != null && !_processo.HasExited) _processo.Kill();
