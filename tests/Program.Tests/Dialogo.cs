@@ -33,16 +33,23 @@ namespace Program.Tests
         }
     }
 
+    /// <summary>A screen's private members, reached as the user's action would: a field, or an event handler run with EventArgs.Empty.</summary>
+    internal static class Privado
+    {
+        public static T Campo<T>(object alvo, string nome) => (T)alvo.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(alvo);
+
+        public static void Invoca(object alvo, string metodo, EventArgs e = null) =>
+            alvo.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alvo, new object[] { alvo, e ?? EventArgs.Empty });
+    }
+
     /// <summary>Answers a MessageBox (Mono's MessageBoxForm) with the button of the given result, handing its text to texto.</summary>
     internal static class MensagemBox
     {
-        private static object Campo(Form f, string nome) => f.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-
         public static Dialogo<Form> Responde(DialogResult resposta, Action<string> texto = null, string contendo = "") => new Dialogo<Form>(f =>
         {
-            texto?.Invoke((string)Campo(f, "msgbox_text"));
-            ((Button[])Campo(f, "buttons")).First(b => b != null && b.Text == resposta.ToString()).PerformClick();
-        }, f => f.GetType().Name == "MessageBoxForm" && ((string)Campo(f, "msgbox_text")).Contains(contendo));
+            texto?.Invoke(Privado.Campo<string>(f, "msgbox_text"));
+            Privado.Campo<Button[]>(f, "buttons").First(b => b != null && b.Text == resposta.ToString()).PerformClick();
+        }, f => f.GetType().Name == "MessageBoxForm" && Privado.Campo<string>(f, "msgbox_text").Contains(contendo));
     }
 
     /// <summary>Answers every MessageBox while alive: a question ("Deseja ...?") No (Yes when Sim), a notice its only button; keeps each text.</summary>
@@ -58,7 +65,7 @@ namespace Program.Tests
             {
                 foreach (var caixa in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    Mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
+                    Mensagens.Add(Privado.Campo<string>(caixa, "msgbox_text"));
                     var botoes = caixa.Controls.OfType<Button>().ToList();
                     (botoes.FirstOrDefault(b => b.Text == (Sim ? "Yes" : "No")) ?? botoes.First()).PerformClick();
                 }

@@ -7,6 +7,7 @@ using ElriLia.Net;
 using ElriLia.Net.Forms;
 using Microsoft.Win32;
 using Xunit;
+using static Program.Tests.Privado;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Program.Tests
@@ -29,10 +30,6 @@ namespace Program.Tests
         }
 
         public void Dispose() => TaldaRo.Setup.Clear();
-
-        private static void Invoca(object alvo, string metodo) =>
-            alvo.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alvo, new object[] { alvo, EventArgs.Empty });
-
 
         private static Button Botao(Control tela, string texto) => Todos(tela).OfType<Button>().First(b => b.Text == texto);
 

@@ -9,6 +9,7 @@ using ElriLia.Net.Controller;
 using ElriLia.Net.Forms;
 using ElriLia.Net.Interface;
 using Xunit;
+using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
@@ -54,9 +55,6 @@ namespace Program.Tests
             Setup.RecuperaServico<IFilaEtiquetaController>().GetListaEtiquetas(default, default, null, 0).Select(p => p.Id).OrderBy(p => p).ToArray();
 
         private static T Campo<T>(Form tela, string nome) => (T)(object)tela.Controls.Find(nome, true)[0];
-
-        private static void Invoca(object alvo, string metodo, EventArgs e = null) =>
-            alvo.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alvo, new object[] { alvo, e ?? EventArgs.Empty });
 
         /// <summary>Filters with the given state (0 unprinted, 1 printed, 2 all) and answers the listed ids.</summary>
         private static long[] Filtra(Form tela, int exibicao)

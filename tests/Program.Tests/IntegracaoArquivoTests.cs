@@ -14,6 +14,7 @@ using ElriLia.Net.Models;
 using Linear.Controles.Net.SelecaoDados;
 using PellaRex.Net.Interface;
 using Xunit;
+using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
@@ -52,9 +53,6 @@ namespace Program.Tests
         private string Pasta(string nome) => Directory.CreateDirectory(Path.Combine(_pasta, nome)).FullName;
 
         private static string Hash(byte[] bytes) { using (var sha = SHA256.Create()) return string.Concat(sha.ComputeHash(bytes).Select(b => b.ToString("x2"))); }
-
-        private static void Invoca(object alvo, string metodo) =>
-            alvo.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alvo, new object[] { alvo, EventArgs.Empty });
 
         private MIntegracaoArquivo NovaIntegracao(string descricao, string extensao)
         {

@@ -2,13 +2,13 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PellaRex.Net;
 using PellaRex.Net.Controller;
 using PellaRex.Net.Forms;
 using PellaRex.Net.Modelos;
 using Xunit;
+using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
@@ -55,10 +55,6 @@ namespace Program.Tests
             Assert.Contains("Arroz | 12.5", texto);
             Assert.Contains("Formula xRazao (StringField): 'Mercado Teste CNPJ: 11.222.333/0001-81'", texto);
         }
-
-        private static T Campo<T>(object o, string nome) => (T)o.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
-        private static void Clica(object o, string nome) => o.GetType().GetMethod(nome, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
 
         [Fact]
         public void Exporta_ArquivoComSelecaoEDados()
@@ -155,11 +151,11 @@ namespace Program.Tests
                         Campo<ComboBox>(cadastro, "cboImpressora").Text = "Laser Fiscal";
                         Campo<Button>(cadastro, "cmdSalvar").PerformClick();
                     }))
-                        Clica(lista, "toolImpressoras_Click");
+                        Invoca(lista, "toolImpressoras_Click");
                     var impressoras = Campo<DataGridView>(lista, "DBGrid1");
                     Action escolhe = () => { impressoras.CurrentCell = impressoras.Rows[0].Cells[1]; impressoras.Rows[0].Selected = true; };
                     escolhe(); // the user picks the printer
-                    Clica(lista, "toolImpressoraPadrao_Click");
+                    Invoca(lista, "toolImpressoraPadrao_Click");
                     Assert.True((bool)impressoras.Rows[0].Cells[5].Value);
                     escolhe();
                     using (new Dialogo<frmImprimirRelatorio>(imprimir =>
@@ -167,7 +163,7 @@ namespace Program.Tests
                         Campo<NumericUpDown>(imprimir, "numCopias").Value = 2;
                         Campo<Button>(imprimir, "cmdImprimir").PerformClick();
                     }))
-                        Clica(lista, "ToolConfirmar_Click");
+                        Invoca(lista, "ToolConfirmar_Click");
                 }))
                     Campo<ToolStripItem>(visualizacao, "ToolImprimir").PerformClick();
             }))
@@ -181,15 +177,15 @@ namespace Program.Tests
                 var grade = Campo<DataGridView>(fila, "DBGrid1");
                 listadas = grade.Rows.Count; // the not-printed filter: none
                 Campo<ComboBox>(fila, "cboTipo").SelectedIndex = 2;
-                Clica(fila, "cmdConfirmar_Click");
+                Invoca(fila, "cmdConfirmar_Click");
                 Assert.Equal(2, grade.Rows.Count);
                 Assert.Equal("Laser Fiscal", grade.Rows[0].Cells[4].Value);
                 grade.Rows[0].Cells[0].Value = true;
-                Clica(fila, "ToolConfirmar_Click");
+                Invoca(fila, "ToolConfirmar_Click");
                 impressas = (int)h.RecuperaQuantidadeRegistroTabela("filarelatorios", "statusimpressao = 0");
                 grade.Rows[0].Cells[0].Value = true;
                 grade.Rows[1].Cells[0].Value = true;
-                Clica(fila, "TbsCancelar_Click");
+                Invoca(fila, "TbsCancelar_Click");
             }
             Assert.Equal(0, listadas);
             Assert.Equal(1, impressas);
