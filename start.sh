@@ -9,7 +9,7 @@ cd "$(dirname "$0")"
 source ./preparar.sh || exit 1
 API=stubs/WsLinearApi/bin/Debug/net48
 $SUDO bash "$API/setup.sh" || exit 1
-export MONO_IOMAP=all
+export MONO_IOMAP=all LANG=pt_BR.UTF-8   # the program reads dates (dd/MM/yyyy) and amounts (decimal comma) in its users' culture
 (cd "$API" && exec mono WsLinearApi.exe) &
 API_PID=$!
 trap 'kill $API_PID 2>/dev/null' EXIT

@@ -10,7 +10,7 @@ export LINEAR_SEGURANCA_USUARIO="${LINEAR_SEGURANCA_USUARIO:-velrivel_teste}" LI
 export LINEAR_SEGURANCA_USUARIO_PADRAO="${LINEAR_SEGURANCA_USUARIO_PADRAO:-velrivel_teste_padrao}" LINEAR_SEGURANCA_SENHA_PADRAO="${LINEAR_SEGURANCA_SENHA_PADRAO:-$(rnd)}"
 bash 002_PellaRexNet/sql/setup.sh velrivel_teste || exit 1
 $SUDO bash stubs/WsLinearApi/bin/Debug/net48/setup.sh >/dev/null || exit 1
-export MONO_IOMAP=all
+export MONO_IOMAP=all LANG=pt_BR.UTF-8   # the program reads dates (dd/MM/yyyy) and amounts (decimal comma) in its users' culture
 pkill -f "WsLinearApi.exe --testes"   # a service left by an interrupted run would hold the tests' port
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 LOG=$(mktemp)

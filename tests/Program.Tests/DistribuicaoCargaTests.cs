@@ -64,12 +64,12 @@ namespace Program.Tests
             }
         }
 
-        /// <summary>Starts the jobs as the menu's load does and waits until the service has no pending load.</summary>
+        /// <summary>Starts the jobs as the menu's load does and waits until the service has no pending or running load.</summary>
         private static void IniciaEAguarda()
         {
             Util.StartApisAutomatico();
             var fim = DateTime.Now.AddSeconds(20);
-            while (Valor("select count(*) from carga_pdv where status = 1") != "0" && DateTime.Now < fim)
+            while (Valor("select count(*) from carga_pdv where status in (1, 2)") != "0" && DateTime.Now < fim)
                 Thread.Sleep(200);
         }
 
