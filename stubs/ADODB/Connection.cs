@@ -2,15 +2,18 @@
 using System;
 using System.Data;
 using System.Data.Odbc;
+using Microsoft.Win32;
 
 namespace ADODB
 {
     /// <summary>
     /// An ADO connection carried out over ODBC (System.Data.Odbc), so it needs an ODBC driver
-    /// manager and the named DSN or driver on the machine; without them Open throws.
+    /// manager (unixODBC here) and the named DSN or driver on the machine; without them Open throws.
     /// </summary>
     public class Connection
     {
+        private const string OdbcIni = @"SOFTWARE\ODBC\ODBC.INI\";
+
         private OdbcConnection _odbc;
 
         public string ConnectionString { get; set; } = "";
@@ -33,6 +36,19 @@ namespace ADODB
             string text = this.ConnectionString ?? "";
             var builder = new OdbcConnectionStringBuilder(text.Contains("=") ? text : "DSN=" + text);
             builder.Remove("Provider");
+            // As Windows' driver manager, from (Mono's) registry: a DSN from its key under ODBC.INI
+            // (the user's, else the machine's), a driver's library from its key under ODBCINST.INI.
+            using (var dsn = Registry.CurrentUser.OpenSubKey(OdbcIni + builder.Dsn) ?? Registry.LocalMachine.OpenSubKey(OdbcIni + builder.Dsn))
+                if (builder.Dsn != "" && dsn != null)
+                {
+                    builder.Remove("DSN");
+                    foreach (string nome in new[] { "Driver", "Server", "Port", "Database", "Uid" })
+                        if (Convert.ToString(dsn.GetValue(nome)) is string valor && valor != "")
+                            builder[nome] = valor;
+                }
+            using (var driver = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ODBC\ODBCINST.INI\" + builder.Driver.Trim('{', '}')))
+                if (builder.Driver != "" && driver?.GetValue("Driver") is string biblioteca)
+                    builder.Driver = biblioteca;
             if (!string.IsNullOrEmpty(UserID))
                 builder["UID"] = UserID;
             if (!string.IsNullOrEmpty(Password))

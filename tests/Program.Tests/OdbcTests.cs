@@ -11,15 +11,14 @@ namespace Program.Tests
 {
     /// <summary>
     /// P19 (ODBC DSNs in Mono's registry) and P20 (the VB6/ADO bridge through the ADODB stand-in) from
-    /// PellaRex.Net started on MariaDB (PellaRexDadosFixture). There is no ODBC driver manager here, so
-    /// the ADO calls end in "no driver/no connection". What a test writes in the registry is removed.
+    /// PellaRex.Net started on MariaDB (PellaRexDadosFixture), with the ODBC driver that preparar.sh
+    /// installs and records. What a test writes in the registry is removed.
     /// </summary>
     public class OdbcTests : IClassFixture<PellaRexDadosFixture>, IDisposable
     {
         private const string Odbc = @"SOFTWARE\ODBC";
         private const string OdbcInst = @"SOFTWARE\ODBC\ODBCINST.INI\";
         private readonly bool _odbcUsuario = Registry.CurrentUser.OpenSubKey(Odbc) != null;
-        private readonly bool _odbcMaquina = Registry.LocalMachine.OpenSubKey(Odbc) != null;
         private readonly bool _wow = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node") != null;
 
         public OdbcTests(PellaRexDadosFixture fx) { }
@@ -29,7 +28,6 @@ namespace Program.Tests
             Repositorio.JetProvider = "";
             ZeraListaDrivers();
             if (!_odbcUsuario) Registry.CurrentUser.DeleteSubKeyTree(Odbc, false);
-            if (!_odbcMaquina) Registry.LocalMachine.DeleteSubKeyTree(Odbc, false);
             if (!_wow) Registry.LocalMachine.DeleteSubKeyTree(@"Software\Wow6432Node", false);
         }
 
@@ -59,16 +57,13 @@ namespace Program.Tests
         [Fact]
         public void DriverRegistradoEncontrado()
         {
-            Assert.False(_odbcMaquina, "HKLM\\SOFTWARE\\ODBC already exists; the test would leave its keys behind.");
-            const string nome = "MySQL ODBC 8.0 Unicode Driver";
-            using (var lista = Registry.LocalMachine.CreateSubKey(OdbcInst + "ODBC Drivers")) lista.SetValue(nome, "Installed");
-            using (var chave = Registry.LocalMachine.CreateSubKey(OdbcInst + nome)) chave.SetValue("Driver", "/tmp/libmyodbc8w.so");
+            const string nome = "MySQL ODBC 8.0 Unicode Driver"; // Debian's MariaDB driver, as preparar.sh records it
             string ansi = (Environment.Is64BitOperatingSystem ? mDriverOdbc.PathBaseDriverOdbc64 : mDriverOdbc.PathBaseDriverOdbc32) + "MySQL ODBC 8.0 ANSI Driver";
             using (var chave = Registry.LocalMachine.CreateSubKey(ansi)) chave.SetValue("Driver", "/tmp/libmyodbc8a.so");
             ZeraListaDrivers();
 
             var driver = PellaRexNet.Me.Library.RecuperaDriverOdbc();
-            Assert.Equal(new object[] { nome, "/tmp/libmyodbc8w.so", 8, true }, new object[] { driver.Name, driver.Driver, driver.Versao, driver.Instalado });
+            Assert.Equal(new object[] { nome, 8, true, true }, new object[] { driver.Name, driver.Versao, driver.Instalado, System.IO.File.Exists(driver.Driver) });
             Assert.Equal("/tmp/libmyodbc8a.so", mDriverOdbc.RecuperaDriver(8).PathDriver);
             Assert.Null(mDriverOdbc.RecuperaDriver(5).PathDriver);
 
@@ -77,22 +72,24 @@ namespace Program.Tests
             Assert.Equal("60", Registry.LocalMachine.OpenSubKey(OdbcInst + nome).GetValue("CPTimeout"));
             Assert.Equal("60", Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ODBC\OdbcTests").GetValue("CPTimeout"));
             Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\ODBC\OdbcTests");
-
-            // With the driver listed, the VB6 connection gets as far as ODBC, which is not on this machine.
-            Assert.Null(PellaRexNet.Me.Helper.InstanciaConexaoVB6App("127.0.0.1", "velrivel_teste", "3306"));
+            using (var chave = Registry.LocalMachine.OpenSubKey(OdbcInst + nome, true)) chave.DeleteValue("CPTimeout");
         }
 
         [Fact]
         public void PonteAdoVb6()
         {
-            Assert.Throws<InvalidOperationException>(() => HelperController.RecuperaRecordSet("select 1", new ADODB.Connection()));
-
-            Repositorio.JetProvider = "OdbcTests_Jet";
-            Assert.Null(PellaRexNet.Me.Helper.InstanciaConexaoJetProvider()); // its DSN is made, the connection is not
-            Assert.True(PellaRexNet.Me.Library.ExisteDSN("OdbcTests_Jet"));
+            PellaRexNet.Me.Helper.ExecutaInstrucaoSQL("insert into dados_teste_produto (nome) values ('ponte')");
+            Repositorio.JetProvider = "OdbcTests_Jet"; // the DSN that CriarDSNporCNPJ makes for InstanciaConexaoJetProvider
+            var conexoes = new[] { PellaRexNet.Me.Helper.InstanciaConexaoVB6App("127.0.0.1", "velrivel_teste", "3306"), PellaRexNet.Me.Helper.InstanciaConexaoJetProvider() };
             Assert.True(PellaRexNet.Me.Library.RemoverDSN("OdbcTests_Jet"));
-
-            Assert.Null(PellaRexNet.Me.Helper.InstanciaConexaoVB6App("127.0.0.1", "velrivel_teste", "3306")); // no driver listed
+            foreach (var conexao in conexoes)
+            {
+                var rs = HelperController.RecuperaRecordSet("select nome from dados_teste_produto", conexao);
+                Assert.Equal("ponte", rs.Fields["nome"]);
+                rs.MoveNext();
+                Assert.True(rs.EOF);
+                conexao.Close();
+            }
 
             string texto = null;
             using (MensagemBox.Responde(DialogResult.OK, t => texto = t))
