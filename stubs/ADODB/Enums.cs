@@ -6,7 +6,6 @@ namespace ADODB
 {
     public enum CommandTypeEnum
     {
-        adCmdUnspecified = -1,
         adCmdText = 1,
     }
 

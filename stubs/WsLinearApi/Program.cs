@@ -215,11 +215,6 @@ namespace WsLinearApi
                     Verb(verb, "GET");
                     return Convert.ToInt64(Scalar("SELECT COUNT(*) FROM integracao_arquivos_item WHERE id_integracao_arquivos = @id",
                         ("@id", Int(rest, "validaExclusao/{id}")))) == 0;
-                case "integracaoarquivo/getlistdiretorios":
-                    Verb(verb, "GET");
-                    return rest.Trim('/') == ""
-                        ? Query(SelectDiretorios + " ORDER BY id")
-                        : Query(SelectDiretorios + " WHERE filial = @filial ORDER BY id", ("@filial", Int(rest, "getListDiretorios/{filial}")));
                 case "integracaoarquivo/salvaetransmiteitem":
                     Verb(verb, "POST", "PUT");
                     return EachItem(body, SalvaETransmite);
@@ -250,10 +245,6 @@ namespace WsLinearApi
                         Exec("UPDATE integracao_arquivos_item SET status = 1, erro = 'ok' WHERE tipodiretorio = 0 AND id IN " + InList(ids, out var moveParams), moveParams);
                         return true;
                     }
-                case "integracaoarquivo/getlastlistarquivositens":
-                    Verb(verb, "GET");
-                    return Query(SelectItens(false) + " WHERE id IN (SELECT MAX(id) FROM integracao_arquivos_item " +
-                                 "GROUP BY filial, id_integracao_arquivos, nomearquivo, tipodiretorio) ORDER BY id");
                 case "integracaoarquivo/getarquivositens":
                     Verb(verb, "GET");
                     return Query(SelectItens(false) + Where(rest) + " ORDER BY datahoralog, id");

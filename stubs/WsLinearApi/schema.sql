@@ -54,8 +54,8 @@ CREATE TABLE IF NOT EXISTS integracao_arquivos (
   ativo TINYINT(1) NOT NULL DEFAULT 1
 );
 
--- Which filial transmits (tipodiretorio 1) or receives (tipodiretorio 0) each integration's files
--- (api/integracaoarquivo/getListDiretorios); a transmitted file is queued for every receiving filial.
+-- Which filial transmits (tipodiretorio 1) or receives (tipodiretorio 0) each integration's files; a transmitted
+-- file is queued for every receiving filial. The program keeps its folders locally: these rows are the service's own.
 CREATE TABLE IF NOT EXISTS integracao_arquivos_diretorio (
   id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   id_integracao_arquivos INT NOT NULL,
