@@ -7,7 +7,7 @@ namespace ElriLia.Net.Models
         public int Empresa { get; set; }
 
         /// <summary>
-        /// Typed as object, so callers must cast or convert it to what the key expects.
+        /// The key's value as the service sends it (text or number); typed dynamic, callers use it as the key expects.
         /// </summary>
         public dynamic Pr_Valor { get; set; }
     }

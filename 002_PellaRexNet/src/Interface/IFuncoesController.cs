@@ -40,7 +40,7 @@ namespace PellaRex.Net.Interface
         string TrocaCaracterString(string texto);
         object RetornoDefaultVariavel(string tipoVariavel_);
         /// <summary>
-        /// Returns object even though T is given, so the result still needs a cast.
+        /// Converts the value to T; the result is dynamic, so callers use it as T without a cast.
         /// </summary>
         dynamic ConvertVariavel<T>(object valor_);
         object AjustaValorDefaultCampo(Modelos.mShema mdl_);

@@ -3,8 +3,7 @@ using System;
 namespace PellaRex.Net.Modelos
 {
     /// <summary>
-    /// Current, minimum and maximum dates for the calendar control. Visible only inside this
-    /// assembly.
+    /// Current, minimum and maximum dates for the calendar control (FrmCalendario, used by CoreNetDate and LinearDate).
     /// </summary>
     public class MUserControlCalendario
     {

@@ -6,7 +6,6 @@ namespace Linear.Controles.Net.Models
 {
     /// <summary>
     /// Atributos do modelo <see cref="MCalendario"/>.
-    /// <para>Armazena parâmetros da rotina principal <see cref="Geral.LinearDate"/>.</para>
     /// </summary>
     internal class MCalendario
     {
