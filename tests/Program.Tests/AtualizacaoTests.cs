@@ -48,7 +48,7 @@ namespace Program.Tests
 
         private static void Estatico(Type tipo, string campo, object valor) => tipo.GetField(campo, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, valor);
 
-        private static string Esperado => $"--download_e_Atualizacao;{Util.Me.RecuperaConfiguracoes().RotaApi};34;{Application.ExecutablePath};{Process.GetCurrentProcess().Id};";
+        private static string Esperado => $"1 argument(s){Environment.NewLine}  [0] --download_e_Atualizacao;{Util.Me.RecuperaConfiguracoes().RotaApi};34;{Application.ExecutablePath};{Process.GetCurrentProcess().Id};";
 
         private void Carrega() => typeof(FrmMenu).GetMethod("FrmMenu_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_menu, new object[] { _menu, EventArgs.Empty });
 
