@@ -39,8 +39,8 @@ namespace Program.Tests
             Assert.Equal("'2026-03-09 14:05:07'", _library.DataMySQL(data, true));
             Assert.Equal("000042", _library.ZeroEsquerda(42));
             Assert.Equal("1234567", _library.ZeroEsquerda(1234567, 3));
-            Assert.Equal(10.5m.ToString("F2"), _library.Moeda(10.5m));
-            Assert.True(_library.IsNumeric("12,5") || _library.IsNumeric("12.5"));
+            Assert.Equal("10,50", _library.Moeda(10.5m));          // the users' culture, pt-BR (test.sh)
+            Assert.True(_library.IsNumeric("1.234,56"));
             Assert.False(_library.IsNumeric("12a"));
             Assert.True(_library.IsDate(data.ToString()));
             Assert.False(_library.IsDate("31/31/2026x"));

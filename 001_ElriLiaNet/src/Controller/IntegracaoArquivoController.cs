@@ -118,7 +118,7 @@ namespace ElriLia.Net.Controller
                 return;
             try
             {
-                // Sem aviso aqui (thread do timer): o monitor de status da API (E3) é quem avisa.
+                // Sem aviso aqui (thread do timer): o monitor de status da API é quem avisa.
                 if (Empresa == -1 || !Util.Me.RecuperaStatusApi(false))
                     return;
                 var diretorios = Repositorio.ListaIntegracaoArquivosDiretorios;
