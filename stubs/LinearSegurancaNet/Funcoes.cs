@@ -1,4 +1,5 @@
 // A small working replacement for the maker's Linear.Seguranca.Net.dll, for this project only.
+// Its sign-in (LoginSistema, LoginDominioLinearMicrosoft) is not rebuilt: a plain stand-in that answers "not logged in".
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -20,6 +21,12 @@ namespace Linear.Seguranca.Net
         public string Driver { get; set; } = "";
         public int Versao { get; set; }
         public bool Instalado { get; set; }
+    }
+
+    /// <summary>What LoginSistema returns; the caller reads LoginOk (and the codes only when it is true).</summary>
+    public class Login
+    {
+        public bool LoginOk { get; set; }
     }
 
     /// <summary>Library.Funcoes: the application's login, ODBC drivers and installed programs, from the registry.</summary>
@@ -125,6 +132,12 @@ namespace Linear.Seguranca.Net
                                 return true;
             return false;
         }
+
+        /// <summary>Sign-in stand-in: no user is signed in, so the caller's own not-logged-in branch runs.</summary>
+        public Login LoginSistema(string nomeApp_, string pathExe_) => new Login { LoginOk = false };
+
+        /// <summary>Sign-in stand-in: the machine is not signed in to the domain.</summary>
+        public bool LoginDominioLinearMicrosoft() => false;
 
         /// <summary>"MySQL ODBC 8.0 Unicode Driver" gives "8" (or "8.0" with soMaior_ false).</summary>
         private static string Versao(string nome_, bool soMaior_ = true)

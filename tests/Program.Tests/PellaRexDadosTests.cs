@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using PellaRex.Net;
@@ -81,6 +82,14 @@ namespace Program.Tests
             }
         }
 
+        /// <summary>A WinForms UI thread's context, as .NET installs it: Post runs the work later on the form's own thread.</summary>
+        private sealed class ContextoDaTela : SynchronizationContext
+        {
+            private readonly Control _tela;
+            public ContextoDaTela(Control tela) { _tela = tela; }
+            public override void Post(SendOrPostCallback d, object state) => _tela.BeginInvoke(d, state);
+        }
+
         private static long Conta(string tabela, string where = "1=1") => PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela(tabela, where, null);
 
         private static long Insere(string nome, decimal valor)
@@ -97,11 +106,11 @@ namespace Program.Tests
             long id = Insere("guarda", 1m);
             Assert.True(id > 0);
 
-            // Refused: UPDATE and DELETE without where, DROP of a table that is not temporary.
+            // Refused, and reported as not run: UPDATE and DELETE without where, DROP of a table that is not temporary.
             foreach (var sql in new[] { "update dados_teste_produto set valor = 9", "delete from dados_teste_produto", "drop table dados_teste_produto", "drop table if exists dados_teste_produto", "truncate table dados_teste_produto" })
             {
                 Assert.False(h.ValidaExecucaoQuery(sql));
-                h.ExecutaInstrucaoSQL(sql);
+                Assert.False(h.ExecutaInstrucaoSQL(sql).ExecutadocomExito);
             }
             Assert.True(h.ExisteTabela("dados_teste_produto"));
             Assert.Equal(1m, Convert.ToDecimal(Escalar("select valor from dados_teste_produto where id = @id", ("@id", id))));
@@ -258,6 +267,30 @@ namespace Program.Tests
             f6.Where(ids + " order by nome desc");
             Assert.Equal(new[] { "dal_b", "dal_a" }, servico.RecuperaListaAsyncDT(f6).Result.Select(p => p.Nome));
             Assert.Equal(10m, servico.RecuperaObjetoDT($"id = {b}").Valor);
+
+            // Distinct, asked by the parameter or by the filter: 4 rows, 2 distinct.
+            var h = PellaRexNet.Me.Helper;
+            string dup = h.TabelaTemporaria();
+            h.ExecutaInstrucaoSQL($"create table {dup} (nome varchar(50), valor decimal(10,2))");
+            h.ExecutaInstrucaoSQL($"insert into {dup} values ('a', 1), ('b', 1), ('a', 1), ('b', 1)");
+            FiltrosController Distintos() { var f = new FiltrosController { Distinct = true }; f.Tabela(dup); return f; }
+            Assert.Equal(2, PellaRexNet.Me.Dal.RecuperaListaAsync<DadosProduto>(null, true, dup).Result.Count);
+            Assert.Equal(2, PellaRexNet.Me.Dal.RecuperaListaAsync<DadosProduto>(Distintos()).Result.Count);
+            Assert.Equal(2, dt.RecuperaListaAsyncDT(Distintos()).Result.Count);
+            h.ExecutaInstrucaoSQL($"drop table {dup}");
+
+            // On a form's own thread, whose context posts back to that thread (which .Result blocks), the synchronous read returns.
+            var tela = new Form();
+            new Thread(() => Application.Run(tela)) { IsBackground = true }.Start();
+            while (!tela.IsHandleCreated) Thread.Sleep(20);
+            var leitura = tela.BeginInvoke(new Func<DadosProduto>(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new ContextoDaTela(tela));
+                return new DalControllerDT<DadosProduto>().RecuperaObjeto($"id = {a}");
+            }));
+            Assert.True(leitura.AsyncWaitHandle.WaitOne(10000), "a leitura não voltou na thread da tela");
+            Assert.Equal("dal_b", ((DadosProduto)tela.EndInvoke(leitura)).Nome);
+            tela.BeginInvoke(new Action(tela.Close));
             Assert.Empty(_mensagens);
         }
 
@@ -309,10 +342,27 @@ namespace Program.Tests
             f.HistoricoAuditoria("exclusão de produto");
             Assert.True(servico.Excluir(f));
             Assert.Equal(0, Conta("dados_teste_produto", $"id = {id}"));
+            Assert.False(servico.Excluir()); // no filter: refused, not reported as done
 
             var ops = PellaRexNet.Me.Helper.RecuperaDataTable($"select operacao, historico, modulo from auditoria where codigo > {auditoria} and modulo = 'DadosTeste' order by codigo", null)
                 .Rows.Cast<DataRow>().Select(r => (string)r["operacao"] + ":" + r["historico"]).ToArray();
             Assert.Equal(new[] { "Inclusão:inclusão de produto", "Alteração:alteração de produto", "Exclusão:exclusão de produto" }, ops);
+
+            // The shared Map after SalvaRecuperaObjeto: later plain saves work, and a nullable column left out stays null.
+            var mapa = new PellaRexNet<DadosProduto>().Map;
+            mapa.Add("id", 0, TipoKey.isAutoIncrement);
+            mapa.Add("nome", "map_recuperado");
+            long ultimo = mapa.SalvaRecuperaObjeto().Id;
+            foreach (var valor in new[] { 3m, 4m })
+            {
+                mapa.Add("id", 0, TipoKey.isAutoIncrement);
+                mapa.Add("valor", valor);
+                var semNome = mapa.Salvar();
+                Assert.True(semNome?.ExecutadocomExito);
+                Assert.True(semNome.LastId > ultimo);
+                ultimo = semNome.LastId;
+                Assert.Equal(DBNull.Value, Escalar("select nome from dados_teste_produto where id = @id", ("@id", ultimo)));
+            }
 
             // A field that is not in the table goes to log_orm.
             long logs = Conta("log_orm");

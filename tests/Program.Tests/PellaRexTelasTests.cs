@@ -470,6 +470,13 @@ namespace Program.Tests
                 catch (Exception ex) { PellaRexNetExeption.ShowException(ex); }
             }
             Assert.Equal("Código inválido", texto);
+
+            using (MensagemBox.Responde(DialogResult.OK, t => texto = t)) // a later error shows its own text
+            {
+                try { throw new InvalidOperationException("falha posterior"); }
+                catch (Exception ex) { PellaRexNetExeption.ShowException(ex); }
+            }
+            Assert.Contains("falha posterior", texto);
         }
 
         [Fact]

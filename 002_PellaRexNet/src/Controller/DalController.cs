@@ -293,6 +293,7 @@ namespace PellaRex.Net.Controller
                 _filtros = new FiltrosController();
                 _filtros.Tabela(tabela);
                 _filtros.Where(criterioQuery);
+                _filtros.Distinct = distinct;
 
                 listaResponse = await RecuperaListaInternaAsync<TEntidade>();
             }
@@ -315,7 +316,6 @@ namespace PellaRex.Net.Controller
                     _filtros.Tabela();
 
                 _filtros.Where();
-                _filtros.Distinct = false;
 
                 List<TEntidade> listaResponse = await RecuperaListaInternaAsync<TEntidade>();
                 _filtros?.Clear();
@@ -363,7 +363,6 @@ namespace PellaRex.Net.Controller
                     _filtros.Tabela();
 
                 _filtros.Where();
-                _filtros.Distinct = false;
 
                 TEntidade retorno = RecuperaObjetoInterno<TEntidade>();
                 _filtros?.Clear();

@@ -124,7 +124,6 @@ namespace PellaRex.Net.Controller
                 else
                     _filtros.Tabela();
                 _filtros.Where();
-                _filtros.Distinct = false;
 
                 return await RecuperaInformacaoDatabaseAsync(RecuperaQuerySQL());
             }

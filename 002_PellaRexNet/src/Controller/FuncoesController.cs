@@ -562,7 +562,7 @@ namespace PellaRex.Net.Controller
 
         public Task<List<TEntidade>> ConverteDatatableparaLista<TEntidade>(DataTable dataTable)
         {
-            return Task.Run(() =>
+            return Task.FromResult(new Func<List<TEntidade>>(() =>
             {
                 var lista = new List<TEntidade>();
                 if (dataTable == null)
@@ -582,7 +582,7 @@ namespace PellaRex.Net.Controller
                     lista.Add(obj);
                 }
                 return lista;
-            });
+            })());
         }
 
         #endregion

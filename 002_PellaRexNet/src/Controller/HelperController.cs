@@ -312,6 +312,7 @@ namespace PellaRex.Net.Controller
         public hExecucao ExecutaInstrucaoSQL(string query_, IDbConnection conexao = null, bool retornaErroExecucao_ = true, bool forcarExecucao_ = false, bool recuperaLastId_ = false, int timeout_ = -1)
         {
             _hExecucao = Repositorio.HExecucaoMap ?? (Repositorio.HExecucaoMap = new hExecucao());
+            _hExecucao.ExecutadocomExito = false;
 
             if (string.IsNullOrEmpty(query_))
             {
@@ -347,7 +348,7 @@ namespace PellaRex.Net.Controller
                 using (IDbCommand cmd = conn.CreateCommand())
                 {
                     cmd.CommandType = CommandType.Text;
-                    cmd.CommandText = query_;
+                    cmd.CommandText = _hExecucao.Tipo.Equals(Enums.TipoExecucaoQuery.CreateTable) ? _hExecucao.Query.ToString() : query_;
                     cmd.CommandTimeout = timeout_;
                     cmd.Connection = conn;
                     cmd.Transaction = TransacaoController.Transacao;

@@ -182,7 +182,7 @@ namespace PellaRex.Net.Controller
                         Add(itemShema.Column_Name, Me.Library.AjustaValorDefaultCampo(itemShema), Enums.TipoKey.isNormal, Enums.TipoDado.auto_, false);
                     else
                     {
-                        if (string.IsNullOrEmpty(itemShema.Column_Default))
+                        if (string.IsNullOrEmpty(itemShema.Column_Default) || itemShema.Column_Default == "NULL")
                             Add(itemShema.Column_Name, "null", Enums.TipoKey.isNormal, Enums.TipoDado.null_, false);
                         else
                             Add(itemShema.Column_Name, itemShema.Column_Default, Enums.TipoKey.isNormal, Enums.TipoDado.auto_, false);
@@ -1040,6 +1040,7 @@ namespace PellaRex.Net.Controller
             HistoricoAuditoria = string.Empty;
             _criterioUpdate = string.Empty;
             _nomeTabelaOriginal = null;
+            _recuperaObjetoSalvo = false;
         }
         #endregion
 

@@ -5,8 +5,8 @@ namespace PellaRex.Net.Controller
 {
     public class PellaRexNetExeption : Exception
     {
-        private static ExceptionEnum _tipoException;
-        private static string _message;
+        private ExceptionEnum _tipoException;
+        private string _message;
         public PellaRexNetExeption(string message) : base(message)
         {
             _tipoException = ExceptionEnum.Alerta;
@@ -23,16 +23,16 @@ namespace PellaRex.Net.Controller
         {
             PellaRexNet.Me.Library.AguardeFinalizar();
             PellaRexNet.Me.Progress.Finaliza();
-            switch (_tipoException)
+            var aviso = exception as PellaRexNetExeption;
+            switch (aviso?._tipoException ?? ExceptionEnum.Erro)
             {
                 case ExceptionEnum.Alerta:
                 case ExceptionEnum.Info:
-                    Enums.TipoMensagem tipoMsg = _tipoException == ExceptionEnum.Info ? Enums.TipoMensagem.Info : Enums.TipoMensagem.Alerta;
+                    Enums.TipoMensagem tipoMsg = aviso._tipoException == ExceptionEnum.Info ? Enums.TipoMensagem.Info : Enums.TipoMensagem.Alerta;
 
-                    PellaRexNet.Me.Library.MsgBox(_message, tipoMsg, null, 0);
+                    PellaRexNet.Me.Library.MsgBox(aviso._message, tipoMsg, null, 0);
                     break;
                 default:
-                    _message = null;
                     PellaRexNet.Me.Library.TrataErro(exception, metodo, observacoes, exibeErro, gravaLog, PellaRexNet.Me.VelriVelIni.VersaoSistema);
                     break;
             }

@@ -134,7 +134,7 @@ namespace PellaRex.Net.Controller
 
                 // True when at least one row matches the where text. An empty where counts the
                 // whole table.
-                response = _helperController.RecuperaQuantidadeRegistroTabela(nomeTabela, queryWhere.ToString()) != 0;
+                response = _helperController.RecuperaQuantidadeRegistroTabela(nomeTabela, queryWhere.ToString()) > 0;
             }
             catch (Exception ex)
             {
@@ -150,8 +150,8 @@ namespace PellaRex.Net.Controller
 
         /// <summary>
         /// A filter with SelectQuery runs that text unchanged in place of the generated delete.
-        /// Otherwise it deletes from the entity table, and with no filter or an empty where every
-        /// row in the table is deleted. Returns false when execution fails or throws.
+        /// Otherwise it deletes from the entity table; with no filter or an empty where the guard refuses
+        /// it (unless the table is temporary). Returns false when execution is refused, fails or throws.
         /// </summary>
         public virtual bool Excluir(IFiltrosController filtros = null, IDbConnection conexao = null)
         {
