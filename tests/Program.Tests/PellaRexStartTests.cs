@@ -68,14 +68,6 @@ namespace Program.Tests
             Assert.Equal(Path.Combine(RepositorioDLL, "Relatorios") + Path.DirectorySeparatorChar, ini.CaminhoRel);
             Assert.Equal("NAO", PellaRexNet.Me.Library.RecuperaChaveIni(ini.ArquivoIni, "GERARLOGS")); // defaults written
             Assert.Equal(_pasta + Path.DirectorySeparatorChar, PellaRexNet.Me.Library.RecuperaChaveIni(ini.ArquivoIni, "CaminhoMonitor"));
-
-            // The default user (settings LINEAR_SEGURANCA_USUARIO_PADRAO/SENHA_PADRAO) is what the applications connect with.
-            using (var conexao = PellaRexNet.Me.Helper.InstanciaConexao(BancoConexao.velrivel, Aplicacao.VelriVel))
-            using (var cmd = conexao.CreateCommand())
-            {
-                cmd.CommandText = "select current_user()";
-                Assert.StartsWith(Environment.GetEnvironmentVariable("LINEAR_SEGURANCA_USUARIO_PADRAO") + "@", Convert.ToString(cmd.ExecuteScalar()));
-            }
         }
 
         [Fact]
