@@ -120,6 +120,9 @@ namespace Program.Tests
 
             progresso.Finaliza();
             Assert.False(progresso.EmExecucao());
+            var seguidas = System.Threading.Tasks.Task.Run(() => { for (int i = 0; i < 5; i++) { progresso.ShowAguarde(); progresso.Finaliza(); } }); // at once, as ShowException does
+            Assert.True(seguidas.Wait(10000));
+            Thread.Sleep(500);
             Assert.Empty(Application.OpenForms.OfType<frmProgresso>().Where(f => !f.IsDisposed && f.Visible));
         }
 
@@ -160,6 +163,9 @@ namespace Program.Tests
                 lib.NavegarGrid(TipoNavegacao.Proximo, rotulo); // wraps
                 Assert.Equal(0, lib.RecuperaIndexSelecionado());
                 Assert.Contains("1 de 3", rotulo.Text);
+                lib.PosicionaGridPorId(grid, 3, 1); // from row 0
+                Assert.Equal("Pacote", lib.RecuperaInformacaoGrid<string>(2));
+                Assert.Single(grid.SelectedRows);
 
                 Assert.False(lib.PossuiColunaChecada(0));
                 lib.ChecarTodosRegistrosColuna(0, true);
@@ -223,6 +229,12 @@ namespace Program.Tests
             using (var frm = new SelecaoDados(modelo))
                 frm.ShowDialog();
             Assert.Equal("7,12", modelo.ItensSelecionados);
+
+            var unico = new MSelecaoDados { ItensSelecionados = "7", ListaDados = modelo.ListaDados }; // one pick, confirmed at once
+            using (new Dialogo<SelecaoDados>(tela => { Application.DoEvents(); Botao(tela, "ToolConfirmar").PerformClick(); }))
+            using (var frm = new SelecaoDados(unico))
+                frm.ShowDialog();
+            Assert.Equal("Fardo", unico.CampoDescricao);
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace Program.Tests
         public RelatoriosTests(PellaRexDadosFixture fx)
         {
             _pasta = Directory.CreateDirectory(Path.Combine(fx.Pasta, "rel")).FullName + Path.DirectorySeparatorChar;
-            File.WriteAllText(_pasta + "rel_teste.rpt", "table dados_teste_produto nome:StringField valor:NumberField\nformula xTitulo\nformula xRazao\n");
+            File.WriteAllText(_pasta + "rel_teste.rpt", "table dados_teste_produto nome:StringField valor:NumberField\nsort nome\nformula xTitulo\nformula xRazao\n");
             var h = PellaRexNet.Me.Helper;
             h.ExecutaInstrucaoSQL("delete from empresa where emp_codigo = " + Repositorio.CodigoEmpresaLogin);
             h.ExecutaInstrucaoSQL($"insert into empresa (emp_codigo, emp_razao, emp_cgc) values ({Repositorio.CodigoEmpresaLogin}, 'Mercado Teste', '11.222.333/0001-81')");
@@ -59,11 +59,13 @@ namespace Program.Tests
         [Fact]
         public void Exporta_ArquivoComSelecaoEDados()
         {
+            PellaRexNet.Me.CrystalReport.AddOrdenacao("valor", CrystalDecisions.Shared.SortDirection.DescendingOrder);
             string arquivo = PellaRexNet.Me.CrystalReport.ExportarRelatorio(_pasta + "rel_teste.rpt", CrystalReportController.EnuTipoExportacao.enuTXT, _pasta + "saida");
             Assert.Empty(_respostas.Mensagens);
             Assert.Equal(_pasta + "saida.txt", arquivo);
             string texto = File.ReadAllText(arquivo);
             Assert.Contains("Format: Text", texto);
+            Assert.Contains("Sort: valor DescendingOrder", texto);
             AssertRelatorio(texto);
         }
 
@@ -180,6 +182,7 @@ namespace Program.Tests
                 Invoca(fila, "cmdConfirmar_Click");
                 Assert.Equal(2, grade.Rows.Count);
                 Assert.Equal("Laser Fiscal", grade.Rows[0].Cells[4].Value);
+                Assert.Equal(true, grade.Rows[0].Cells[5].Value); // printed: ticked
                 grade.Rows[0].Cells[0].Value = true;
                 Invoca(fila, "ToolConfirmar_Click");
                 impressas = (int)h.RecuperaQuantidadeRegistroTabela("filarelatorios", "statusimpressao = 0");

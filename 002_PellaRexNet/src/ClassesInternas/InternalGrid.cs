@@ -121,7 +121,7 @@ namespace PellaRex.Net.ClassesInternas
         }
 
         /// <summary>
-        /// Selects the matching row's cell in the first visible column. If no row matches, the
+        /// Selects the matching row and its cell in the first visible column. If no row matches, the
         /// selection is unchanged. Id cells go through Convert.ToInt64, where null gives 0.
         /// </summary>
         public static void PosicionaGridPorId(DataGridView grid_, long id_, int colunaId_ = 0)
@@ -143,7 +143,9 @@ namespace PellaRex.Net.ClassesInternas
                 {
                     if (Convert.ToInt64(grid_.Rows[linha].Cells[colunaId_].Value) == id_)
                     {
+                        grid_.ClearSelection();
                         grid_.Rows[linha].Cells[i].Selected = true;
+                        if (grid_.SelectionMode == DataGridViewSelectionMode.FullRowSelect) grid_.Rows[linha].Selected = true; // Mono selects only the cell
                         break;
                     }
                     linha++;

@@ -1219,7 +1219,7 @@ namespace PellaRex.Net.Controller
 										// With several entries, the last one that matches a field
 										// decides.
 										report.DataDefinition.SortFields[0].Field = caminhoOrdenacao;
-										report.DataDefinition.SortFields[0].SortDirection = ((itemOrdenacao.Ordenacao == SortDirection.DescendingOrder) ? SortDirection.AscendingOrder : SortDirection.DescendingOrder);
+										report.DataDefinition.SortFields[0].SortDirection = itemOrdenacao.Ordenacao;
 										break;
 									}
 								}

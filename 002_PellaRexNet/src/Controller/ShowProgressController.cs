@@ -49,6 +49,8 @@ namespace PellaRex.Net.Controller
                     ShowIcon = false,
                     Cursor = Cursors.WaitCursor
                 };
+                var exibido = new System.Threading.ManualResetEvent(false);
+                _frmProgresso.Shown += (s, e) => exibido.Set();
 
                 // ShowDialog runs the form's message loop on this thread. Windows Forms needs STA.
                 // IsBackground keeps the thread from holding the process open.
@@ -60,6 +62,8 @@ namespace PellaRex.Net.Controller
 
                 _threadProgresso.SetApartmentState(System.Threading.ApartmentState.STA);
                 _threadProgresso.Start();
+                // Finaliza can close the window only once it is shown, as InternalFormCaller waits.
+                exibido.WaitOne(5000);
             }
             catch (Exception ex)
             {

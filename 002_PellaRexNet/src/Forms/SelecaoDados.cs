@@ -203,6 +203,7 @@ namespace PellaRex.Net.Forms
                         {
                             DBGridSelecaoDados.ClearSelection();
                             row.Cells[1].Selected = true;
+                            row.Selected = true; // Mono selects only the cell
                         }
                     }
                 }

@@ -198,7 +198,7 @@ namespace PellaRex.Net.Forms
                     row.Cells[(int)Col.Usuario].Value = nomeUsuario;
                     row.Cells[(int)Col.Local].Value = impressao.NomeMaquina;
                     row.Cells[(int)Col.Impressora].Value = impressao.Impressora;
-                    row.Cells[(int)Col.status].Value = impressao.StatusImpressao;
+                    row.Cells[(int)Col.status].Value = impressao.StatusImpressao == Enums.enumStatusImpressaoRelatorio.impresso;
                     row.Cells[(int)Col.ID].Value = impressao.Id;
                 }
             }

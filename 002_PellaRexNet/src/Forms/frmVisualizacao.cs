@@ -177,7 +177,7 @@ namespace PellaRex.Net.Forms
                             _modeloCrystal.ReportSource.ExportToDisk(ExportFormatType.CharacterSeparatedValues, arquivo);
                             break;
                         case 6:
-                            _modeloCrystal.ReportSource.ExportToDisk(ExportFormatType.PortableDocFormat, arquivo);
+                            _modeloCrystal.ReportSource.ExportToDisk(ExportFormatType.WordForWindows, arquivo);
                             break;
                         case 7:
                             _modeloCrystal.ReportSource.ExportToDisk(ExportFormatType.Xml, arquivo);
