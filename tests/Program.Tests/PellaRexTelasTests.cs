@@ -69,6 +69,10 @@ namespace Program.Tests
         private static AguardeProcessando TelaAguarde() =>
             Application.OpenForms.OfType<AguardeProcessando>().SingleOrDefault();
 
+        /// <summary>A screen's labels, top to bottom, as the user reads them (from the screen's own thread).</summary>
+        private static string Textos(Form tela) =>
+            (string)tela.Invoke(new Func<string>(() => string.Join("|", tela.Controls.OfType<Label>().OrderBy(l => l.Top).Select(l => l.Text))));
+
         // P14
         [Fact]
         public void AguardeMostraMensagemEmOutraThreadEFechaNoUltimoFinalizar()
@@ -85,7 +89,7 @@ namespace Program.Tests
                 Assert.NotNull(tela);
                 Assert.True(tela.Visible);
                 Assert.True(tela.InvokeRequired); // its own thread
-                Assert.Equal("Carregando Informações ...", (string)tela.Invoke(new Func<string>(() => tela.Mensagem)));
+                Assert.Equal("Carregando Informações ...", Textos(tela));
 
                 library.AguardeFinalizar();
                 Assert.True(library.AguardeEmExecucao());
@@ -110,7 +114,7 @@ namespace Program.Tests
             }
             Assert.NotNull(tela);
             Assert.True(progresso.EmExecucao());
-            Func<string> textos = () => (string)tela.Invoke(new Func<string>(() => tela.Mensagem1 + "|" + tela.Mensagem2));
+            Func<string> textos = () => Textos(tela);
             for (int i = 0; i < 40 && textos() != "Lendo|linha 2"; i++) Thread.Sleep(50);
             Assert.Equal("Lendo|linha 2", textos());
 

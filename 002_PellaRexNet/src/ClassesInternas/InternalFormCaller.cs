@@ -19,8 +19,6 @@ namespace PellaRex.Net.ClassesInternas
             _form.Shown += (s, e) => _exibido.Set();
         }
 
-        public T Form => _form;
-
         public void ExibirEmThreadSeparada()
         {
             _thread = new Thread(() => Application.Run(_form)) { IsBackground = true };

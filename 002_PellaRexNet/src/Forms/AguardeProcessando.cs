@@ -13,8 +13,6 @@ namespace PellaRex.Net.Forms
     {
         private readonly Label lblMensagem;
 
-        public string Mensagem => lblMensagem.Text;
-
         public AguardeProcessando(Form parent, TipoMensagemAguarde tipo_, string mensagemCustomizada)
         {
             FormBorderStyle = FormBorderStyle.FixedSingle;

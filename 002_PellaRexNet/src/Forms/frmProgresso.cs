@@ -31,9 +31,6 @@ namespace PellaRex.Net.Forms
             Shown += (s, e) => OperacoesForm();
         }
 
-        public string Mensagem1 => lblMensagem1.Text;
-        public string Mensagem2 => lblMensagem2.Text;
-
         public void Setup(MensagemProgress mensagem)
         {
             _mensagem = mensagem;
