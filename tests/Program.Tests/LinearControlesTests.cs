@@ -144,6 +144,14 @@ namespace Program.Tests
             // A DataMaxima of year 1 means "no maximum": DataMinima plus 3000 years.
             data.DataMaxima = default(DateTime);
             Assert.Equal(new DateTime(4900, 1, 1), data.DataMaxima);
+
+            // Limits never set do not clamp, and the calendar opens.
+            data = new LinearDate();
+            Mostra(new Form(), data);
+            mascara = Acha<MaskedTextBox>(data, "mskControle");
+            Assert.Equal("15/06/2025", Sai("15062025"));
+            using (new Dialogo<FrmCalendario>(tela => { }))
+                Acha<Button>(data, "btnCalendario").PerformClick();
         }
 
         [Fact]
@@ -462,6 +470,10 @@ namespace Program.Tests
                 }))
                     modelo = Linear.Controles.Net.Funcoes.PesquisaDadosForm("empresa", "emp_codigo", "emp_razao", "emp_codigo in (911, 912)");
                 Assert.Equal("912", modelo.ItensSelecionados);
+
+                // Without a criterion the whole table is read.
+                var todas = new Linear.Controles.Net.Controller.LinearSelecaoController(new MSelecaoDados { Tabela = "empresa", CampoCodigo = "emp_codigo", CampoDescricao = "emp_razao" }).RecuperaListaAsync().Result;
+                Assert.Contains(todas, m => m.CampoDescricao == "Controle Dois");
             }
             finally { ApagaEmpresas(); }
         }

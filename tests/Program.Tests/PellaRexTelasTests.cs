@@ -293,6 +293,21 @@ namespace Program.Tests
                 }))
                     Dispara(Acha<ComboBox>(combo, "cboCombo"), "KeyDown", new KeyEventArgs(Keys.Oemplus));
                 Assert.Equal(12L, combo.RecuperaValor(CoreNetCombo.EnuTipoCarregamento.codigo));
+
+                // A later search left with Sair keeps the choice.
+                using (new Dialogo<SelecaoDados>(tela => Botao(tela, "TbsSair").PerformClick()))
+                    Dispara(Acha<ComboBox>(combo, "cboCombo"), "KeyDown", new KeyEventArgs(Keys.Oemplus));
+                Assert.Equal(12L, combo.RecuperaValor(CoreNetCombo.EnuTipoCarregamento.codigo));
+
+                // After Clear the search offers only what was added since.
+                combo.Clear();
+                combo.Add(20, "Palete");
+                using (new Dialogo<SelecaoDados>(tela =>
+                {
+                    Application.DoEvents();
+                    Assert.Equal(new[] { "20-Palete" }, Acha<DataGridView>(tela, "DBGridSelecaoDados").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
+                }))
+                    Dispara(Acha<ComboBox>(combo, "cboCombo"), "KeyDown", new KeyEventArgs(Keys.Oemplus));
             }
         }
 
@@ -318,7 +333,7 @@ namespace Program.Tests
         public void CoreNetComboMultiSelecaoDeListaDevolveMarcados()
         {
             var multi = new CoreNetComboMultiSelecao();
-            using (Mostra(multi))
+            using (var janela = Mostra(multi))
             {
                 multi.Add(12, "Caixa");
                 multi.Add(7, "Fardo");
@@ -334,7 +349,17 @@ namespace Program.Tests
                     Acha<Button>(multi, "btnAbrirTela").PerformClick();
                 Assert.Equal("3,12", multi.RegistrosSelecionados());
                 Assert.Equal("7", multi.RegistrosNaoSelecionados());
-                Assert.Equal("3,12", Acha<TextBox>(multi, "txtVisualizacao").Text);
+                var caixa = Acha<TextBox>(multi, "txtVisualizacao");
+                Assert.Equal("3,12", caixa.Text);
+                Assert.True(caixa.Width > 300 && caixa.Parent.Right <= Acha<Button>(multi, "btnAbrirTela").Left); // beside the button, readable
+
+                // A second such control keeps its own selection.
+                var outro = new CoreNetComboMultiSelecao();
+                outro.Add(2, "Fardo");
+                janela.Controls.Add(outro);
+                using (new Dialogo<SelecaoDados>(t => { Clica(Acha<DataGridView>(t, "DBGridSelecaoDados"), 0); Botao(t, "ToolConfirmar").PerformClick(); }))
+                    Acha<Button>(outro, "btnAbrirTela").PerformClick();
+                Assert.Equal(("3,12", "2"), (multi.RegistrosSelecionados(), outro.RegistrosSelecionados()));
             }
         }
 
@@ -376,6 +401,9 @@ namespace Program.Tests
                     }))
                         Acha<Button>(tabela, "btnBusca").PerformClick();
                     Assert.Equal((901L, "Tela Um"), (tabela.RecuperaCampoId(), tabela.RecuperaCampoDescricao()));
+                    using (new Dialogo<SelecaoDados>(tela => Botao(tela, "TbsSair").PerformClick())) // a later search left with Sair
+                        Acha<Button>(tabela, "btnBusca").PerformClick();
+                    Assert.Equal((901L, "Tela Um"), (tabela.RecuperaCampoId(), tabela.RecuperaCampoDescricao()));
                 }
             }
             finally { PellaRexNet.Me.Helper.ExecutaInstrucaoSQL("delete from empresa where emp_codigo in (901, 902)"); }
@@ -408,6 +436,17 @@ namespace Program.Tests
                     }))
                         Acha<Button>(data, "btnCalendario").PerformClick();
                     Assert.Equal("15/06/2025", data.Text);
+                }
+
+                // Limits never set do not clamp, and the calendar opens.
+                var livre = new CoreNetDate();
+                using (Mostra(livre))
+                {
+                    livre.Text = "150625";
+                    Dispara(Acha<MaskedTextBox>(livre, "mskControle"), "Leave", EventArgs.Empty);
+                    Assert.Equal("15/06/2025", livre.Text);
+                    using (new Dialogo<FrmCalendario>(tela => { }))
+                        Acha<Button>(livre, "btnCalendario").PerformClick();
                 }
             }
             finally { Thread.CurrentThread.CurrentCulture = cultura; }

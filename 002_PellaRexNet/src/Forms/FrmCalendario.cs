@@ -41,13 +41,13 @@ namespace PellaRex.Net.Forms
 				case Keys.Escape:
 					{
 						// The default DateTime (year 1) tells LinearDate the choice was cancelled.
-						// Enter keeps whatever DataAtual already holds.
 						this.ModeloCalendario.DataAtual = new DateTime();
 						this.Close();
 						break;
 					}
 				case Keys.Enter:
 					{
+						this.ModeloCalendario.DataAtual = this.Calendario.SelectionStart;
 						this.Close();
 						break;
 					}

@@ -45,6 +45,7 @@ namespace PellaRex.Net.UserControls
                 _modelo.CampoDescricao = CampoDescricao;
                 _modelo.Tabela = CampoTabela;
                 _modelo.MultiSelecao = false;
+                _modelo.Checado = false;
                 _modelo.ItensSelecionados = itensSelecionados;
                 // The dialog receives this same list instance, not a copy.
                 _modelo.ListaDados = _listaDados;
@@ -196,6 +197,7 @@ namespace PellaRex.Net.UserControls
         {
             try
             {
+                var indice = cboCombo.SelectedIndex;
                 // Altera combo para simples e revolta dnv antes de abrir a tela para evitar bug de item duplicado
                 if (AutoComplete) { cboCombo.DropDownStyle = ComboBoxStyle.Simple; }
 
@@ -208,7 +210,7 @@ namespace PellaRex.Net.UserControls
 
                     // Returning here still runs the finally block, so the drop-down style is
                     // restored.
-                    if ((modelo == null) || (modelo.Checado == false)) { return; }
+                    if ((modelo == null) || (modelo.Checado == false)) { cboCombo.SelectedIndex = indice; return; }
 
                     // The chosen code must be numeric, otherwise Convert throws and the handler
                     // below reports the error.
@@ -328,9 +330,8 @@ namespace PellaRex.Net.UserControls
         /// </summary>
         public void Clear()
         {
-            // Only the visible items are removed. _listaDados keeps its entries, so the search
-            // dialog still lists them.
             cboCombo.Items.Clear();
+            _listaDados.Clear();
             cboCombo.SelectedIndex = -1;
         }
     }

@@ -32,19 +32,14 @@ namespace PellaRex.Net.UserControls
         public string CampoDescricao { get; set; }
         public string CriterioQuery { get; set; }
 
-        /// <summary>
-        /// Static, so every instance of this control in the process shares one model, including the
-        /// selections made in the dialog.
-        /// </summary>
-        private static MSelecaoDados _modelo;
+        private MSelecaoDados _modelo;
 
         /// <summary>
         /// Modelo dos dados utilizados no componente, é utilizado para manter persistência da tela.
         /// </summary>
         private MSelecaoDados Modelo
         {
-            // Settings are copied from this instance on every read, so the shared model takes the
-            // configuration of whichever instance read it last. ListaDados is replaced only when
+            // Settings are copied from this instance on every read. ListaDados is replaced only when
             // Add was used.
             get
             {
@@ -120,8 +115,6 @@ namespace PellaRex.Net.UserControls
         /// </summary>
         public string RegistrosSelecionados()
         {
-            // Read from the shared model, so it returns whatever that model last holds, which may
-            // have been set through another instance.
             return Modelo.ItensSelecionados;
         }
 

@@ -16,8 +16,8 @@ namespace PellaRex.Net.UserControls
         }
         #region Declaração Variaveis
 
-        private DateTime _dataMinima;
-        private DateTime _dataMaxima;
+        private DateTime _dataMinima = DateTimePicker.MinimumDateTime;
+        private DateTime _dataMaxima = DateTimePicker.MaximumDateTime;
         #endregion
 
         #region Propriedades

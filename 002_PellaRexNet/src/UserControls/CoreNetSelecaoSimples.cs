@@ -100,6 +100,7 @@ namespace PellaRex.Net.UserControls
                 _modelo.FormataCampoCodigo = CampoRetornoIdCasasDecimais;
                 _modelo.Tabela = CampoTabela;
                 _modelo.MultiSelecao = false;
+                _modelo.Checado = false;
                 _modelo.ItensSelecionados = txtCodigo.Text;
 
                 // Once Add has been called the model stays in list mode, and the table properties

@@ -58,8 +58,8 @@ namespace Linear.Controles.Net.Controller
 
           _filtrosController.SelectCampos(campos.ToString());
 
-          // Once set, CriterioQuery already begins with "WHERE "; if never set, it is empty.
-          _filtrosController.Where(_modelo.CriterioQuery?.Substring("WHERE ".Length)); // PellaRex.Net's DalController writes "where " itself
+          // Once set, CriterioQuery begins with "WHERE ", which is cut; if never set, it is empty.
+          _filtrosController.Where(_modelo.CriterioQuery?.Substring(Math.Min("WHERE ".Length, _modelo.CriterioQuery.Length))); // PellaRex.Net's DalController writes "where " itself
           _filtrosController.Tabela(_modelo.Tabela);
           return await _dalController.RecuperaListaAsync(_filtrosController);
         }

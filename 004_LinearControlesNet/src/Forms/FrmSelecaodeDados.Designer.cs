@@ -238,6 +238,7 @@ namespace Linear.Controles.Net.Forms
             // 
             // statusStrip1
             // 
+            this.statusStrip1.AutoSize = false;
             this.statusStrip1.Location = new System.Drawing.Point(0, 387);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new System.Drawing.Size(613, 22);
@@ -282,6 +283,7 @@ namespace Linear.Controles.Net.Forms
             this.Controls.Add(this.statusStrip1);
             this.Controls.Add(this.toolbar);
             this.Controls.Add(this.groupBox1);
+            this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FrmSelecaodeDados";

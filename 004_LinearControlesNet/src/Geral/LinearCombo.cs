@@ -206,6 +206,7 @@ namespace Linear.Controles.Net.Geral
 			{
 				// While the dialog is open the combo is set to Simple; the finally block sets
 				// DropDownList again even if the dialog or positioning throws.
+				var indice = this.cboCombo.SelectedIndex;
 				if(this.AutoComplete)
 				{
 					this.cboCombo.DropDownStyle = ComboBoxStyle.Simple;
@@ -222,6 +223,10 @@ namespace Linear.Controles.Net.Geral
 					if (!(modelo == null) && modelo.Checado)
 					{
 						PellaRexNet.Me.Library.PosicionaComboPorId(this.cboCombo, Convert.ToInt64(modelo.CampoCodigo));
+					}
+					else
+					{
+						this.cboCombo.SelectedIndex = indice;
 					}
 					modelo = null;
 				}

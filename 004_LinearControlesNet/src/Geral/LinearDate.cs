@@ -23,8 +23,8 @@ namespace Linear.Controles.Net.Geral
 		/// "today" and it is never refreshed.
 		/// </summary>
 		private static DateTime _dataNow = DateTime.Now;
-		DateTime _dataMinima;
-		DateTime _dataMaxima;
+		DateTime _dataMinima = DateTimePicker.MinimumDateTime;
+		DateTime _dataMaxima = DateTimePicker.MaximumDateTime;
 		private IContainer components;
 		private MaskedTextBox mskControle;
 		private Button btnCalendario;

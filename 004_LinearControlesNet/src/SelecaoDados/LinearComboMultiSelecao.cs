@@ -53,6 +53,7 @@ namespace Linear.Controles.Net.SelecaoDados
     {
       try
       {
+        ValidaCampos();
         using (var tela = new FrmSelecaodeDados(Modelo))
         {
           tela.ShowDialog();
