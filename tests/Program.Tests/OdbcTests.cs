@@ -10,7 +10,7 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// P19 (ODBC DSNs in Mono's registry) and P20 (the VB6/ADO bridge through the ADODB stand-in) from
+    /// ODBC DSNs in Mono's registry and the VB6/ADO bridge (through the ADODB stand-in), from
     /// PellaRex.Net started on MariaDB (PellaRexDadosFixture), with the ODBC driver that preparar.sh
     /// installs and records. What a test writes in the registry is removed.
     /// </summary>

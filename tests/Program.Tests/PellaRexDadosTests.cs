@@ -100,7 +100,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P3_ExecutaInstrucaoSQLEASuaGuarda()
+        public void ExecutaInstrucaoSQLEASuaGuarda()
         {
             var h = PellaRexNet.Me.Helper;
             long id = Insere("guarda", 1m);
@@ -136,7 +136,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P3_LeituraProximoCodigoTabelasCamposReaderEDataTable()
+        public void LeituraProximoCodigoTabelasCamposReaderEDataTable()
         {
             var h = PellaRexNet.Me.Helper;
             long id = Insere("leitura", 3.5m);
@@ -177,7 +177,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P3_ChecarAcessoPeloUsuarioacessoEParametros()
+        public void ChecarAcessoPeloUsuarioacessoEParametros()
         {
             var ini = PellaRexNet.Me.VelriVelIni;
             int usuario = ini.CodigoUsuario, empresa = ini.CodigoEmpresaLogin;
@@ -226,7 +226,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P4_DalFiltrosDalControllerDTEServiceController()
+        public void DalFiltrosDalControllerDTEServiceController()
         {
             long a = Insere("dal_b", 20m), b = Insere("dal_a", 10m);
             string ids = $"id in ({a},{b})";
@@ -295,7 +295,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P5_MapELibraryMapIncluemAlteramComAuditoriaEServiceControllerExclui()
+        public void MapELibraryMapIncluemAlteramComAuditoriaEServiceControllerExclui()
         {
             long auditoria = Convert.ToInt64(Escalar("select coalesce(max(codigo), 0) from auditoria"));
 
@@ -375,7 +375,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P6_TabelaTemporariaCriadaPreenchidaEDropada()
+        public void TabelaTemporariaCriadaPreenchidaEDropada()
         {
             var t = PellaRexNet.Me.Tables;
             t.Clear();
@@ -396,7 +396,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P7_TransacaoConfirmaEDesfaz()
+        public void TransacaoConfirmaEDesfaz()
         {
             var tr = PellaRexNet.Me.Transacao;
             tr.TransacaoStart();
@@ -425,7 +425,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P8_MigrationAplicaUmScriptUmaVezEConfiguracaoDoSistema()
+        public void MigrationAplicaUmScriptUmaVezEConfiguracaoDoSistema()
         {
             var h = PellaRexNet.Me.Helper;
             long codigo = 900000 + new Random().Next(99999);
@@ -459,7 +459,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void P9_SQLiteCriaGravaELe()
+        public void SQLiteCriaGravaELe()
         {
             string arquivo = Path.Combine(_fx.Pasta, "dados.db");
             PellaRexNet.Me.VelriVelIni.PathCaminhoSQLite = arquivo;

@@ -13,7 +13,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace Program.Tests
 {
     /// <summary>
-    /// P1, PellaRex.Net's start as the README's example runs it, against the local MariaDB: test.sh makes
+    /// PellaRex.Net's start as the README's example runs it, against the local MariaDB: test.sh makes
     /// the database velrivel_teste (002_PellaRexNet/sql) and the security library's logins from its
     /// settings (LINEAR_SEGURANCA_*), and the build puts the library in RepositorioDLL/LinearNet/ here.
     /// Every message box the code shows is answered from a timer, and its text kept.

@@ -15,7 +15,7 @@ using static PellaRex.Net.Enums;
 namespace Program.Tests
 {
     /// <summary>
-    /// P14–P18, PellaRex.Net's screens and controls under Xvfb, called as a caller calls them. The cases
+    /// PellaRex.Net's screens and controls under Xvfb, called as a caller calls them. The cases
     /// that read a table start PellaRex.Net against the local MariaDB as the README's example does
     /// (test.sh makes velrivel_teste and the security library's logins).
     /// </summary>
@@ -73,7 +73,7 @@ namespace Program.Tests
         private static string Textos(Form tela) =>
             (string)tela.Invoke(new Func<string>(() => string.Join("|", tela.Controls.OfType<Label>().OrderBy(l => l.Top).Select(l => l.Text))));
 
-        // P14
+        // Wait and progress screens
         [Fact]
         public void AguardeMostraMensagemEmOutraThreadEFechaNoUltimoFinalizar()
         {
@@ -130,7 +130,7 @@ namespace Program.Tests
             Assert.Empty(Application.OpenForms.OfType<frmProgresso>().Where(f => !f.IsDisposed && f.Visible));
         }
 
-        // P15
+        // Grids
         private static void GridBasico(DataGridView grid, Action<TipoInfo, string, int> header, Action<int, object> row)
         {
             header(TipoInfo.Marcacao, "Sel", 40);
@@ -210,7 +210,7 @@ namespace Program.Tests
             }
         }
 
-        // P16
+        // Pick lists
         [Fact]
         public void SelecaoDadosDeListaMarcaEConfirma()
         {
@@ -267,7 +267,7 @@ namespace Program.Tests
             }
         }
 
-        // P16, the controls
+        // Pick lists, the controls
         private static Form Mostra(params Control[] controles)
         {
             var tela = new Form { Size = new Size(600, 200) };
@@ -486,7 +486,7 @@ namespace Program.Tests
             }
         }
 
-        // P17
+        // Text viewer
         [Fact]
         public void VisualizaTextoJsonIndentadoEColorido()
         {
@@ -514,7 +514,7 @@ namespace Program.Tests
                 PellaRexNet.Me.Library.VisualizaTextosLinguagem("<a><b x=\"1\">texto</b></a>", TipoLinguagem.XML);
         }
 
-        // P18
+        // Errors and logs
         [Fact]
         public void ShowExceptionAlertaMostraMensagem()
         {

@@ -13,8 +13,8 @@ using static Program.Tests.Privado;
 namespace Program.Tests
 {
     /// <summary>
-    /// P11: Me.CrystalReport exports, prints and shows a report (a text report file read by
-    /// stubs/CrystalDecisions) with its selection, formulas and data. P12: from the preview, a
+    /// Reports: Me.CrystalReport exports, prints and shows a report (a text report file read by
+    /// stubs/CrystalDecisions) with its selection, formulas and data. The print queue: from the preview, a
     /// printer is registered and made the default, the report is queued in filarelatorios, and
     /// the queue screen lists, reprints and deletes it.
     /// </summary>
