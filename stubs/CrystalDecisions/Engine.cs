@@ -323,9 +323,9 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public class DatabaseFieldDefinition
+    public abstract class FieldDefinition
     {
-        internal DatabaseFieldDefinition(string name, FieldValueType valueType)
+        internal FieldDefinition(string name, FieldValueType valueType)
         {
             Name = name;
             ValueType = valueType;
@@ -333,6 +333,11 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public string Name { get; }
         public FieldValueType ValueType { get; }
+    }
+
+    public class DatabaseFieldDefinition : FieldDefinition
+    {
+        internal DatabaseFieldDefinition(string name, FieldValueType valueType) : base(name, valueType) { }
     }
 
     public class DataDefinition
@@ -341,16 +346,10 @@ namespace CrystalDecisions.CrystalReports.Engine
         public NamedCollection<SortField> SortFields { get; } = new NamedCollection<SortField>(s => s.Field?.Name);
     }
 
-    public class FormulaFieldDefinition
+    public class FormulaFieldDefinition : FieldDefinition
     {
-        internal FormulaFieldDefinition(string name, FieldValueType valueType)
-        {
-            Name = name;
-            ValueType = valueType;
-        }
+        internal FormulaFieldDefinition(string name, FieldValueType valueType) : base(name, valueType) { }
 
-        public string Name { get; }
-        public FieldValueType ValueType { get; }
         public string Text { get; set; } = "";
     }
 

@@ -396,68 +396,52 @@ namespace Program.Tests
         // The jobs that read a table: PellaRex.Net started against the local MariaDB as the README's example does.
         private static readonly string Pasta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "linear_controles_banco");
 
-        private static void IniciarBanco()
+        /// <summary>Runs a test on the companies 911 and 912, deleting them afterwards.</summary>
+        private static void ComEmpresas(Action teste)
         {
-            System.IO.Directory.CreateDirectory(Pasta);
-            System.IO.File.WriteAllLines(System.IO.Path.Combine(Pasta, "VelriVel.ini"), new[]
-            {
-                "[Settings]", "provider=127.0.0.1", "nomebanco=velrivel_teste", "porta=3306",
-                "RepositorioDLL=" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositorioDLL")
-            });
-            PellaRex.Net.Repositorio.LinearSegurancaNet = null;
-            string pasta = PellaRex.Net.PellaRexNet.Me.RecuperaDiretorioArquivoIni(Pasta) ?? Pasta;
-            PellaRex.Net.PellaRexNet.Me.VelriVelIni.AppCorrente = Aplicacao.VelriVel;
-            if (PellaRex.Net.PellaRexNet.Me.ValidaVelriVelIni(pasta))
-                PellaRex.Net.PellaRexNet.Me.Start(Aplicacao.VelriVel, pasta);
+            PellaRexStartTests.IniciarNoBancoDeTeste(Pasta);
             var helper = PellaRex.Net.PellaRexNet.Me.Helper;
             helper.ExecutaInstrucaoSQL("delete from empresa where emp_codigo in (911, 912)");
             helper.ExecutaInstrucaoSQL("insert into empresa (emp_codigo, emp_razao) values (911, 'Controle Um'), (912, 'Controle Dois')");
+            try { teste(); }
+            finally { helper.ExecutaInstrucaoSQL("delete from empresa where emp_codigo in (911, 912)"); }
         }
-
-        private static void ApagaEmpresas() => PellaRex.Net.PellaRexNet.Me.Helper.ExecutaInstrucaoSQL("delete from empresa where emp_codigo in (911, 912)");
 
         [Fact]
         public void UtilConectadoBancoDadosComPellaRexIniciado()
         {
-            IniciarBanco();
-            try { Assert.True(Util.ConectadoBancoDados); }
-            finally { ApagaEmpresas(); }
+            ComEmpresas(() => Assert.True(Util.ConectadoBancoDados));
         }
 
         [Fact]
         public void LinearComboDaTabelaPelaPellaRex()
         {
-            IniciarBanco();
-            try
+            ComEmpresas(() =>
             {
                 var combo = new LinearCombo { CampoTabela = "empresa", CampoCodigo = "emp_codigo", CampoDescricao = "emp_razao", CriterioQuery = "emp_codigo in (911, 912)" };
                 Mostra(new Form(), combo);
                 Assert.Equal(2, combo.Count());
                 combo.CarregaControle("912");
                 Assert.Equal("Controle Dois", combo.RecuperaValor(LinearCombo.EnuTipoCarregamento.descricao));
-            }
-            finally { ApagaEmpresas(); }
+            });
         }
 
         [Fact]
         public void LinearSelecaoDadosSimplesAchaCodigoNaTabela()
         {
-            IniciarBanco();
-            try
+            ComEmpresas(() =>
             {
                 var selecao = new LinearSelecaoDadosSimples { CampoTabela = "empresa", CampoCodigo = "emp_codigo", CampoDescricao = "emp_razao", CriterioQuery = "emp_codigo in (911, 912)" };
                 Mostra(new Form(), selecao);
                 selecao.CarregaCampos(911);
                 Assert.Equal((911L, "Controle Um"), (selecao.RecuperaCampoId(), selecao.RecuperaCampoDescricao()));
-            }
-            finally { ApagaEmpresas(); }
+            });
         }
 
         [Fact]
         public void FuncoesPesquisaDadosFormLeTabela()
         {
-            IniciarBanco();
-            try
+            ComEmpresas(() =>
             {
                 MSelecaoDados modelo;
                 using (new Dialogo<FrmSelecaodeDados>(tela =>
@@ -474,8 +458,7 @@ namespace Program.Tests
                 // Without a criterion the whole table is read.
                 var todas = new Linear.Controles.Net.Controller.LinearSelecaoController(new MSelecaoDados { Tabela = "empresa", CampoCodigo = "emp_codigo", CampoDescricao = "emp_razao" }).RecuperaListaAsync().Result;
                 Assert.Contains(todas, m => m.CampoDescricao == "Controle Dois");
-            }
-            finally { ApagaEmpresas(); }
+            });
         }
     }
 }

@@ -36,14 +36,7 @@ namespace Program.Tests
 
         public PellaRexDadosFixture()
         {
-            Directory.CreateDirectory(Pasta);
-            File.WriteAllLines(Path.Combine(Pasta, "VelriVel.ini"), new[]
-            {
-                "[Settings]", "provider=127.0.0.1", "nomebanco=velrivel_teste", "porta=3306", "LogORM=SIM",
-                "RepositorioDLL=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositorioDLL")
-            });
-            Repositorio.LinearSegurancaNet = null;
-            PellaRexStartTests.Iniciar(Pasta);
+            PellaRexStartTests.IniciarNoBancoDeTeste(Pasta, "LogORM=SIM");
             TaldaRo.Setup.Clear();
             PellaRex.Net.Setup.InstanciaContainer();
             PellaRex.Net.Setup.InjetarDependencias();

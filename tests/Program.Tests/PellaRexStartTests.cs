@@ -46,16 +46,25 @@ namespace Program.Tests
                 PellaRexNet.Me.Start(Aplicacao.VelriVel, pasta);
         }
 
-        private void EscreveIni(string nomeBanco, string repositorioDll) =>
-            File.WriteAllLines(Path.Combine(_pasta, "VelriVel.ini"), new[]
+        /// <summary>The README's example from a VelriVel.ini written in pasta for the local MariaDB velrivel_teste (with any further keys).</summary>
+        internal static void IniciarNoBancoDeTeste(string pasta, params string[] chaves)
+        {
+            Directory.CreateDirectory(pasta);
+            EscreveIni(pasta, "velrivel_teste", RepositorioDLL, chaves);
+            Repositorio.LinearSegurancaNet = null;
+            Iniciar(pasta);
+        }
+
+        private static void EscreveIni(string pasta, string nomeBanco, string repositorioDll, params string[] chaves) =>
+            File.WriteAllLines(Path.Combine(pasta, "VelriVel.ini"), new[]
             {
                 "[Settings]", "provider=127.0.0.1", "nomebanco=" + nomeBanco, "porta=3306", "RepositorioDLL=" + repositorioDll
-            });
+            }.Concat(chaves));
 
         [Fact]
         public void StartComIniDoBancoLocalCarregaBibliotecaEConecta()
         {
-            EscreveIni("velrivel_teste", RepositorioDLL);
+            EscreveIni(_pasta, "velrivel_teste", RepositorioDLL);
             Iniciar(Directory.CreateDirectory(Path.Combine(_pasta, "bin")).FullName); // the INI is found one folder up
 
             Assert.Empty(_mensagens);
@@ -83,7 +92,7 @@ namespace Program.Tests
         [Fact]
         public void StartSemBibliotecaNoRepositorioDLLParaComAMensagemDoCodigo()
         {
-            EscreveIni("velrivel_teste", _pasta);
+            EscreveIni(_pasta, "velrivel_teste", _pasta);
             Iniciar(_pasta); // ValidaVelriVelIni refuses the INI
             PellaRexNet.Me.Start(Aplicacao.VelriVel, _pasta); // and Start alone stops too
 
@@ -98,7 +107,7 @@ namespace Program.Tests
         [Fact]
         public void StartSemBancoDeDadosPara()
         {
-            EscreveIni("velrivel_teste_inexistente", RepositorioDLL);
+            EscreveIni(_pasta, "velrivel_teste_inexistente", RepositorioDLL);
             Iniciar(_pasta);
 
             Assert.Empty(_mensagens); // the code has no message of its own here: Start returns when ExisteBancoDados is false

@@ -21,7 +21,6 @@ namespace Program.Tests
     /// </summary>
     public class PellaRexTelasTests : IDisposable
     {
-        private static readonly string RepositorioDLL = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositorioDLL");
         private readonly string _pasta = Path.Combine(Path.GetTempPath(), "pellarex_telas_" + Guid.NewGuid().ToString("N"));
 
         public PellaRexTelasTests()
@@ -38,15 +37,7 @@ namespace Program.Tests
 
         private void IniciarBanco()
         {
-            File.WriteAllLines(Path.Combine(_pasta, "VelriVel.ini"), new[]
-            {
-                "[Settings]", "provider=127.0.0.1", "nomebanco=velrivel_teste", "porta=3306", "RepositorioDLL=" + RepositorioDLL
-            });
-            Repositorio.LinearSegurancaNet = null;
-            string pasta = PellaRexNet.Me.RecuperaDiretorioArquivoIni(_pasta) ?? _pasta;
-            PellaRexNet.Me.VelriVelIni.AppCorrente = Aplicacao.VelriVel;
-            if (PellaRexNet.Me.ValidaVelriVelIni(pasta))
-                PellaRexNet.Me.Start(Aplicacao.VelriVel, pasta);
+            PellaRexStartTests.IniciarNoBancoDeTeste(_pasta);
             Assert.True(PellaRexNet.Me.Helper.TestarConexaoBanco());
         }
 
@@ -144,14 +135,21 @@ namespace Program.Tests
             }
         }
 
+        /// <summary>A whole-row, single-selection grid filling a shown form.</summary>
+        private static DataGridView GradeNaTela(Form tela)
+        {
+            var grid = new DataGridView { Dock = DockStyle.Fill, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, AllowUserToAddRows = false };
+            tela.Controls.Add(grid);
+            tela.Show();
+            return grid;
+        }
+
         [Fact]
         public void LibraryGridCabecalhosLinhasNavegacaoEMarcacao()
         {
             using (var tela = new Form { Size = new Size(400, 300) })
             {
-                var grid = new DataGridView { Dock = DockStyle.Fill, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, AllowUserToAddRows = false };
-                tela.Controls.Add(grid);
-                tela.Show();
+                var grid = GradeNaTela(tela);
                 var lib = new LibraryGrid(grid);
                 GridBasico(grid, (t, d, w) => lib.AddHeader(t, d, w), lib.AddRow);
                 Application.DoEvents();
@@ -182,9 +180,7 @@ namespace Program.Tests
         {
             using (var tela = new Form { Size = new Size(400, 300) })
             {
-                var grid = new DataGridView { Dock = DockStyle.Fill, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, AllowUserToAddRows = false };
-                tela.Controls.Add(grid);
-                tela.Show();
+                var grid = GradeNaTela(tela);
                 var g = PellaRexNet.Me.Library.Grid(grid);
                 GridBasico(grid, (t, d, w) => g.AddHeader(t, d, w), g.AddRow);
                 Application.DoEvents();

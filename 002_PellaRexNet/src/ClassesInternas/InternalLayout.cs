@@ -44,5 +44,16 @@ namespace PellaRex.Net.ClassesInternas
                 botao.Click += click;
             form.Controls.Add(botao);
         }
+
+        /// <summary>
+        /// The confirming button at (x, y) and Cancelar beside it, which Enter and Escape press.
+        /// </summary>
+        public static void Confirmacao(Form form, Button confirma, string texto, EventHandler click, Button cancela, int x, int y)
+        {
+            Botao(form, confirma, texto, x, y, click);
+            Botao(form, cancela, "&Cancelar", x + 91, y);
+            form.AcceptButton = confirma;
+            form.CancelButton = cancela;
+        }
     }
 }

@@ -409,12 +409,18 @@ namespace PellaRex.Net.Controller
             return atributo?.Description ?? enumerationValue_.ToString();
         }
 
-        public bool IsCpf(string cpf_)
+        public bool IsCpf(string cpf_) => DocumentoValido(cpf_, 11, DigitoCpf);
+
+        /// <summary>
+        /// A CPF or CNPJ: the given count of digits (punctuation aside), not all alike, whose last two are
+        /// the check digits of those before them.
+        /// </summary>
+        private bool DocumentoValido(string documento_, int tamanho, Func<string, int> digito)
         {
-            var numero = RemoverCaracteres(cpf_?.Trim(), ".-/ ");
-            if (numero == null || numero.Length != 11 || !numero.All(char.IsDigit) || numero.Distinct().Count() == 1)
+            var numero = RemoverCaracteres(documento_?.Trim(), ".-/ ");
+            if (numero == null || numero.Length != tamanho || !numero.All(char.IsDigit) || numero.Distinct().Count() == 1)
                 return false;
-            return DigitoCpf(numero.Substring(0, 9)) == numero[9] - '0' && DigitoCpf(numero.Substring(0, 10)) == numero[10] - '0';
+            return digito(numero.Substring(0, tamanho - 2)) == numero[tamanho - 2] - '0' && digito(numero.Substring(0, tamanho - 1)) == numero[tamanho - 1] - '0';
         }
 
         private static int DigitoCpf(string numero)
@@ -426,13 +432,7 @@ namespace PellaRex.Net.Controller
             return resto < 2 ? 0 : 11 - resto;
         }
 
-        public bool IsCnpj(string cnpj_)
-        {
-            var numero = RemoverCaracteres(cnpj_?.Trim(), ".-/ ");
-            if (numero == null || numero.Length != 14 || !numero.All(char.IsDigit) || numero.Distinct().Count() == 1)
-                return false;
-            return DigitoCnpj(numero.Substring(0, 12)) == numero[12] - '0' && DigitoCnpj(numero.Substring(0, 13)) == numero[13] - '0';
-        }
+        public bool IsCnpj(string cnpj_) => DocumentoValido(cnpj_, 14, DigitoCnpj);
 
         private static int DigitoCnpj(string numero)
         {

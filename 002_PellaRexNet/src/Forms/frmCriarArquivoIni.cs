@@ -84,14 +84,11 @@ namespace PellaRex.Net.Forms
             chkGerarLogs.SetBounds(210, y, 260, 22);
             Controls.Add(chkGerarLogs);
 
-            InternalLayout.Botao(this, cmdSalvar, "&Salvar", 372, 330, cmdSalvar_Click);
-            InternalLayout.Botao(this, cmdCancelar, "&Cancelar", 463, 330);
+            InternalLayout.Confirmacao(this, cmdSalvar, "&Salvar", cmdSalvar_Click, cmdCancelar, 372, 330);
 
             cmdRepositorioDll.Click += (s, e) => SelecionaDiretorio(txtRepositorioDll, "Selecione o diretório do repositório das DLLs (RepositorioDLL).");
             cmdCaminhoRel.Click += (s, e) => SelecionaDiretorio(txtCaminhoRel, "Selecione o diretório dos relatórios (CaminhoRel).");
 
-            AcceptButton = cmdSalvar;
-            CancelButton = cmdCancelar;
             Load += frmCriarArquivoIni_Load;
             ResumeLayout(false);
         }

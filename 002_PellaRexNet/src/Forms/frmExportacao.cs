@@ -77,11 +77,7 @@ namespace PellaRex.Net.Forms
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
             Controls.Add(lblStatus);
 
-            InternalLayout.Botao(this, cmdExportar, "&Exportar", 332, 120, cmdExportar_Click);
-            InternalLayout.Botao(this, cmdCancelar, "&Cancelar", 423, 120);
-
-            AcceptButton = cmdExportar;
-            CancelButton = cmdCancelar;
+            InternalLayout.Confirmacao(this, cmdExportar, "&Exportar", cmdExportar_Click, cmdCancelar, 332, 120);
             Load += frmExportacao_Load;
             ResumeLayout(false);
         }

@@ -60,11 +60,7 @@ namespace PellaRex.Net.Forms
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
             Controls.Add(lblStatus);
 
-            InternalLayout.Botao(this, cmdImprimir, "&Imprimir", 332, 150, cmdImprimir_Click);
-            InternalLayout.Botao(this, cmdCancelar, "&Cancelar", 423, 150);
-
-            AcceptButton = cmdImprimir;
-            CancelButton = cmdCancelar;
+            InternalLayout.Confirmacao(this, cmdImprimir, "&Imprimir", cmdImprimir_Click, cmdCancelar, 332, 150);
             Load += frmImprimirRelatorio_Load;
             ResumeLayout(false);
         }
