@@ -71,11 +71,11 @@ namespace ElriLia.Net
         }
 
         /// <summary>
-        /// Setting these to null forces a reload on the next read. ListaEtiquetas is not reset here
-        /// and stays cached.
+        /// Setting these to null forces a reload on the next read.
         /// </summary>
         public static void Clear()
         {
+            _listaEtiquetas = null;
             ListaParametros = null;
             ListaIntegracaoArquivos = null;
             ListaIntegracaoArquivosDiretorios = null;

@@ -109,12 +109,24 @@ namespace ElriLia.Net
 
 		public void NotificaApiDesconectada()
 		{
-			using (var notifyIcon1 = new NotifyIcon())
+			// The icon stays while its balloon is shown (disposing it takes the balloon away) and goes after the
+			// balloon is clicked or closes, which a thread with a message loop tells: the screens', not a timer's.
+			var tela = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+			if (tela != null && tela.InvokeRequired)
 			{
-				notifyIcon1.Visible = true;
-				notifyIcon1.Icon = Properties.Resources.AlogoLinear16Desconectado;
-				notifyIcon1.ShowBalloonTip(100000, "ElriLia.Net", "Api do ElriLia.Net (WsLinearApi) está desconectada.", ToolTipIcon.Warning);
+				tela.BeginInvoke(new Action(NotificaApiDesconectada));
+				return;
 			}
+			var notifyIcon1 = new NotifyIcon();
+			var contexto = System.Threading.SynchronizationContext.Current;
+			// Posted: Mono raises BalloonTipClosed from its balloon code, which goes on using the balloon.
+			EventHandler fim = (s, e) => contexto?.Post(_ => notifyIcon1.Dispose(), null);
+			notifyIcon1.BalloonTipClicked += fim;
+			notifyIcon1.BalloonTipClosed += fim;
+			GC.SuppressFinalize(notifyIcon1); // under Mono the finalizer would wait at the program's exit
+			notifyIcon1.Visible = true;
+			notifyIcon1.Icon = Properties.Resources.AlogoLinear16Desconectado;
+			notifyIcon1.ShowBalloonTip(100000, "ElriLia.Net", "Api do ElriLia.Net (WsLinearApi) está desconectada.", ToolTipIcon.Warning);
 		}
 
 		public void IniciarComWindows(bool iniciar_)
@@ -458,6 +470,10 @@ namespace ElriLia.Net
 				}
 				return _listaEmpresas;
 			}
+			set
+			{
+				_listaEmpresas = value;
+			}
 		}
 
 		public static string LocalGeracaoLog
@@ -475,15 +491,22 @@ namespace ElriLia.Net
 
 		/// <summary>
 		/// Under Mono a process's main module is the runtime; the program it loaded is listed in
-		/// /proc/&lt;pid&gt;/maps. Null where there is no such file (Windows) or no such program.
+		/// /proc/&lt;pid&gt;/maps. Null where there is no /proc (Windows); "" for a process that has ended or runs
+		/// another program.
 		/// </summary>
 		private static string CaminhoPrograma(System.Diagnostics.Process process, string nomePrograma)
 		{
-			var maps = $"/proc/{process.Id}/maps";
-			if (!File.Exists(maps))
+			if (!Directory.Exists("/proc"))
 				return null;
-			return File.ReadLines(maps).Where(l => l.Contains("/")).Select(l => l.Substring(l.IndexOf('/')))
-				.FirstOrDefault(l => l.EndsWith("/" + nomePrograma + ".exe", StringComparison.OrdinalIgnoreCase));
+			try
+			{
+				return File.ReadLines($"/proc/{process.Id}/maps").Where(l => l.Contains("/")).Select(l => l.Substring(l.IndexOf('/')))
+					.FirstOrDefault(l => l.EndsWith("/" + nomePrograma + ".exe", StringComparison.OrdinalIgnoreCase)) ?? "";
+			}
+			catch (IOException)
+			{
+				return "";
+			}
 		}
 
 		public bool VerificaSistemaExecucao()
@@ -496,9 +519,10 @@ namespace ElriLia.Net
 				{
 					// Only a same-named process running from the same folder counts, so copies in
 					// other folders may run together.
-					if (process.Id != currentProcess.Id &&
+					var programa = process.Id == currentProcess.Id ? "" : CaminhoPrograma(process, currentProcess.ProcessName);
+					if (programa != "" &&
 						string.Equals(
-							_funcoesController.AjustaPath(Directory.GetParent(CaminhoPrograma(process, currentProcess.ProcessName) ?? process.MainModule.FileName).ToString()),
+							_funcoesController.AjustaPath(Directory.GetParent(programa ?? process.MainModule.FileName).ToString()),
 							_funcoesController.AjustaPath(Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).ToString()),
 							StringComparison.OrdinalIgnoreCase))
 					{

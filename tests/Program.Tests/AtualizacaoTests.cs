@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ElriLia.Net;
 using ElriLia.Net.Forms;
 using Xunit;
+using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
@@ -64,8 +65,14 @@ namespace Program.Tests
         public void NovaVersaoOfereceEExecutaAtualizador()
         {
             _api.Executa("insert into atualizacao_versao (id_solucao, versao) values (34, '1.0.0.0'), (34, '999.0.0.0')");
+            // As Program.Main runs it: the menu's loop, where the update is accepted and then "Fechar aplicação" ends it.
+            _menu.Shown += (s, e) =>
+            {
+                using (MensagemBox.Responde(DialogResult.Yes, contendo: "Deseja sair"))
+                    Invoca(_menu, "ToolSair_Click");
+            };
             using (MensagemBox.Responde(DialogResult.Yes, contendo: "Deseja atualizar agora?"))
-                Carrega();
+                Application.Run(_menu);
             Assert.Contains(Esperado, File.ReadAllText(Registro));
             Assert.Null(typeof(Util).GetField("_timerAtualizacaoApp", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
         }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ElriLia.Net;
+using ElriLia.Net.Controller;
 using ElriLia.Net.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -20,7 +21,7 @@ namespace Program.Tests
         public ElriLiaInicioTests(WsLinearApiFixture api)
         {
             _api = api;
-            _api.Prepara(true);
+            _api.Prepara(true, "parametro");
             _library = Setup.RecuperaServico<PellaRex.Net.Interface.IFuncoesController>();
             File.WriteAllText(Util.ArquivoIniConcentrador, $"[Settings]\nRotaApi={_api.Rota}\nEmpresa=1\n");
             // Util caches the company list and the menu its last status in statics; each test starts anew.
@@ -86,30 +87,70 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void InicioIgnoraProcessoMonoQueTerminou()
+        {
+            // A mono process that has ended but is still listed: a zombie, as its parent (sleep) never reaps it.
+            var inicio = new System.Diagnostics.ProcessStartInfo("sh", "-c \"/usr/bin/mono-sgen --version >/dev/null & echo $!; exec sleep 30\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var pai = System.Diagnostics.Process.Start(inicio))
+            using (var mensagens = new RespostaAutomatica())
+                try
+                {
+                    var estado = $"/proc/{pai.StandardOutput.ReadLine()}/stat";
+                    while (!File.ReadAllText(estado).Contains(") Z ")) System.Threading.Thread.Sleep(50);
+                    Assert.True(Util.Me.VerificaSistemaExecucao());
+                    Assert.Empty(mensagens.Mensagens);
+                }
+                finally { pai.Kill(); }
+        }
+
+        [Fact]
         public void ConfiguracoesGravamIntervaloEmpresaEIniciaComWindows()
         {
             const string run = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run";
+            // Company 2's labels and loads run every 30 s; the settings set 70.
+            _api.Executa("insert into parametro (pr_chave, empresa, pr_valor) values ('ETIQUETA_IMPRESSAO_REMOTA', 2, 'SIM'), ('EXP_TIPO', 2, '3')");
+            File.WriteAllText(Util.ArquivoIniConcentrador, $"[Settings]\nRotaApi={_api.Rota}\nEmpresa=2\nTempoAtualizacao=30\n");
+            Repositorio.Clear();
+            Util.Me.RecuperaConfiguracoes(true);
+            Util.StartApisAutomatico();
+            var cargas = (DistribuicaoCargaController)Repositorio.DistribuicaoCargaController;
             using (var menu = new FrmMenu())
             using (new Dialogo<FrmConfiguracoes>(tela =>
             {
-                Todos(tela).OfType<NumericUpDown>().First().Value = 7;
-                Todos(tela).OfType<ComboBox>().First().SelectedIndex = 1;
+                var rota = Todos(tela).OfType<TextBox>().First();
+                var empresas = Todos(tela).OfType<ComboBox>().First();
+                // A route that does not answer lists no company, and says so.
+                rota.Text = _api.Rota + "naoexiste/";
+                using (MensagemBox.Responde(DialogResult.OK, contendo: "Sem comunicação"))
+                    Botao(tela, "Carregar empresas").PerformClick();
+                Assert.Empty(empresas.Items);
+                rota.Text = _api.Rota;
+                Botao(tela, "Carregar empresas").PerformClick();
+                Todos(tela).OfType<NumericUpDown>().First().Value = 70;
+                empresas.SelectedIndex = 1;
                 Todos(tela).OfType<CheckBox>().First().Checked = true;
                 Botao(tela, "Gravar").PerformClick();
             }))
                 Invoca(menu, "configuraçõesToolStripMenuItem_Click");
             try
             {
-                Assert.Equal("7", _library.RecuperaChaveIni(Util.ArquivoIniConcentrador, "TempoAtualizacao"));
+                Assert.Equal("70", _library.RecuperaChaveIni(Util.ArquivoIniConcentrador, "TempoAtualizacao"));
                 Assert.Equal("2", _library.RecuperaChaveIni(Util.ArquivoIniConcentrador, "Empresa"));
-                Assert.Equal(7000, Util.Me.RecuperaConfiguracoes().TempoAtualizacaoEtiquetasSegundos);
+                // The running jobs take the new interval.
+                Assert.Equal(70000, FilaEtiquetaController._timerMonitoraFilaEtiqueta.Interval);
+                Assert.Equal(70000, cargas._timerMonitoraCargas.Interval);
                 using (var chave = Registry.CurrentUser.OpenSubKey(run))
                     Assert.Equal("\"" + Application.ExecutablePath + "\"", chave.GetValue("LConcentrador-11444777000161"));
                 Util.Me.IniciarComWindows(false);
                 using (var chave = Registry.CurrentUser.OpenSubKey(run))
                     Assert.Null(chave.GetValue("LConcentrador-11444777000161"));
             }
-            finally { Util.Me.IniciarComWindows(false); }
+            finally
+            {
+                Util.Me.IniciarComWindows(false);
+                Util.StopTimer(ref FilaEtiquetaController._timerMonitoraFilaEtiqueta);
+                Util.StopTimer(ref cargas._timerMonitoraCargas);
+            }
         }
 
         [Fact]

@@ -32,7 +32,6 @@ namespace Program.Tests
                          "(4, 10, 1, '^XA¤D¤^XZ', @p3, 0, 1), (5, 10, 2, '^XA¤E¤^XZ', @p0, 0, 1)",
                          hoje.AddHours(10), hoje.AddHours(11), hoje.AddHours(9), hoje.AddDays(-1).AddHours(10));
             typeof(Util).GetField("_listaEmpresas", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            typeof(Repositorio).GetField("_listaEtiquetas", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             Configura("");
         }
 
@@ -105,6 +104,13 @@ namespace Program.Tests
                 Assert.Equal(3, Campo<DataGridView>(tela, "DBGrid1").Rows.Count);
                 Assert.Equal(new long[] { 3, 1, 2 }, Filtra(tela, 2));
                 Assert.Equal(new long[] { 5 }, NaoImpressas());
+
+                // A printer registered after the list was read shows once the lists are refreshed (the menu's Repositorio.Clear).
+                _api.Executa("insert into etiquetas (id, descricao, porta) values (2, 'Argox depósito', @p0)", _porta);
+                _api.Executa("insert into fila_etiqueta (id, es1_cod, filial, texto, datahoralog, impresso, impressora) values (6, 10, 1, '^XA¤F¤^XZ', @p0, 0, 2)", DateTime.Today.AddHours(12));
+                Repositorio.Clear();
+                Assert.Equal(new long[] { 6 }, Filtra(tela, 0));
+                Assert.Equal("Argox depósito", Campo<DataGridView>(tela, "DBGrid1").Rows[0].Cells[2].Value);
             }
         }
 

@@ -249,8 +249,11 @@ namespace ElriLia.Net.Controller
                 Util.StopTimer(ref _timerMonitoraFilaEtiqueta);
                 return;
             }
+            var intervalo = Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos;
             if (_timerMonitoraFilaEtiqueta == null)
-                Util.StartTimer(ref _timerMonitoraFilaEtiqueta, Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos, MonitoraFilaEtiquetaElapsed);
+                Util.StartTimer(ref _timerMonitoraFilaEtiqueta, intervalo, MonitoraFilaEtiquetaElapsed);
+            else
+                _timerMonitoraFilaEtiqueta.Interval = intervalo;
         }
     }    
 }

@@ -96,6 +96,7 @@ namespace ElriLia.Net.Forms
         private void CarregaEmpresas()
         {
             PellaRex.Net.Repositorio.UriStandart = txtRotaApi.Text.Trim();
+            Util.Me.ListaEmpresas = null;
             var empresas = Util.Me.ListaEmpresas;
             cboEmpresa.Items.Clear();
             if (empresas == null)

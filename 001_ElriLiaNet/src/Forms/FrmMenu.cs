@@ -103,6 +103,10 @@ namespace ElriLia.Net.Forms
             _notifyIcon.Visible = false;
             WindowState = FormWindowState.Normal;
             ShowInTaskbar = true;
+            // Under Mono the ShowInTaskbar changes make the child windows anew, stacked in reverse
+            // (the picture boxes over the tool strip and the site link); this puts back their order.
+            for (int i = 0; i < Controls.Count; i++)
+                Controls[Controls.Count - 1].BringToFront();
             VerificaStatusApi();
         }
 
@@ -139,7 +143,7 @@ namespace ElriLia.Net.Forms
             // The tray icon is disposed before exit so it does not linger in the notification
             // area.
             _notifyIcon.Dispose();
-            _trTimer.Abort();
+            _trTimer?.Abort(); // not made when the load went to an update
             StopTimerStatusApi();
             Application.Exit();
         }
