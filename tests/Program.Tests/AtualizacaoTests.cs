@@ -11,7 +11,7 @@ using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
-    /// <summary>E12: the update check against WsLinearApi and the updater's run (stubs/LinearLiveUpdate) from the menu's load and Util's timer.</summary>
+    /// <summary>The update check against WsLinearApi and the updater's run (stubs/LinearLiveUpdate) from the menu's load and Util's timer.</summary>
     public class AtualizacaoTests : IClassFixture<WsLinearApiFixture>, IDisposable
     {
         private static readonly string Atualizador = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "LinearLiveUpdate", "bin", "Debug", "net48", "Linear.Live.Update.Net.exe"));

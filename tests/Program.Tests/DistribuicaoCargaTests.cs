@@ -15,7 +15,7 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// E6: the menu's start (Util.StartApisAutomatico) distributes the pending loads of the stand-in's carga_pdv
+    /// PDV loads: the menu's start (Util.StartApisAutomatico) distributes the pending loads of the stand-in's carga_pdv
     /// to the PDV folders of carga_diretorio and reports each outcome back.
     /// </summary>
     public class DistribuicaoCargaTests : IClassFixture<WsLinearApiFixture>, IDisposable

@@ -13,7 +13,7 @@ using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
-    /// <summary>Issue 6: E4 the label queue screen and E5 automatic printing, into a printer whose Porta is a temp file.</summary>
+    /// <summary>The label queue screen and automatic printing, into a printer whose Porta is a temp file.</summary>
     public class EtiquetasTests : IClassFixture<WsLinearApiFixture>, IDisposable
     {
         private readonly WsLinearApiFixture _api;
@@ -73,7 +73,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void E4_TelaListaPorDataEEstadoImprimeReimprimeEExclui()
+        public void TelaListaPorDataEEstadoImprimeReimprimeEExclui()
         {
             using (var tela = new FrmMonitorEtiquetas())
             {
@@ -115,7 +115,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void E5_InicioDoMenuImprimeAFilaSozinhoEATelaPausa()
+        public void InicioDoMenuImprimeAFilaSozinhoEATelaPausa()
         {
             _api.Executa("insert into parametro (pr_chave, empresa, pr_valor) values ('ETIQUETA_IMPRESSAO_REMOTA', 1, 'SIM')");
             Configura("TempoAtualizacao=1\nTipoTempo=0\n");

@@ -18,7 +18,7 @@ using static Program.Tests.Privado;
 
 namespace Program.Tests
 {
-    /// <summary>Issue 7: E7 register, E8 folders, E9 monitor listing, E10 automatic transfer, against the WsLinearApi stand-in.</summary>
+    /// <summary>Integration files: register, folders, monitor listing and automatic transfer, against the WsLinearApi stand-in.</summary>
     public class IntegracaoArquivoTests : IClassFixture<WsLinearApiFixture>, IDisposable
     {
         private static readonly string ArquivoJson = Path.Combine(Util.AppPathElriLiaFiles, "ListaIntegracaoArquivosDB.json");
@@ -62,7 +62,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void E7_CadastroIncluiAlteraEExcluiPeloServico()
+        public void CadastroIncluiAlteraEExcluiPeloServico()
         {
             var integracao = NovaIntegracao("Extrato", "txt");
             var outra = NovaIntegracao("Notas", "xml");
@@ -85,7 +85,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void E8_DiretoriosDaTelaSaoOsDaIntegracao()
+        public void DiretoriosDaTelaSaoOsDaIntegracao()
         {
             var integracao = NovaIntegracao("Extrato", "txt");
             string tx = Pasta("tx"), rx = Pasta("rx");
@@ -120,7 +120,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void E9_MonitorListaItensPorDataEstadoEIntegracao()
+        public void MonitorListaItensPorDataEstadoEIntegracao()
         {
             var integracao = NovaIntegracao("Notas", "xml");
             var hoje = DateTime.Today.AddHours(10);
@@ -138,7 +138,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void E10_TransferenciaAutomaticaEnviaERecebe()
+        public void TransferenciaAutomaticaEnviaERecebe()
         {
             var integracao = NovaIntegracao("Extrato", " txt; csv"); // what the register form stores for ".txt;.csv"
             string tx = Pasta("tx"), rx = Pasta("rx");
