@@ -345,6 +345,18 @@ namespace ElriLia.Net
 			timer.Elapsed += new ElapsedEventHandler(eventHander);
 		}
 
+		/// <summary>
+		/// Starts the timer, or gives the one already made the interval now set (the settings may have changed it);
+		/// whether that one is enabled stays as it is.
+		/// </summary>
+		public static void IniciaOuAtualizaTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHander)
+		{
+			if (timer == null)
+				StartTimer(ref timer, intervalo, eventHander);
+			else
+				timer.Interval = intervalo;
+		}
+
 		public static void StopTimer(ref System.Timers.Timer timer)
 		{
 			if (timer == null)

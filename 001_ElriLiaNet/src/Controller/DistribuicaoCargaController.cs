@@ -147,11 +147,7 @@ namespace ElriLia.Net.Controller
                 Util.StopTimer(ref _timerMonitoraCargas);
                 return;
             }
-            var intervalo = Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos;
-            if (_timerMonitoraCargas == null)
-                Util.StartTimer(ref _timerMonitoraCargas, intervalo, MonitoraCargasElapsed);
-            else
-                _timerMonitoraCargas.Interval = intervalo;
+            Util.IniciaOuAtualizaTimer(ref _timerMonitoraCargas, Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos, MonitoraCargasElapsed);
         }
     }
 }

@@ -249,11 +249,7 @@ namespace ElriLia.Net.Controller
                 Util.StopTimer(ref _timerMonitoraFilaEtiqueta);
                 return;
             }
-            var intervalo = Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos;
-            if (_timerMonitoraFilaEtiqueta == null)
-                Util.StartTimer(ref _timerMonitoraFilaEtiqueta, intervalo, MonitoraFilaEtiquetaElapsed);
-            else
-                _timerMonitoraFilaEtiqueta.Interval = intervalo;
+            Util.IniciaOuAtualizaTimer(ref _timerMonitoraFilaEtiqueta, Util.Me.RecuperaConfiguracoes(false).TempoAtualizacaoEtiquetasSegundos, MonitoraFilaEtiquetaElapsed);
         }
     }    
 }

@@ -103,13 +103,8 @@ namespace ElriLia.Net.Controller
                 _timerMonitoraArquivos = null;
                 return;
             }
-            if (_timerMonitoraArquivos == null)
-                Util.StartTimer(ref _timerMonitoraArquivos, intervalo, MonitoraArquivosElapsed);
-            else
-            {
-                _timerMonitoraArquivos.Interval = intervalo;
-                _timerMonitoraArquivos.Enabled = true;
-            }
+            Util.IniciaOuAtualizaTimer(ref _timerMonitoraArquivos, intervalo, MonitoraArquivosElapsed);
+            _timerMonitoraArquivos.Enabled = true;
         }
 
         private void MonitoraArquivosElapsed(object sender, EventArgs e)
