@@ -560,29 +560,27 @@ namespace PellaRex.Net.Controller
 
         public DataTable ConverteEntidadeparaDataTable<T>(T entidade) => ConverteListaparaDataTable(new List<T> { entidade });
 
+        /// <summary>A task already complete: the list is built at once, on the caller's thread.</summary>
         public Task<List<TEntidade>> ConverteDatatableparaLista<TEntidade>(DataTable dataTable)
         {
-            return Task.FromResult(new Func<List<TEntidade>>(() =>
+            var lista = new List<TEntidade>();
+            if (dataTable == null)
+                return Task.FromResult(lista);
+
+            var propriedades = typeof(TEntidade).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite).ToList();
+            var mapa = dataTable.Columns.Cast<DataColumn>()
+                .Select(c => new { Coluna = c, Propriedade = propriedades.FirstOrDefault(p => string.Equals(p.Name, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
+                .Where(m => m.Propriedade != null).ToList();
+
+            foreach (DataRow row in dataTable.Rows)
             {
-                var lista = new List<TEntidade>();
-                if (dataTable == null)
-                    return lista;
-
-                var propriedades = typeof(TEntidade).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite).ToList();
-                var mapa = dataTable.Columns.Cast<DataColumn>()
-                    .Select(c => new { Coluna = c, Propriedade = propriedades.FirstOrDefault(p => string.Equals(p.Name, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
-                    .Where(m => m.Propriedade != null).ToList();
-
-                foreach (DataRow row in dataTable.Rows)
-                {
-                    var obj = InstanciaObjeto<TEntidade>();
-                    foreach (var m in mapa)
-                        if (row[m.Coluna] != DBNull.Value)
-                            m.Propriedade.SetValue(obj, ConverteValor(row[m.Coluna], m.Propriedade.PropertyType), null);
-                    lista.Add(obj);
-                }
-                return lista;
-            })());
+                var obj = InstanciaObjeto<TEntidade>();
+                foreach (var m in mapa)
+                    if (row[m.Coluna] != DBNull.Value)
+                        m.Propriedade.SetValue(obj, ConverteValor(row[m.Coluna], m.Propriedade.PropertyType), null);
+                lista.Add(obj);
+            }
+            return Task.FromResult(lista);
         }
 
         #endregion
