@@ -7,8 +7,9 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command
   DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq mono-complete xvfb xauth mariadb-server libsqlite3-0 unixodbc odbc-mariadb >/dev/null || return 1
 fi
 # Debian's MariaDB ODBC driver, recorded in Mono's registry as the MySQL ODBC driver's installer records it on Windows (the
-# name that the code's driver lookup takes); the ADODB stand-in finds drivers and DSNs there
-$SUDO csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ODBC\ODBCINST.INI"); var n = "MySQL ODBC 8.0 Unicode Driver";
-  k.CreateSubKey("ODBC Drivers").SetValue(n, "Installed"); k.CreateSubKey(n).SetValue("Driver", "'"$ODBC"'");' || return 1
+# name that the code's driver lookup takes); the ADODB stand-in finds drivers and DSNs there. Tried again when csharp fails,
+# as its exit can abort Mono's registry timer before or after the key is written
+for TRY in 1 2 3; do $SUDO csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ODBC\ODBCINST.INI"); var n = "MySQL ODBC 8.0 Unicode Driver";
+  k.CreateSubKey("ODBC Drivers").SetValue(n, "Installed"); k.CreateSubKey(n).SetValue("Driver", "'"$ODBC"'");' && break; [ $TRY = 3 ] && return 1; done
 dotnet build Program.slnx -nologo -v q || return 1
 $SUDO /etc/init.d/mariadb start >/dev/null || return 1
