@@ -113,6 +113,12 @@ namespace Program.Tests
                 Dispara(Acha<ComboBox>(combo, "cboCombo"), "KeyDown", new KeyEventArgs(Keys.Oemplus));
 
             Assert.Equal(2L, combo.RecuperaValor(LinearCombo.EnuTipoCarregamento.codigo));
+
+            // After Clear the search offers only what was added since.
+            combo.Clear();
+            combo.Add(4, "Palete");
+            using (new Dialogo<FrmSelecaodeDados>(tela => Assert.Equal(new[] { "Palete" }, Coluna(Acha<DataGridView>(tela, "DBGrid1"), 3))))
+                Dispara(Acha<ComboBox>(combo, "cboCombo"), "KeyDown", new KeyEventArgs(Keys.Oemplus));
         }
 
         [Fact]
@@ -307,7 +313,7 @@ namespace Program.Tests
             var tela = new FrmSelecaodeDados(modelo);
             tela.Add(1, "Caixa");
             tela.Add(2, "Fardo");
-            tela.Add(10, "Pacote");
+            tela.Add(10, "Pão");
             Mostra(tela);
             var grid = Acha<DataGridView>(tela, "DBGrid1");
 
@@ -316,7 +322,10 @@ namespace Program.Tests
             Assert.Equal(new[] { 2 }, grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex));
             // The filter also matches the code after the description.
             Acha<TextBox>(tela, "txtPesquisa").Text = "-1";
-            Assert.Equal(new[] { "Caixa", "Pacote" }, Coluna(grid, 3));
+            Assert.Equal(new[] { "Caixa", "Pao" }, Coluna(grid, 3));
+            // Typed accents match the descriptions shown without them.
+            Acha<TextBox>(tela, "txtPesquisa").Text = "pão";
+            Assert.Equal(new[] { "Pao" }, Coluna(grid, 3));
             Acha<TextBox>(tela, "txtPesquisa").Text = "fardo";
             grid.CurrentCell = grid.Rows[0].Cells[2];
             Confirma(tela);
@@ -350,6 +359,16 @@ namespace Program.Tests
 
             Assert.Equal("2,3,4", modelo.ItensSelecionados);
             Assert.Equal("1", modelo.ItensNaoSelecionados);
+
+            // Codes that are not numbers (a text column) confirm too.
+            var texto = new MSelecaoDados { MultiSelecao = true, ListaDados = new List<MSelecaoDados> { new MSelecaoDados { CampoCodigo = "CX", CampoDescricao = "Caixa" }, new MSelecaoDados { CampoCodigo = "FD", CampoDescricao = "Fardo" } } };
+            var outra = Mostra(new FrmSelecaodeDados(texto));
+            using (new RespostaAutomatica())
+            {
+                Marca(outra, "FARDO");
+                Confirma(outra);
+            }
+            Assert.Equal(("FD", "CX", true), (texto.ItensSelecionados, texto.ItensNaoSelecionados, texto.Checado));
         }
 
         [Fact]

@@ -235,6 +235,15 @@ namespace Program.Tests
             using (var frm = new SelecaoDados(unico))
                 frm.ShowDialog();
             Assert.Equal("Fardo", unico.CampoDescricao);
+
+            // Codes that are not numbers (a text column) confirm too.
+            var texto = new MSelecaoDados { MultiSelecao = true, ListaDados = new[] { ("CX", "Caixa"), ("FD", "Fardo") }
+                .Select(t => new MSelecaoDados { CampoCodigo = t.Item1, CampoDescricao = t.Item2 }).ToList() };
+            using (new RespostaAutomatica())
+            using (new Dialogo<SelecaoDados>(tela => { Application.DoEvents(); Clica(Acha<DataGridView>(tela, "DBGridSelecaoDados"), 1); Botao(tela, "ToolConfirmar").PerformClick(); }))
+            using (var frm = new SelecaoDados(texto))
+                frm.ShowDialog();
+            Assert.Equal(("FD", "CX", true), (texto.ItensSelecionados, texto.ItensNaoSelecionados, texto.Checado));
         }
 
         [Fact]

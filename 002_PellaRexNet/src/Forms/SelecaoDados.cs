@@ -249,6 +249,9 @@ namespace PellaRex.Net.Forms
 
         private void ToolConfirmar_Click(object sender, EventArgs e)
         {
+            // Read-only mode hides the button; Enter, Ctrl+C or a double-click do not confirm either.
+            if (_modelo.SomenteLeitura) return;
+
             try
             {
                 if (DBGridSelecaoDados.Rows.Count != 0)
@@ -259,17 +262,16 @@ namespace PellaRex.Net.Forms
                     _modelo.CampoDescricao = _grid1.RecuperaInformacaoGrid<string>((int)Col.Descricao);
                 }
 
-                // Checado marks that the dialog was confirmed. Leaving through Sair or Esc does
-                // not set it.
-                _modelo.Checado = true;
                 if (_modelo.MultiSelecao)
                 {
                     // These lists cover all of _listaDados, not just the rows on screen, and they
-                    // are sorted numerically. Every code must parse as Int64. Otherwise the error
-                    // goes to TrataErro and the dialog stays open.
-                    _modelo.ItensSelecionados = string.Join(",", _listaDados.Where(p => p.Checado).OrderBy(o => Convert.ToInt64(o.CampoCodigo)).Select(s => s.CampoCodigo).ToArray());
-                    _modelo.ItensNaoSelecionados = string.Join(",", _listaDados.Where(p => !p.Checado).OrderBy(o => Convert.ToInt64(o.CampoCodigo)).Select(s => s.CampoCodigo).ToArray());
+                    // are sorted numerically; codes that are not numbers follow, in list order.
+                    _modelo.ItensSelecionados = string.Join(",", _listaDados.Where(p => p.Checado).OrderBy(o => long.TryParse(o.CampoCodigo, out var numero) ? numero : long.MaxValue).Select(s => s.CampoCodigo).ToArray());
+                    _modelo.ItensNaoSelecionados = string.Join(",", _listaDados.Where(p => !p.Checado).OrderBy(o => long.TryParse(o.CampoCodigo, out var numero) ? numero : long.MaxValue).Select(s => s.CampoCodigo).ToArray());
                 }
+                // Checado marks that the dialog was confirmed, set last so a failure above is not
+                // reported as one. Leaving through Sair or Esc does not set it.
+                _modelo.Checado = true;
                 Close();
             }
             catch (Exception er)

@@ -44,10 +44,9 @@ namespace PellaRex.Net.UserControls
 
         #region Métodos
         /// <summary>
-        /// Captured once when the class is first used, so "today" for F3, the calendar and the
-        /// fallback does not move while the program runs.
+        /// "Today" for F3, the calendar and the fallback, read at each use.
         /// </summary>
-        private static DateTime _dataNow = DateTime.Now;
+        private static DateTime _dataNow => DateTime.Now;
 
         /// <summary>
         /// Metodo para ajustar a data completando o ano informado com menos de quatro digitos

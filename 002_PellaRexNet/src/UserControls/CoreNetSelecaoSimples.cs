@@ -131,10 +131,10 @@ namespace PellaRex.Net.UserControls
             if (string.IsNullOrEmpty(txtCodigo.Text) || txtCodigo.Text == "0" || !long.TryParse(txtCodigo.Text, out long codigo)) { Clear(); return; }
 
             // Builds the filter from the column name and the parsed number, e.g. "id = 42", then
-            // ANDs the caller's criterion onto it.
+            // ANDs the caller's criterion, in parentheses, onto it.
             System.Text.StringBuilder sb = new System.Text.StringBuilder($"{CampoCodigo} = {codigo}");
             if (!string.IsNullOrEmpty(CriterioQuery))
-                sb.Append(" and " + CriterioQuery);
+                sb.Append(" and (" + CriterioQuery + ")");
 
             try
             {

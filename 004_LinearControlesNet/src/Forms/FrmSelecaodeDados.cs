@@ -162,7 +162,7 @@ namespace Linear.Controles.Net.Forms
                     {
                         // Both sides are compared as numbers. A company or code that is not
                         // numeric throws, and the catch below handles it.
-                        foreach (var info in _modelo.ListacomEmpresaSelecionada.Where(p => p.Item1 == Convert.ToInt32(item.CampoEmpresa) && p.Item2 == Convert.ToInt32(item.CampoCodigo)))
+                        foreach (var info in _modelo.ListacomEmpresaSelecionada.Where(p => p.Item1 == Convert.ToInt32(item.CampoEmpresa) && p.Item2 == Convert.ToInt64(item.CampoCodigo)))
                         {
                             item.Checado = true;
                             break;
@@ -224,12 +224,13 @@ namespace Linear.Controles.Net.Forms
                         info.CampoDescricao = _funcoesController.RemoveAcentosString(info.CampoDescricao);
 
                     // Filters on "DESCRIPTION-code", so typing part of a code also matches. For
-                    // example, "Caixa" with code "12" gives "CAIXA-12", which "XA-1" matches.
+                    // example, "Caixa" with code "12" gives "CAIXA-12", which "XA-1" matches. The
+                    // typed text loses its accents too, as the descriptions did.
                     // Codes sort as text, so "10" comes before "9".
                     var listagridsorted = listagrid
                          .Where(p => string.Format("{0}-{1}", p.CampoDescricao.ToUpper(System.Globalization.CultureInfo.InvariantCulture), p.CampoCodigo)
                          .Normalize(NormalizationForm.FormD)
-                         .Contains(txtPesquisa.Text.ToUpper(System.Globalization.CultureInfo.InvariantCulture).Normalize(NormalizationForm.FormD)))
+                         .Contains(_funcoesController.RemoveAcentosString(txtPesquisa.Text).ToUpper(System.Globalization.CultureInfo.InvariantCulture).Normalize(NormalizationForm.FormD)))
                          .OrderBy(o => _modelo.Ordenacao == EnuTipoOrdenacao.descricao ? o.CampoDescricao.Normalize(NormalizationForm.FormD) : o.CampoCodigo.Normalize(NormalizationForm.FormD))
                          .ToList();
                     
@@ -341,6 +342,10 @@ namespace Linear.Controles.Net.Forms
 
         private void ToolConfirmar_Click(object sender, EventArgs e)
         {
+            // Read-only mode hides the button; Enter, Ctrl+C or a double-click do not confirm either.
+            if (_modelo.SomenteLeitura)
+                return;
+
             try
             {
                 if (DBGrid1.Rows.Count > 0)
@@ -351,15 +356,13 @@ namespace Linear.Controles.Net.Forms
                     _modelo.CampoDescricao = _grid1.RecuperaInformacaoGrid<string>((int)Col.Descricao);
                 }
 
-                _modelo.Checado = true;
-
                 if (_modelo.MultiSelecao)
                 {
                     // Codes are made distinct and sorted as text here.
                     _modelo.ItensSelecionados = string.Join(",", _listaDados.Where(p => p.Checado).GroupBy(g => g.CampoCodigo).OrderBy(o => o.Key).Select(s => s.Key).ToArray());
-                    // Unmarked codes are sorted as numbers here. A non-numeric code throws, and
-                    // the form stays open.
-                    _modelo.ItensNaoSelecionados = string.Join(",", _listaDados.Where(p => !p.Checado).OrderBy(o => Convert.ToInt64(o.CampoCodigo)).Select(s => s.CampoCodigo).ToArray());
+                    // Unmarked codes are sorted as numbers here; codes that are not numbers follow,
+                    // in list order.
+                    _modelo.ItensNaoSelecionados = string.Join(",", _listaDados.Where(p => !p.Checado).OrderBy(o => long.TryParse(o.CampoCodigo, out var numero) ? numero : long.MaxValue).Select(s => s.CampoCodigo).ToArray());
 
                     if (!string.IsNullOrWhiteSpace(_modelo.CampoEmpresa))
                     {
@@ -372,6 +375,8 @@ namespace Linear.Controles.Net.Forms
                     }
                 }
 
+                // Set last, so a confirm that fails above is not reported as one.
+                _modelo.Checado = true;
                 this.Close();
             }
             catch (Exception excecao)

@@ -367,6 +367,7 @@ namespace Linear.Controles.Net.Geral
 		public void Clear()
 		{
 			this.cboCombo.Items.Clear();
+			this._listaDados.Clear();
 			this.SelectedIndex = -1;
 		}
 

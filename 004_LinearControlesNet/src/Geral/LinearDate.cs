@@ -19,10 +19,9 @@ namespace Linear.Controles.Net.Geral
 	{
 
 		/// <summary>
-		/// Static and set once when the type is first used, so every instance uses that moment as
-		/// "today" and it is never refreshed.
+		/// "Today", read at each use.
 		/// </summary>
-		private static DateTime _dataNow = DateTime.Now;
+		private static DateTime _dataNow => DateTime.Now;
 		DateTime _dataMinima = DateTimePicker.MinimumDateTime;
 		DateTime _dataMaxima = DateTimePicker.MaximumDateTime;
 		private IContainer components;

@@ -155,13 +155,13 @@ namespace Linear.Controles.Net.SelecaoDados
       }
 
       // The filter is built from the parsed number, so only digits reach the criterion. Example:
-      // CampoCodigo "id" with text "0042" gives "id = 42", then " and " plus CriterioQuery if one
-      // is set.
+      // CampoCodigo "id" with text "0042" gives "id = 42", then " and " plus CriterioQuery, in
+      // parentheses, if one is set.
       StringBuilder sbCreteiro = new StringBuilder(string.Format("{0} = {1}", this.CampoCodigo, codigoNumerico));
 
       if (!string.IsNullOrEmpty(CriterioQuery))
       {
-        sbCreteiro.Append(" and " + CriterioQuery);
+        sbCreteiro.Append(" and (" + CriterioQuery + ")");
       }
 
 
