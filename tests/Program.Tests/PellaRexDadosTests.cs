@@ -26,6 +26,23 @@ namespace Program.Tests
 
     public class DadosProdutoService : ServiceController<DadosProduto> { }
 
+    public enum DadosSituacao { Ativo = 1, Inativo = 2 }
+
+    /// <summary>A model of the test's own table dados_teste_tipos: a column for each kind of value the map writes and the Dal reads.</summary>
+    public class DadosTipos : BaseModel
+    {
+        public DadosTipos() { NomeEntidade = "dados_teste_tipos"; }
+        public short Quantidade { get; set; }
+        public DadosSituacao Situacao { get; set; }
+        public char Letra { get; set; }
+        public Guid Chave { get; set; }
+        public DateTime Marcado { get; set; }
+        public int? Opcional { get; set; }
+        public byte[] Anexo { get; set; }
+    }
+
+    public class DadosTiposService : ServiceController<DadosTipos> { }
+
     /// <summary>
     /// Starts PellaRex.Net once as the README's example does (PellaRexStartTests.Iniciar), on a VelriVel.ini
     /// pointing at the local MariaDB velrivel_teste, with the container set up for DalSQLite.
@@ -365,6 +382,35 @@ namespace Program.Tests
             map2.Salvar();
             Assert.True(Conta("log_orm") > Math.Max(logs, 0));
             Assert.True(PellaRexNet.Me.Helper.ExisteTabela("log_orm"));
+        }
+
+        [Fact]
+        public void ServiceControllerGravaELeTiposNaoTextuais()
+        {
+            var h = PellaRexNet.Me.Helper;
+            h.ExecutaInstrucaoSQL("create table if not exists dados_teste_tipos (id int not null auto_increment primary key, quantidade smallint not null default 0, situacao int not null default 0, letra char(1) null, chave char(36) null, marcado timestamp null, opcional int null, anexo blob null)");
+            var chave = Guid.NewGuid();
+            var marcado = new DateTime(2026, 3, 4, 5, 6, 7);
+            var anexo = new byte[] { 0, 1, 2, 250 };
+
+            // Saved whole by AutoMap: a short, an enum, a char, a Guid, a date into a timestamp column, a nullable, bytes.
+            var servico = new DadosTiposService();
+            servico.AutoMap(new DadosTipos { Quantidade = 300, Situacao = DadosSituacao.Inativo, Letra = 'x', Chave = chave, Marcado = marcado, Opcional = 5, Anexo = anexo });
+            var salvo = servico.Salvar();
+            Assert.True(salvo?.ExecutadocomExito);
+            Assert.Equal($"300|2|x|{chave}|2026-03-04 05:06:07|5|4", Escalar("select concat_ws('|', quantidade, situacao, letra, chave, marcado, opcional, length(anexo)) from dados_teste_tipos where id = @id", ("@id", salvo.LastId)));
+
+            // Read back through the Dal: the nullable, the Guid and the bytes are filled too.
+            var lido = new DadosTiposService().RecuperaObjetoPorId(salvo.LastId, "id");
+            Assert.Equal(((short)300, DadosSituacao.Inativo, 'x', chave, marcado, (int?)5), (lido.Quantidade, lido.Situacao, lido.Letra, lido.Chave, lido.Marcado, lido.Opcional));
+            Assert.Equal(anexo, lido.Anexo);
+
+            // An attachment the column can't hold (a blob holds 64 KB): the save is not reported as done.
+            var map = new PellaRexNet<DadosTipos>().Map;
+            map.Add("id", 0, TipoKey.isAutoIncrement);
+            map.Add("anexo", new byte[70000], TipoKey.isNormal, TipoDado.blobArrayBytes_);
+            Assert.False(map.Salvar().ExecutadocomExito);
+            Assert.Empty(_mensagens);
         }
 
         [Fact]

@@ -110,7 +110,7 @@ namespace PellaRex.Net.Controller
                             item.SetValue(entidade, Convert.ChangeType(idIncrement, item.PropertyType, CultureInfo.CurrentCulture));
                             idIncrement++;
                         }
-                        else if (Type.GetTypeCode(item.PropertyType) == TypeCode.Object && !string.Equals(item.PropertyType.Name, "TimeSpan"))
+                        else if (Type.GetTypeCode(item.PropertyType) == TypeCode.Object && item.PropertyType.IsClass && item.PropertyType != typeof(byte[]))
                         {
                             var assembly = item.DeclaringType.Assembly.FullName.Split(',')[0];
                             var nameSpace = item.PropertyType.FullName + ", " + assembly;
@@ -239,6 +239,8 @@ namespace PellaRex.Net.Controller
 
                             p.SetValue(entidadeX, valor, null);
                         }
+                        else if (Type.GetTypeCode(p.PropertyType) == TypeCode.Object && !string.Equals(p.PropertyType.Name, "TimeSpan"))
+                            p.SetValue(entidadeX, reader.IsDBNull(idx) ? null : Convert.ChangeType(reader.GetValue(idx), Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, CultureInfo.CurrentCulture));
                         else
                             p.SetValue(entidadeX, Convert.ChangeType(valor, p.PropertyType, CultureInfo.CurrentCulture));
 

@@ -500,6 +500,8 @@ namespace PellaRex.Net.Controller
 
             try
             {
+                //As instruções do log gravam seu resultado à parte, sem sobrescrever o do Salvar em HExecucao
+                Repositorio.HExecucaoMap = null;
                 if (!Me.Helper.ExisteTabela("log_orm", Enums.BancoConexao.velrivel))
                 {
                     var retTableController = Me.Tables;
@@ -755,6 +757,8 @@ namespace PellaRex.Net.Controller
                         break;
 
                     case Enums.TipoDado.auto_:
+                        if (valor_ is byte[])
+                            goto case Enums.TipoDado.blobArrayBytes_;
                         switch (retCampo.Data_Type)
                         {
                             case "time":
@@ -778,13 +782,13 @@ namespace PellaRex.Net.Controller
                                 switch (Type.GetTypeCode(valor_.GetType()))
                                 {
                                     case TypeCode.Boolean:
-                                    case TypeCode.Int16:
-                                    case TypeCode.UInt16:
                                         tipodado_ = Enums.TipoDado.bool_;
                                         break;
 
                                     case TypeCode.SByte:
                                     case TypeCode.Byte:
+                                    case TypeCode.Int16:
+                                    case TypeCode.UInt16:
                                     case TypeCode.Int32:
                                     case TypeCode.UInt32:
                                     case TypeCode.Int64:
@@ -843,6 +847,7 @@ namespace PellaRex.Net.Controller
                                     break;
 
                                 case "datetime":
+                                default:
                                     resultado = _retInterno.ToString("yyyy-MM-dd HH:mm:ss");
                                     break;
                             }
@@ -855,11 +860,11 @@ namespace PellaRex.Net.Controller
                             break;
 
                         case Enums.TipoDado.int_:
-                            resultado = Convert.ToString(valor_);
+                            resultado = valor_ is Enum valorEnum ? valorEnum.ToString("D") : Convert.ToString(valor_);
                             break;
 
                         default:
-                            resultado = (string)valor_;
+                            resultado = Convert.ToString(valor_);
                             if (removeCaracteresEspeciais)
                                 resultado = Me.Library.TrocaCaracterString(resultado);
                             else
@@ -925,6 +930,8 @@ namespace PellaRex.Net.Controller
                 instrucaoSQL.Append(string.Format(" where {0} ", RecuperaCriterioUpdate()));
 
                 //Força o insert de campos blob no MySql, caso seja maior que o tamanho máximo do pacote
+                //(com resultado à parte, sem sobrescrever o do Salvar em HExecucao)
+                Repositorio.HExecucaoMap = null;
                 if (!Repositorio.LinearCloud)
                     Me.Helper.ExecutaInstrucaoSQL("set global max_allowed_packet = 1073748124", null, true, false, false, -1);
 
@@ -939,8 +946,10 @@ namespace PellaRex.Net.Controller
                     Me.Helper.ExecutaCommand(command);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                HExecucao.Exception = ex;
+                HExecucao.ExecutadocomExito = false;
                 AddLogORM("Erro ao adicionar o anexo.", MethodBase.GetCurrentMethod());
             }
         }

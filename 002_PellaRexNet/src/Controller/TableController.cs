@@ -327,6 +327,7 @@ namespace PellaRex.Net.Controller
             ListaCamposCreate = null;
             ListaCampos = null;
             tabela = null;
+            erroAddRegistros = false;
         }
         Modelos.hExecucao Incluir()
         {

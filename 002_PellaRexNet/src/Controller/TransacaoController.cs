@@ -48,8 +48,9 @@ namespace PellaRex.Net.Controller
                 _conexaoTransacao = PellaRexNet.Me.Helper.InstanciaConexao(bancoConexao);
 
 
-                // BeginTransaction needs an open connection. Calling TransacaoStart again replaces
-                // both stored references.
+                // BeginTransaction needs an open connection. While a transaction is active,
+                // InstanciaConexao returns its connection, so calling TransacaoStart again throws
+                // (nested transactions are not supported) and the active one is kept.
                 _dbTransaction = _conexaoTransacao.BeginTransaction();
             }
             catch { throw; }
