@@ -119,6 +119,7 @@ namespace Program.Tests
             var upd = h.ExecutaInstrucaoSQL($"update dados_teste_produto set valor = 2 where id = {id}");
             Assert.True(upd.ExecutadocomExito);
             Assert.Equal(1, upd.RegistrosAfetados);
+            Assert.Equal(0, upd.LastId); // a result of its own, not the insert's kept and rewritten
             string temp = h.TabelaTemporaria();
             Assert.StartsWith("tabtemp", temp);
             Assert.True(h.ExecutaInstrucaoSQL($"create table {temp} (x int)").ExecutadocomExito);
@@ -136,6 +137,7 @@ namespace Program.Tests
 
             var lido = h.LerNome("dados_teste_produto", "nome,valor", "C,N", $"id = {id}");
             Assert.Equal(new object[] { "leitura", 3.5m }, lido.Select(l => (object)l.Value).ToArray());
+            Assert.Equal(lido.Select(l => (object)l.Value), h.LerNome("dados_teste_produto", "nome, valor", "C,N", $"id = {id}").Select(l => (object)l.Value));
             var padrao = h.LerNome("dados_teste_produto", "nome,valor", "C,N", "id = -1"); // no row: the typed defaults
             Assert.Equal(new object[] { "", 0 }, padrao.Select(l => (object)l.Value).ToArray());
 
@@ -160,6 +162,18 @@ namespace Program.Tests
             }
             h.FecharConexao(ref conn);
             Assert.Null(conn);
+
+            // A file without extension saved as a blob, larger than the limit of the sessions already open, and read back.
+            string blob = h.TabelaTemporaria(), arquivo = Path.Combine(_fx.Pasta, "arquivo_sem_extensao");
+            h.ExecutaInstrucaoSQL($"create table {blob} (id int, arquivo longblob)");
+            h.ExecutaInstrucaoSQL($"insert into {blob} values (1, null)");
+            var bytes = Enumerable.Range(0, 2 << 20).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(arquivo, bytes);
+            h.ExecutaInstrucaoSQL("set global max_allowed_packet = 1048576");
+            MySqlConnection.ClearAllPools();
+            h.SalvarArquivoBlobMySQL(blob, "arquivo", "id = 1", arquivo, false);
+            Assert.Equal(bytes, File.ReadAllBytes(h.RecuperaBlobMySQL(blob, "arquivo", "id = 1")));
+            h.ExecutaInstrucaoSQL($"drop table {blob}");
 
             // The server's date and time, and its time zone.
             var agora = DateTime.ParseExact(PellaRexNet.Me.Library.RecuperaDataHoraServidor(TipoData.DataHora), "dd/MM/yyyy HH:mm:ss", null);
@@ -428,8 +442,10 @@ namespace Program.Tests
             var m = PellaRexNet.Me.Migration;
             m.Setup(EnuAplicacao.LinearIntegrador);
             m.Add(codigo, $"create table {tabela} (id int, nome varchar(20) default 'it''s')");
+            m.Add(codigo + 100000, $"alter table {tabela}\r\n\tadd column qtd int, -- a line comment\n\tadd column obs int");
             Assert.True(m.Atualiza().Result);
             Assert.True(h.ExisteCampoTabela(tabela, "nome"));
+            Assert.True(h.ExisteCampoTabela(tabela, "obs"));
             string linha() => string.Join("|", h.RecuperaDataTable($"select executado, tentativas_execucao, status from estrutura_newscripts where id_script = {codigo} and aplicacao = 2", null).Rows[0].ItemArray);
             Assert.Equal("True|1|", linha());
 
@@ -439,7 +455,7 @@ namespace Program.Tests
             Assert.Equal("True|1|", linha());
             Assert.Equal(1, Conta("estrutura_newscripts", $"id_script = {codigo}"));
             h.ExecutaInstrucaoSQL($"drop table {tabela}", null, true, true);
-            h.ExecutaInstrucaoSQL($"delete from estrutura_newscripts where id_script = {codigo}");
+            h.ExecutaInstrucaoSQL($"delete from estrutura_newscripts where id_script in ({codigo}, {codigo + 100000})");
 
             // config_sistema
             var lib = PellaRexNet.Me.Library;

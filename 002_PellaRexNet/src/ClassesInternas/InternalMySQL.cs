@@ -179,19 +179,29 @@ namespace PellaRex.Net.ClassesInternas
                     conn = InternalLinearSeguranca.InstanciaConexaoMySqlDataIni(Enums.BancoConexao.mysql);
 
                 strSql = "show variables ";
-                using (MySqlDataReader _dr = PellaRexNet.Me.Helper.RecuperaReader(strSql, conn))
+                try
                 {
-                    while (_dr.Read())
+                    using (MySqlDataReader _dr = PellaRexNet.Me.Helper.RecuperaReader(strSql, conn))
                     {
-                        mMySQL novaVariavel = new mMySQL()
+                        while (_dr.Read())
                         {
-                            NomeVariavel = _dr.GetString(_dr.GetOrdinal("variable_name")),
-                            ValorVariavel = _dr.GetString(_dr.GetOrdinal("value"))
-                        };
-                        mMySQL.ListaVariaveisMySQL.Add(novaVariavel);
+                            mMySQL novaVariavel = new mMySQL()
+                            {
+                                NomeVariavel = _dr.GetString(_dr.GetOrdinal("variable_name")),
+                                ValorVariavel = _dr.GetString(_dr.GetOrdinal("value"))
+                            };
+                            mMySQL.ListaVariaveisMySQL.Add(novaVariavel);
+                        }
                     }
-                    // This is reached only when every row has been read, because an exception
-                    // skips the close.
+                }
+                catch
+                {
+                    // A partly read list is not kept, so the next lookup reads them all again.
+                    mMySQL.ListaVariaveisMySQL.Clear();
+                    throw;
+                }
+                finally
+                {
                     PellaRexNet.Me.Helper.FecharConexao(ref conn);
                 }
             }

@@ -311,7 +311,7 @@ namespace PellaRex.Net.Controller
         /// </summary>
         public hExecucao ExecutaInstrucaoSQL(string query_, IDbConnection conexao = null, bool retornaErroExecucao_ = true, bool forcarExecucao_ = false, bool recuperaLastId_ = false, int timeout_ = -1)
         {
-            _hExecucao = Repositorio.HExecucaoMap ?? (Repositorio.HExecucaoMap = new hExecucao());
+            _hExecucao = Repositorio.HExecucaoMap ?? new hExecucao();
             _hExecucao.ExecutadocomExito = false;
 
             if (string.IsNullOrEmpty(query_))
@@ -430,6 +430,8 @@ namespace PellaRex.Net.Controller
         public MySqlDataReader RecuperaReader(string query_, IDbConnection conexao, int timeOut_ = -1)
         {
             MySqlDataReader drRetornoResult = null;
+            // A connection opened here is closed with the reader (not the transaction's).
+            bool fechaConexao = conexao == null && TransacaoController.ConexaoTransacao == null;
 
             try
             {
@@ -443,12 +445,14 @@ namespace PellaRex.Net.Controller
                     cmd.Connection = conexao;
                     cmd.CommandTimeout = timeOut_.Equals(-1) ? 9999 : timeOut_;
                     cmd.Transaction = TransacaoController.Transacao;
-                    drRetornoResult = (MySqlDataReader)cmd.ExecuteReader();
+                    drRetornoResult = (MySqlDataReader)cmd.ExecuteReader(fechaConexao ? CommandBehavior.CloseConnection : CommandBehavior.Default);
                 }
             }
 
             catch (Exception ex)
             {
+                if (fechaConexao)
+                    FecharConexao(ref conexao);
                 PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "Query: " + query_, false);
                 throw;
             }
@@ -829,7 +833,7 @@ namespace PellaRex.Net.Controller
 
                 PellaRex.Net.Modelos.mLerNome mln = new PellaRex.Net.Modelos.mLerNome()
                 {
-                    NomeCampo = aCampoArray[i].ToString().ToLower(),
+                    NomeCampo = aCampoArray[i].ToString().Trim().ToLower(),
                     IndexCampo = -1,
                     Value = obj
                 };
@@ -868,7 +872,7 @@ namespace PellaRex.Net.Controller
                     if (PellaRexNet.Me.Library.ExisteTextoString(campo.ToLower(), ")"))
                         continue;
 
-                    if (!shema.Where(p => p.Table_Name.ToLower() == tabela_.ToLower() && p.Column_Name.ToLower() == campo.ToLower()).Any())
+                    if (!shema.Where(p => p.Table_Name.ToLower() == tabela_.ToLower() && p.Column_Name.ToLower() == campo.Trim().ToLower()).Any())
                     {
                         teste = false;
                         break;
@@ -1283,11 +1287,17 @@ namespace PellaRex.Net.Controller
                 if (!File.Exists(caminhoArquivo))
                     return;
 
-                FileInfo fi = new FileInfo(caminhoArquivo);
-                string novoNomeArquivoCompactado = caminhoArquivo.Replace(fi.Extension, ".zip");
+                string novoNomeArquivoCompactado = Path.ChangeExtension(caminhoArquivo, ".zip");
 
                 if (!Repositorio.LinearCloud)
+                {
                     ExecutaInstrucaoSQL("set global max_allowed_packet = 1073748124", conn);
+                    // The new limit reaches only sessions opened after it: the pooled ones are let go
+                    // and the file goes over a new connection.
+                    MySqlConnection.ClearPool((MySqlConnection)conn);
+                    FecharConexao(ref conn);
+                    conn = InstanciaConexao();
+                }
 
                 StringBuilder sb = new StringBuilder("update " + tabela + " set " + nomeCampo + " = ? ");
 

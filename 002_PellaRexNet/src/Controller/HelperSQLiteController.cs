@@ -94,7 +94,7 @@ namespace PellaRex.Net.Controller
             finally
             {
                 vExecucao.ExecutadocomExito = vExecucao.Exception == null;
-                if (conexao is null)
+                if (con != conexao)
                     FecharConexao(ref con);
             }
 
@@ -130,7 +130,7 @@ namespace PellaRex.Net.Controller
         public object RecuperaCampoDataReader(System.Data.IDataReader reader, string nomeCampo_)
         {
             object result;
-            int ordem = 0;
+            int ordem = -1;
 
             for (int i = 0; i < reader.FieldCount; i++)
             {
@@ -141,11 +141,12 @@ namespace PellaRex.Net.Controller
                 }
             }
 
-            result = PellaRexNet.Me.Library.RetornoDefaultVariavel(reader.GetFieldType(ordem).Name);
+            // A name not among the columns takes no column's type: its default is untyped, and reading it logs the error.
+            result = PellaRexNet.Me.Library.RetornoDefaultVariavel(ordem < 0 ? null : reader.GetFieldType(ordem).Name);
 
             try
             {
-                if (System.DBNull.Value.Equals(reader[reader.GetName(ordem)]))
+                if (System.DBNull.Value.Equals(reader[nomeCampo_]))
                     return result;
 
                 switch (reader.GetFieldType(ordem).Name.ToLower(System.Globalization.CultureInfo.CurrentCulture))

@@ -32,19 +32,28 @@ namespace PellaRex.Net.Controller
         {
             _aplicacao = app;
             _conexao = PellaRexNet.Me.Helper.InstanciaConexao(Enums.BancoConexao.velrivel);
-            TabelaControle();
-            using (FiltrosController criterios = new FiltrosController())
+            try
             {
-                criterios.SelectCampos("id,aplicacao,id_script,script");
-                // The order by clause travels inside the where text, so it is appended after the
-                // condition.
-                criterios.Where(string.Format("aplicacao = {0} order by aplicacao,id_script", (int)_aplicacao));
+                TabelaControle();
+                using (FiltrosController criterios = new FiltrosController())
+                {
+                    criterios.SelectCampos("id,aplicacao,id_script,script");
+                    // The order by clause travels inside the where text, so it is appended after the
+                    // condition.
+                    criterios.Where(string.Format("aplicacao = {0} order by aplicacao,id_script", (int)_aplicacao));
 
-                // Blocks the calling thread until the list is loaded. A null result becomes an
-                // empty list, so Add treats every script as new.
-                _listaMigrationPersistido = RecuperaListaAsyncDT(criterios).Result;
-                if (_listaMigrationPersistido == null)
-                    _listaMigrationPersistido = new List<MigrationModel>();
+                    // Blocks the calling thread until the list is loaded. A null result becomes an
+                    // empty list, so Add treats every script as new.
+                    _listaMigrationPersistido = RecuperaListaAsyncDT(criterios).Result;
+                    if (_listaMigrationPersistido == null)
+                        _listaMigrationPersistido = new List<MigrationModel>();
+                }
+            }
+            catch
+            {
+                // A failed Setup closes the connection it opened, as Atualiza would.
+                PellaRexNet.Me.Helper.FecharConexao(ref _conexao);
+                throw;
             }
         }
 
@@ -80,9 +89,10 @@ namespace PellaRex.Net.Controller
         }
 
         /// <summary>
-        /// Stores a script as a single line. Single quotes become Ø so the text fits inside the
-        /// quoted SQL literal, and Atualiza turns them back before running it. Backticks, line
-        /// breaks and tabs are dropped, and backslashes become slashes.
+        /// Stores a script with its line breaks, so words on adjacent lines stay apart and a line
+        /// comment ends at its line. Single quotes become Ø so the text fits inside the quoted SQL
+        /// literal, and Atualiza turns them back before running it. Backticks and carriage returns
+        /// are dropped, tabs become spaces, and backslashes become slashes.
         /// </summary>
         public void Add(long codigoScript, string script)
         {
@@ -92,8 +102,7 @@ namespace PellaRex.Net.Controller
                 script = script.Replace("`", "");
                 script = script.Replace("\\", "/");
                 script = script.Replace("\r", "");
-                script = script.Replace("\n", "");
-                script = script.Replace("\t", "");
+                script = script.Replace("\t", " ");
 
                 // The match runs on the normalized text, which is the same form the stored rows
                 // were saved in.
@@ -141,6 +150,8 @@ namespace PellaRex.Net.Controller
 
         public async Task<bool> Atualiza()
         {
+            bool retorno = true;
+
             try
             {
                 using (FiltrosController filtro = new FiltrosController())
@@ -231,6 +242,7 @@ namespace PellaRex.Net.Controller
             }
             catch
             {
+                retorno = false;
             }
             finally
             {
@@ -239,8 +251,9 @@ namespace PellaRex.Net.Controller
                 PellaRexNet.Me.Helper.FecharConexao(ref _conexao);
             }
 
-            // Always true, even when scripts fail or the query itself throws.
-            return await Task.FromResult(true);
+            // True when every pending script was tried and its status written, even when a script
+            // failed (its status tells why); false when the list or a status update failed.
+            return await Task.FromResult(retorno);
 
         }
 
