@@ -180,6 +180,12 @@ namespace CrystalDecisions.CrystalReports.Engine
             File.AppendAllText(target, Describe(header), new UTF8Encoding(false));
         }
 
+        /// <summary>Prints as above, to PrintOptions.PrinterName (copies and pages aside).</summary>
+        public void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
+        {
+            PrintToPrinter(null, null, false);
+        }
+
         /// <summary>The plain text written by exports and prints, and shown by the viewer.</summary>
         internal string Describe(string header)
         {

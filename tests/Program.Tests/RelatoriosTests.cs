@@ -70,6 +70,30 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Exporta_OutroArquivoSemClearEPorEmail()
+        {
+            var cr = PellaRexNet.Me.CrystalReport;
+            cr.ExportarRelatorio(_pasta + "rel_teste.rpt", CrystalReportController.EnuTipoExportacao.enuTXT, _pasta + "primeiro");
+            string arquivo = cr.ExportarRelatorio(_pasta + "rel_teste.rpt", CrystalReportController.EnuTipoExportacao.enuEMAIL, _pasta + "email");
+            Assert.Equal(_pasta + "email.html", arquivo); // the new call's file, not the earlier model's
+            Assert.Contains("Format: HTML40", File.ReadAllText(arquivo));
+            Assert.Empty(_respostas.Mensagens);
+        }
+
+        [Fact]
+        public void Exporta_CriaATabelaComOTipoDeCadaCampoEFormulaInteiraVazia()
+        {
+            var h = PellaRexNet.Me.Helper;
+            h.ExecutaInstrucaoSQL("drop table if exists temp_rel_tipos");
+            File.WriteAllText(_pasta + "rel_tipos.rpt", "table temp_rel_tipos qtd_rel:NumberField desc_rel:StringField\nformula xQtd NumberField\n");
+            PellaRexNet.Me.CrystalReport.AddFormula("xQtd", "");
+            string arquivo = PellaRexNet.Me.CrystalReport.ExportarRelatorio(_pasta + "rel_tipos.rpt", CrystalReportController.EnuTipoExportacao.enuTXT, _pasta + "tipos");
+            Assert.Contains("Formula xQtd (NumberField): 0", File.ReadAllText(arquivo));
+            Assert.Equal("varchar", h.RecuperaShemaTabela("temp_rel_tipos").Single(c => c.Column_Name == "desc_rel").Data_Type);
+            Assert.Empty(_respostas.Mensagens);
+        }
+
+        [Fact]
         public void ExportaPelaTela_NoFormatoEscolhido()
         {
             var modelo = Modelo();
@@ -117,6 +141,7 @@ namespace Program.Tests
         {
             var cr = PellaRexNet.Me.CrystalReport;
             string impressora = _pasta + "recusa.txt";
+            Assert.Equal(-1, cr.VersaoRelatorio(_pasta + "nao_existe.rpt"));
             cr.Show(new mCrystalObject { NomeRelatorio = "nao_existe", LocalArquivoRelatorio = _pasta, Impressora = impressora });
             cr.Clear();
             cr.AddDataTable(new DataTable(), "dados_teste_produto");
@@ -125,6 +150,7 @@ namespace Program.Tests
             PellaRexNet.Me.Util.EnviarImpressaoLinearPrint("outra", "Laser Fiscal", _pasta + "rel_teste.rpt");
             Assert.False(File.Exists(impressora));
             Assert.Collection(_respostas.Mensagens,
+                m => Assert.StartsWith("Arquivo de relatório não encontrado no caminho: " + _pasta + "nao_existe.rpt", m),
                 m => Assert.StartsWith("Arquivo: nao_existe.rpt não encontrado no diretório:\n" + _pasta, m),
                 m => Assert.Equal("Não foram encontradas informações para a opção de filtro informada.", m),
                 m => Assert.Equal("Id de impressora não encontrado, selecione outra impressora.", m));

@@ -243,11 +243,11 @@ namespace PellaRex.Net.Controller
 			bool flag = modelo == null;
 			if (flag)
 			{
-				// A null argument falls back to the stored model. A stored null model is replaced
-				// by the argument, so the two end up the same unless both were already set.
+				// A null argument falls back to the stored model. A model given replaces the stored
+				// one, so the two end up the same.
 				modelo = CrystalReportController._modeloCrystal;
 			}
-			bool flag2 = CrystalReportController._modeloCrystal == null;
+			bool flag2 = CrystalReportController._modeloCrystal != modelo;
 			if (flag2)
 			{
 				CrystalReportController._modeloCrystal = modelo;
@@ -551,6 +551,7 @@ namespace PellaRex.Net.Controller
 					CrystalReportController._modeloCrystal.ReportSource.ExportToDisk(ExportFormatType.Xml, arquivo.ToString());
 					break;
 				case CrystalReportController.EnuTipoExportacao.enuHTML:
+				case CrystalReportController.EnuTipoExportacao.enuEMAIL:
 					CrystalReportController._modeloCrystal.ReportSource.ExportToDisk(ExportFormatType.HTML40, arquivo.ToString());
 					break;
 				}
@@ -878,7 +879,7 @@ namespace PellaRex.Net.Controller
 							if (flag20)
 							{
 								this.cryRpt.PrintOptions.PrinterName = CrystalReportController._modeloCrystal.Impressora;
-								this.cryRpt.PrintToPrinter(settings, settings.DefaultPageSettings, false);
+								this.cryRpt.PrintToPrinter(1, false, 0, 0);
 							}
 							else
 							{
@@ -1036,6 +1037,7 @@ namespace PellaRex.Net.Controller
 							for (int i = 0; i < table.Fields.Count; i++)
 							{
 								nomeCampo = table.Fields[i].Name;
+								dado = PellaRex.Net.Enums.TipoDadoTemp.varchar_;
 								switch (table.Fields[i].ValueType)
 								{
 								case FieldValueType.Int8sField:
@@ -1177,7 +1179,7 @@ namespace PellaRex.Net.Controller
 				// and another adds the explanation for an unrecognised report version.
 				versao = -1;
 				StringBuilder mensagem = new StringBuilder();
-				int hResult = ex.InnerException.HResult;
+				int hResult = (ex.InnerException ?? ex).HResult;
 				if (hResult != -2147483123)
 				{
 					if (hResult == -2147467259)
@@ -1362,7 +1364,7 @@ namespace PellaRex.Net.Controller
 						case FieldValueType.Int32uField:
 						case FieldValueType.NumberField:
 						{
-							string valorInteiro = Convert.ToString(Convert.ToInt64(item.FormulaValue));
+							string valorInteiro = Convert.ToString(Convert.ToInt64(valor));
 							bool flag4 = string.IsNullOrEmpty(valorInteiro);
 							if (flag4)
 							{

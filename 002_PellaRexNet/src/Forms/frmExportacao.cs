@@ -27,7 +27,7 @@ namespace PellaRex.Net.Forms
 
         /// <summary>
         /// The formats CriaArquivoExportacao can write, with their extension. enuEMAIL is left
-        /// out because nothing is exported for it.
+        /// out because it writes the same HTML file as enuHTML.
         /// </summary>
         private static readonly (EnuTipoExportacao Tipo, string Descricao, string Extensao)[] Formatos =
         {

@@ -109,7 +109,7 @@ namespace PellaRex.Net.Forms
                     cboImpressora.Items.Add(impressora.NomeImpressora);
                 }
                 cboLocal.SelectedIndex = -1;
-                cboImpressora.SelectedItem = -1;
+                cboImpressora.SelectedIndex = -1;
             }
             catch (Exception ex)
             {
@@ -180,7 +180,7 @@ namespace PellaRex.Net.Forms
             {
                 RecuperaListaImpressoes();
                 DBGrid1.Rows.Clear();
-                foreach (var impressao in _listaImpressoes)
+                foreach (var impressao in _listaImpressoes ?? new System.Collections.Generic.List<MImpressaoRelatorio>())
                 {
                     // Rows logged by user 9999 always show this fixed name instead of the joined
                     // us_nome.
