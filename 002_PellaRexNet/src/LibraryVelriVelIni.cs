@@ -110,13 +110,13 @@ namespace PellaRex.Net
             set
             {
                 // Codes 0 and 9999 clear the cached abbreviation and name without a lookup, so the
-                // defaults below apply.
+                // defaults below apply. Another user's code, or none cached yet, is looked up.
                 if (value == 0 || value == 9999)
                 {
                     Repositorio.SiglaUsuario = null;
                     Repositorio.NomeUsuario = null;
                 }
-                else if (string.IsNullOrEmpty(Repositorio.NomeUsuario))
+                else if (string.IsNullOrEmpty(Repositorio.NomeUsuario) || value != Repositorio.CodigoUsuario)
                 {
                     // Fields are read in the order given: index 0 is us_sigla and index 1 is
                     // us_nome. The filter is built from an int, so only digits enter it.

@@ -292,20 +292,11 @@ namespace PellaRex.Net
                     {
                         using (System.IO.StreamReader sr = new System.IO.StreamReader(config))
                         {
-                            String line;
-
-                            while ((line = sr.ReadLine()) != null)
-                            {
-                                // Stripping the brackets turns a one-element JSON array into its
-                                // object. Brackets inside values are removed as well.
-                                line = line.Replace("[", "");
-                                line = line.Replace("]", "");
-
-                                // Each line is deserialized on its own, so the last line of the
-                                // file decides the result. SalvarConfiguracao writes everything on
-                                // one line.
-                                _config = Newtonsoft.Json.JsonConvert.DeserializeObject<mConfig>(line);
-                            }
+                            // The whole file is one JSON value, on one line as SalvarConfiguracao
+                            // writes it or indented over several. A one-element JSON array stands
+                            // for its object.
+                            var json = Newtonsoft.Json.JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JToken>(sr.ReadToEnd());
+                            _config = (json is Newtonsoft.Json.Linq.JArray lista ? lista.First : json)?.ToObject<mConfig>();
                         }
                     }
                 }

@@ -84,6 +84,21 @@ namespace Program.Tests
             Assert.Equal(new[] { integracao.Id }, _controller.GetListaIntegracao("id > 0").Select(p => p.Id));
         }
 
+        /// <summary>PellaRex.Net's HTTP client as ElriLia.Net resolves it: the typed delete and the file upload.</summary>
+        [Fact]
+        public void HttpControllerExcluiTipadoEEnviaArquivosLiberandoOs()
+        {
+            var http = Setup.RecuperaServico<IHttpCoreNetController>();
+            var integracao = NovaIntegracao("Extrato", "txt");
+            Assert.False(http.DeleteAsync<bool>("api/integracaoarquivo/delete/" + (integracao.Id + 1))); // 404
+            Assert.True(http.DeleteAsync<bool>("api/integracaoarquivo/delete/" + integracao.Id));
+
+            var arquivo = Path.Combine(Pasta("tx"), "nota.txt");
+            File.WriteAllText(arquivo, "nota");
+            http.PostAsyncFile("api/integracaoarquivo/arquivos", new List<PellaRex.Net.Modelos.MArquivo> { new PellaRex.Net.Modelos.MArquivo { FileName = arquivo } });
+            using (File.Open(arquivo, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { } // no handle left open on the file
+        }
+
         [Fact]
         public void DiretoriosDaTelaSaoOsDaIntegracao()
         {

@@ -80,6 +80,29 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void CodigoUsuarioDeOutroUsuarioLeSeuNomeESigla()
+        {
+            IniciarNoBancoDeTeste(_pasta);
+            var h = PellaRexNet.Me.Helper;
+            var ini = PellaRexNet.Me.VelriVelIni;
+            int usuario = ini.CodigoUsuario;
+            h.ExecutaInstrucaoSQL("delete from usuario where us_cod in (7101, 7102)");
+            h.ExecutaInstrucaoSQL("insert into usuario (us_cod, us_nome, us_sigla) values (7101, 'Ana Lima', 'ANA'), (7102, 'Bruno Reis', 'BRU')");
+            try
+            {
+                ini.CodigoUsuario = 7101;
+                Assert.Equal(("Ana Lima", "ANA"), (ini.NomeUsuario, ini.SiglaUsuario));
+                ini.CodigoUsuario = 7102;
+                Assert.Equal(("Bruno Reis", "BRU"), (ini.NomeUsuario, ini.SiglaUsuario));
+            }
+            finally
+            {
+                ini.CodigoUsuario = usuario;
+                h.ExecutaInstrucaoSQL("delete from usuario where us_cod in (7101, 7102)");
+            }
+        }
+
+        [Fact]
         public void StartSemIniParaComAMensagemDoCodigo()
         {
             Iniciar(_pasta);

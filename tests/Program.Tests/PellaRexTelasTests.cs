@@ -121,6 +121,23 @@ namespace Program.Tests
             Assert.Empty(Application.OpenForms.OfType<frmProgresso>().Where(f => !f.IsDisposed && f.Visible));
         }
 
+        [Fact]
+        public void ProgressDeDuasInstanciasCadaUmaComSuaMensagem()
+        {
+            var primeiro = new ShowProgressController();
+            var segundo = new ShowProgressController();
+            primeiro.ShowAguarde();
+            segundo.ShowAguarde();
+            segundo.Finaliza();
+            primeiro.ShowProgress("Ainda lendo"); // the first keeps its own form and message
+            Assert.True(primeiro.EmExecucao());
+            var tela = Application.OpenForms.OfType<frmProgresso>().Single(f => !f.IsDisposed && f.Visible);
+            for (int i = 0; i < 40 && Textos(tela) != "Ainda lendo|"; i++) Thread.Sleep(50);
+            Assert.Equal("Ainda lendo|", Textos(tela));
+            primeiro.Finaliza();
+            Assert.False(primeiro.EmExecucao());
+        }
+
         // Grids
         private static void GridBasico(DataGridView grid, Action<TipoInfo, string, int> header, Action<int, object> row)
         {
@@ -203,6 +220,61 @@ namespace Program.Tests
                 Assert.True(g.PossuiColunaChecada(0));
                 g.ChecarTodosRegistrosColuna(0, false);
                 Assert.False(g.PossuiColunaChecada(0));
+            }
+        }
+
+        [Fact]
+        public void GridDuasGradesNaMesmaTelaCadaUmaComSeuControle()
+        {
+            using (var tela = new Form { Size = new Size(400, 300) })
+            {
+                var grade1 = GradeNaTela(tela);
+                var grade2 = new DataGridView { Dock = DockStyle.Bottom, AllowUserToAddRows = false };
+                tela.Controls.Add(grade2);
+                var g1 = PellaRexNet.Me.Library.Grid(grade1);
+                var g2 = PellaRexNet.Me.Library.Grid(grade2);
+                foreach (var cabecalho in new[] { "Código", "Descrição" })
+                {
+                    g1.AddHeader(TipoInfo.Texto, cabecalho, 100);
+                    g2.AddHeader(TipoInfo.Texto, cabecalho, 100);
+                }
+                g1.AddTotalCount(3);
+                g2.AddTotalCount(3);
+                foreach (var (codigo, descricao) in new[] { (1, "Caixa"), (2, "Fardo"), (3, "Pacote") })
+                {
+                    g1.AddTag(codigo);
+                    g2.AddTag(descricao);
+                    g1.AddRow(0, codigo);
+                    g1.AddRow(1, descricao);
+                    g2.AddRow(0, codigo);
+                    g2.AddRow(1, descricao);
+                }
+
+                Assert.Equal(new object[] { 1, 2, 3 }, grade1.Rows.Cast<DataGridViewRow>().Select(r => r.Tag));
+                Assert.Equal(new object[] { "Caixa", "Fardo", "Pacote" }, grade2.Rows.Cast<DataGridViewRow>().Select(r => r.Tag));
+                Assert.False(g1.GridEmPreenchimento());
+                g2.AddTotalCount(4);
+                Assert.False(g1.GridEmPreenchimento()); // the other grid's total
+                Assert.True(g2.GridEmPreenchimento());
+            }
+        }
+
+        [Fact]
+        public void GridMultiSelecaoNavegaMovendoASelecao()
+        {
+            using (var tela = new Form { Size = new Size(400, 300) })
+            {
+                var grid = GradeNaTela(tela);
+                grid.MultiSelect = true;
+                var g = PellaRexNet.Me.Library.Grid(grid);
+                GridBasico(grid, (t, d, w) => g.AddHeader(t, d, w), g.AddRow);
+                Application.DoEvents();
+
+                grid.Rows[0].Selected = true;
+                g.NavegarGrid(TipoNavegacao.Proximo);
+                Assert.Equal(new[] { 1 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+                g.NavegarGrid(TipoNavegacao.Anterior);
+                Assert.Equal(new[] { 0 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
             }
         }
 

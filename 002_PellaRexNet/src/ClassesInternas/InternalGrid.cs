@@ -374,16 +374,18 @@ namespace PellaRex.Net.ClassesInternas
 
         /// <summary>
         /// Compares numerically instead of as text, where "10" sorts before "9". Other columns are
-        /// left unhandled so the default sort applies. Both cell values must be non-null and parse
-        /// with double.Parse under the current culture.
+        /// left unhandled so the default sort applies. Cells parse as double under the current
+        /// culture; an empty or null cell sorts below every number.
         /// </summary>
         public static void OrganizaColunaDecimal(int coluna, DataGridViewSortCompareEventArgs e)
         {
             if (!(e.Column.Index == coluna)) return;
 
-            if (double.Parse(e.CellValue1.ToString()) > double.Parse(e.CellValue2.ToString()))
+            if (!double.TryParse(Convert.ToString(e.CellValue1), out var valor1)) valor1 = double.MinValue;
+            if (!double.TryParse(Convert.ToString(e.CellValue2), out var valor2)) valor2 = double.MinValue;
+            if (valor1 > valor2)
                 e.SortResult = 1;
-            else if (double.Parse(e.CellValue1.ToString()) < double.Parse(e.CellValue2.ToString()))
+            else if (valor1 < valor2)
                 e.SortResult = -1;
             else
                 e.SortResult = 0;

@@ -52,10 +52,12 @@ namespace PellaRex.Net.ClassesInternas
                 // A null key jumps to the catch before any value is written.
                 if (regKeyODBCSource == null)
                     throw new Exception($@"Driver ODBC não existente.");
+                regKeyODBCSource.Close();
                 regKeyODBCSource = Registry.CurrentUser.CreateSubKey($@"{ODBC_INI_REG_PATH}ODBC Data Sources");
                 // The entry under "ODBC Data Sources" maps the DSN to the driver's display name.
                 // The DSN's own key holds the connection settings.
                 regKeyODBCSource.SetValue(nomeDSN_, driver.Name);
+                regKeyODBCSource.Close();
                 RegistryKey regKeyODBC = Registry.CurrentUser.CreateSubKey(ODBC_INI_REG_PATH + nomeDSN_);
                 regKeyODBC.SetValue("Database", dataBase_);
                 regKeyODBC.SetValue("Description", "Dsn SGExemplo");
@@ -64,14 +66,15 @@ namespace PellaRex.Net.ClassesInternas
                 regKeyODBC.SetValue("Port", porta_);
                 regKeyODBC.SetValue("Uid", usuario_);
                 regKeyODBC.SetValue("Pwd", senha_);
+                regKeyODBC.Close();
             }
             catch (Exception ex)
             {
                 PellaRexNetExeption.ShowException(ex, System.Reflection.MethodBase.GetCurrentMethod());
+                return false; // a partly written DSN is not usable
             }
 
-            // Errors are only logged. The result comes from checking the DSN key afterwards, so a
-            // partly written DSN whose key exists still returns true.
+            // The result comes from checking the DSN key afterwards.
             return ExisteDSN(ODBC_INI_REG_PATH + nomeDSN_);
         }
         /// <summary>
@@ -124,7 +127,7 @@ namespace PellaRex.Net.ClassesInternas
             try
             {
                 // This checks only the DSN's own key, not its "ODBC Data Sources" entry.
-                RegistryKey chaveRegistro = Registry.CurrentUser.OpenSubKey(ODBC_INI_REG_PATH + nomeDSN_);
+                using RegistryKey chaveRegistro = Registry.CurrentUser.OpenSubKey(ODBC_INI_REG_PATH + nomeDSN_);
                 if (chaveRegistro == null)
                     return false;
                 else
@@ -144,7 +147,7 @@ namespace PellaRex.Net.ClassesInternas
         {
             try
             {
-                RegistryKey chaveRegistro = Registry.CurrentUser.OpenSubKey(chave_);
+                using RegistryKey chaveRegistro = Registry.CurrentUser.OpenSubKey(chave_);
                 // When a value name is given, a missing key throws here and the catch returns
                 // false.
                 if (chavefinal_ != "")

@@ -115,7 +115,7 @@ namespace PellaRex.Net.ClassesInternas
                 if (Environment.MachineName.Contains("DESENV"))
                 {
                     string rootDrive = System.IO.Path.GetPathRoot(path_);
-                    if (!(!path_.ToUpper().Contains("DEBUG") && !path_.ToUpper().Contains("RELEASE") && !path_.ToUpper().Contains("PROJETOS")) || path_.ToUpper().Contains("VB98")) path_ = rootDrive + @"Projetos\Velrivel\";
+                    if (!(!path_.ToUpper().Contains("DEBUG") && !path_.ToUpper().Contains("RELEASE") && !path_.ToUpper().Contains("PROJETOS") && !path_.ToUpper().Contains("VB98")) || path_.ToUpper().Contains("LINEARINFRA")) path_ = rootDrive + @"Projetos\Velrivel\";
                 }
                 path_ = FindArquivoIni(path_, "VelriVel.ini");
                 if (string.IsNullOrEmpty(path_)) path_ = Repositorio.AppPathDiretorioExe;

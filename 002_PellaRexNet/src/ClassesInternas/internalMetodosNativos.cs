@@ -13,6 +13,9 @@ namespace PellaRex.Net.ClassesInternas
         [DllImport("user32.dll", ExactSpelling = true, CharSet = CharSet.Auto)]
         private static extern IntPtr GetWindowDC(IntPtr hWnd);
 
+        [DllImport("user32.dll", ExactSpelling = true)]
+        internal static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         private static extern IntPtr PostMessage(IntPtr hWnd, int message, IntPtr wParam, IntPtr lParam);
 
@@ -24,11 +27,12 @@ namespace PellaRex.Net.ClassesInternas
 
         /// <summary>
         /// GetWindowDC covers the whole window, including the non-client area, so drawing can reach
-        /// the title bar and borders.
+        /// the title bar and borders. Disposing the Graphics does not free that device context: the
+        /// caller disposes it and then gives hdc back with ReleaseDC(hWnd, hdc).
         /// </summary>
-        public static Graphics RetornaGraphicsDadoHandle(IntPtr hWnd)
+        public static Graphics RetornaGraphicsDadoHandle(IntPtr hWnd, out IntPtr hdc)
         {
-            IntPtr result = GetWindowDC(hWnd);
+            IntPtr result = hdc = GetWindowDC(hWnd);
             return System.Drawing.Graphics.FromHdc(result);
         }
 

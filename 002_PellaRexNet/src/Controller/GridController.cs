@@ -12,14 +12,13 @@ namespace PellaRex.Net.Controller
         private DataGridView _grid;
 
         /// <summary>
-        /// These fields are static, so every GridController instance shares one row buffer, column
-        /// counter, pending tag and expected total. Rows filled through two instances at once would
-        /// mix their cells.
+        /// Each GridController keeps its own row buffer, column counter, pending tag and expected
+        /// total, so two grids on one form fill and check apart.
         /// </summary>
-        private static int _idx;
-        private static List<PadraoGrid> _listaInformacao;
-        private static Object _objetoFull;
-        private static int _totalCount;
+        private int _idx;
+        private List<PadraoGrid> _listaInformacao;
+        private Object _objetoFull;
+        private int _totalCount;
 
         public void Setup(ref DataGridView grid)
         {
@@ -38,7 +37,7 @@ namespace PellaRex.Net.Controller
                     return;
 
                 var registroAtual = _grid.SelectedRows[0].Index;
-                if (!_grid.MultiSelect) _grid.ClearSelection(); // Mono keeps the old row selected when another is set
+                _grid.ClearSelection(); // the selection moves: a multi-selection grid (and Mono, always) keeps the old row selected
 
                 if (registroAtual == -1)
                     registroAtual = 0;
@@ -477,10 +476,13 @@ namespace PellaRex.Net.Controller
                 return;
 
             // Both cells are compared through their text parsed as double in the current culture.
-            // Values like "10,5" and "9" therefore sort as numbers, not as strings.
-            if (double.Parse(e.CellValue1.ToString()) > double.Parse(e.CellValue2.ToString()))
+            // Values like "10,5" and "9" therefore sort as numbers, not as strings. An empty or
+            // null cell sorts below every number.
+            if (!double.TryParse(Convert.ToString(e.CellValue1), out var valor1)) valor1 = double.MinValue;
+            if (!double.TryParse(Convert.ToString(e.CellValue2), out var valor2)) valor2 = double.MinValue;
+            if (valor1 > valor2)
                 e.SortResult = 1;
-            else if (double.Parse(e.CellValue1.ToString()) < double.Parse(e.CellValue2.ToString()))
+            else if (valor1 < valor2)
                 e.SortResult = -1;
             else
                 e.SortResult = 0;

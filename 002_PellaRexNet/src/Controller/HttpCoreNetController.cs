@@ -87,7 +87,7 @@ namespace PellaRex.Net.Controller
 
         public T DeleteAsync<T>(string endpoint)
         {
-            dynamic resultado = null;
+            T resultado = default;
 
             try
             {
@@ -224,7 +224,7 @@ namespace PellaRex.Net.Controller
             IList<MArquivo> retorno = new List<MArquivo>();
             try
             {
-                MultipartFormDataContent form = new MultipartFormDataContent();
+                using MultipartFormDataContent form = new MultipartFormDataContent(); // disposing it closes the files' streams
                 foreach (var file in files)
                 {
                     FileInfo fileInfo = new FileInfo(file.FileName);
@@ -352,6 +352,10 @@ namespace PellaRex.Net.Controller
                 return null;
 
             string retorno;
+
+            // A text without a "[" before its last "]" holds no list.
+            if (texto.IndexOf("[") < 0 || texto.LastIndexOf("]") < texto.IndexOf("["))
+                return null;
 
             try
             {

@@ -19,9 +19,9 @@ namespace PellaRex.Net.Controller
         private System.Threading.Thread _threadProgresso = null;
 
         /// <summary>
-        /// Static, so it is shared by every instance. Finaliza on any instance sets it to null.
+        /// This instance's message, shown by its form; Finaliza sets it to null.
         /// </summary>
-        private static MensagemProgress _objMensagem;
+        private MensagemProgress _objMensagem;
 
         #endregion "Propriedades"
 
@@ -62,8 +62,8 @@ namespace PellaRex.Net.Controller
 
                 _threadProgresso.SetApartmentState(System.Threading.ApartmentState.STA);
                 _threadProgresso.Start();
-                // Finaliza can close the window only once it is shown, as InternalFormCaller waits.
-                exibido.WaitOne(5000);
+                // Finaliza can close the window only once it is shown, so Show returns when it is.
+                exibido.WaitOne();
             }
             catch (Exception ex)
             {

@@ -21,7 +21,7 @@ namespace PellaRex.Net.Modelos
 
         /// <summary>
         /// Picks the Wow6432Node path when Is64Bit is true. Returns null when the driver's key does
-        /// not exist; otherwise returns its "Driver" value.
+        /// not exist or has no "Driver" value; otherwise returns that value.
         /// </summary>
         private static string RecuperaLocalDriver(string chave_)
         {
@@ -35,7 +35,7 @@ namespace PellaRex.Net.Modelos
             {
                 if (registryKey == null) return null;
 
-                return registryKey.GetValue("Driver").ToString();
+                return registryKey.GetValue("Driver")?.ToString();
             }
         }
 
