@@ -84,12 +84,13 @@ namespace Program.Tests
         public void Exporta_CriaATabelaComOTipoDeCadaCampoEFormulaInteiraVazia()
         {
             var h = PellaRexNet.Me.Helper;
-            h.ExecutaInstrucaoSQL("drop table if exists temp_rel_tipos");
-            File.WriteAllText(_pasta + "rel_tipos.rpt", "table temp_rel_tipos qtd_rel:NumberField desc_rel:StringField\nformula xQtd NumberField\n");
+            h.ExecutaInstrucaoSQL("drop table if exists temp_rel_tipos, temp_rel_tipos2");
+            File.WriteAllText(_pasta + "rel_tipos.rpt", "table temp_rel_tipos qtd_rel:NumberField desc_rel:StringField\ntable temp_rel_tipos2 obs_rel\nformula xQtd NumberField\n");
             PellaRexNet.Me.CrystalReport.AddFormula("xQtd", "");
             string arquivo = PellaRexNet.Me.CrystalReport.ExportarRelatorio(_pasta + "rel_tipos.rpt", CrystalReportController.EnuTipoExportacao.enuTXT, _pasta + "tipos");
             Assert.Contains("Formula xQtd (NumberField): 0", File.ReadAllText(arquivo));
             Assert.Equal("varchar", h.RecuperaShemaTabela("temp_rel_tipos").Single(c => c.Column_Name == "desc_rel").Data_Type);
+            Assert.Equal(new[] { "obs_rel" }, h.RecuperaShemaTabela("temp_rel_tipos2").Select(c => c.Column_Name)); // its own fields only
             Assert.Empty(_respostas.Mensagens);
         }
 

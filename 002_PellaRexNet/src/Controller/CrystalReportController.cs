@@ -1033,7 +1033,8 @@ namespace PellaRex.Net.Controller
 						if (flag5)
 						{
 							// Each report field becomes a column of the mapped type. The table is
-							// created only after every field has been added.
+							// created only after every field has been added, from this table's fields alone.
+							PellaRexNet.Me.Tables.Clear();
 							for (int i = 0; i < table.Fields.Count; i++)
 							{
 								nomeCampo = table.Fields[i].Name;

@@ -505,6 +505,7 @@ namespace PellaRex.Net.Controller
                 if (!Me.Helper.ExisteTabela("log_orm", Enums.BancoConexao.velrivel))
                 {
                     var retTableController = Me.Tables;
+                    retTableController.Clear();
 
                     retTableController.CreateAdd("id", Enums.TipoDadoTemp.int_, 10, Enums.TipoIndice.autoIncrement_);
                     retTableController.CreateAdd("msg", Enums.TipoDadoTemp.text_, 5000, Enums.TipoIndice.nenhum_);
@@ -933,7 +934,11 @@ namespace PellaRex.Net.Controller
                 //(com resultado à parte, sem sobrescrever o do Salvar em HExecucao)
                 Repositorio.HExecucaoMap = null;
                 if (!Repositorio.LinearCloud)
+                {
                     Me.Helper.ExecutaInstrucaoSQL("set global max_allowed_packet = 1073748124", null, true, false, false, -1);
+                    // The new limit reaches only sessions opened after it: the pooled ones are let go
+                    MySqlConnection.ClearAllPools();
+                }
 
                 using (MySqlCommand command = new MySqlCommand(""))
                 {
