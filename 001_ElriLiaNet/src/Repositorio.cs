@@ -118,11 +118,12 @@ namespace ElriLia.Net
                         {
                             if (!string.IsNullOrWhiteSpace(extensoes[j]))
                             {
-                                sb.Append("." + extensoes[j]);
-                                if (j != extensoes.Count() - 1)
+                                // The separator goes before every part but the first, so empty parts leave none behind.
+                                if (sb.Length > 0)
                                 {
                                     sb.Append(";");
                                 }
+                                sb.Append("." + extensoes[j]);
                             }
                         }
                         // Extensao is overwritten on the item itself, so cached items hold only

@@ -532,9 +532,18 @@ namespace ElriLia.Net
 					// Only a same-named process running from the same folder counts, so copies in
 					// other folders may run together.
 					var programa = process.Id == currentProcess.Id ? "" : CaminhoPrograma(process, currentProcess.ProcessName);
+					try
+					{
+						programa = programa ?? process.MainModule.FileName;
+					}
+					catch (System.ComponentModel.Win32Exception)
+					{
+						// Another user's or bitness's process: its main module can't be read, so it isn't counted.
+						continue;
+					}
 					if (programa != "" &&
 						string.Equals(
-							_funcoesController.AjustaPath(Directory.GetParent(programa ?? process.MainModule.FileName).ToString()),
+							_funcoesController.AjustaPath(Directory.GetParent(programa).ToString()),
 							_funcoesController.AjustaPath(Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).ToString()),
 							StringComparison.OrdinalIgnoreCase))
 					{

@@ -176,6 +176,37 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void MenuFazSuaVerificacaoDeStatusAoSerCriado()
+        {
+            // A service whose status takes 1.5 s to answer: the menu is shown with its check done.
+            var lento = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            lento.Start();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var cliente = lento.AcceptTcpClient())
+                using (var fluxo = cliente.GetStream())
+                {
+                    var pedido = new StreamReader(fluxo);
+                    while (pedido.ReadLine() != "") { }
+                    System.Threading.Thread.Sleep(1500);
+                    var texto = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 4\r\nConnection: close\r\n\r\ntrue");
+                    fluxo.Write(texto, 0, texto.Length);
+                }
+            });
+            PellaRex.Net.Repositorio.UriStandart = $"http://127.0.0.1:{((System.Net.IPEndPoint)lento.LocalEndpoint).Port}/";
+            try
+            {
+                using (var menu = new FrmMenu())
+                    Assert.Equal("Api Conectada", Campo<ToolStripItem>(menu, "toolStatusApi").Text);
+            }
+            finally
+            {
+                PellaRex.Net.Repositorio.UriStandart = _api.Rota;
+                lento.Stop();
+            }
+        }
+
+        [Fact]
         public void MenuAtualizaListasMinimizaRestauraESai()
         {
             var menu = new FrmMenu();

@@ -115,6 +115,32 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TelaNaoDaComoImpressaAEtiquetaQueFalhaEAvisaDoErro()
+        {
+            // Printer 2's port can't be opened; printer 3 was never registered.
+            _api.Executa("insert into etiquetas (id, descricao, porta) values (2, 'Zebra desligada', @p0)", Path.Combine(_porta, "naoexiste", "porta"));
+            _api.Executa("insert into fila_etiqueta (id, es1_cod, filial, texto, datahoralog, impresso, impressora) values " +
+                         "(6, 10, 1, '^XA¤F¤^XZ', @p0, 0, 2), (7, 10, 1, '^XA¤G¤^XZ', @p1, 0, 3)", DateTime.Today.AddHours(12), DateTime.Today.AddHours(13));
+            using (var mensagens = new RespostaAutomatica { Sim = true })
+            using (var tela = new FrmMonitorEtiquetas())
+            {
+                tela.Show();
+                Application.DoEvents();
+                Assert.Equal(new long[] { 1, 2, 6, 7 }, Filtra(tela, 0));
+                Marca(tela, 2);
+                Invoca(tela, "toolImprimir_Click");
+                Assert.Equal(new long[] { 1, 2, 4, 5, 6, 7 }, NaoImpressas());
+
+                // The error at label 7 is shown, and 1 and 2, printed before it, are marked printed.
+                Campo<CheckBox>(tela, "chMarcacao").Checked = true;
+                Invoca(tela, "toolImprimir_Click");
+                Assert.Equal("^XA\nA\n^XZ\n^XA\nB'\n^XZ\n", File.ReadAllText(_porta));
+                Assert.Equal(new long[] { 4, 5, 6, 7 }, NaoImpressas());
+                Assert.Equal(3, mensagens.Mensagens.Count);
+            }
+        }
+
+        [Fact]
         public void InicioDoMenuImprimeAFilaSozinhoEATelaPausa()
         {
             _api.Executa("insert into parametro (pr_chave, empresa, pr_valor) values ('ETIQUETA_IMPRESSAO_REMOTA', 1, 'SIM')");

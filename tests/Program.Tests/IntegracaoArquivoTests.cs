@@ -97,8 +97,20 @@ namespace Program.Tests
                 AdicionaDiretorio(tela, tx, EnumTipoDiretorio.Transmissao);
                 using (MensagemBox.Responde(DialogResult.OK, contendo: "nenhum diretório de recepção"))
                     Invoca(tela, "TbsGravar_Click");
+                // The only folder, altered and confirmed unchanged, keeps its type.
+                using (new Dialogo<FrmDiretoriosIntegracaoArquivosAdd>(add => Invoca(add, "TbsGravar_Click")))
+                    Invoca(tela, "TbsAlterar1_Click");
                 AdicionaDiretorio(tela, rx, EnumTipoDiretorio.Recepcao);
-                Invoca(tela, "TbsGravar_Click");
+                using (var mensagens = new RespostaAutomatica())
+                {
+                    Invoca(tela, "TbsGravar_Click");
+                    Assert.Empty(mensagens.Mensagens);
+                }
+                // Ctrl+G while browsing, the saved record selected, saves nothing.
+                var grade = (DataGridView)tela.Controls.Find("DBGrid1", true)[0];
+                grade.CurrentCell = grade.Rows[0].Cells[0];
+                grade.Rows[0].Selected = true;
+                Invoca(tela, "FrmDiretoriosIntegracaoArquivos_KeyDown", new KeyEventArgs(Keys.Control | Keys.G));
             }
 
             var diretorios = _controller.GetListaDiretoriosIntegracao();
@@ -140,7 +152,7 @@ namespace Program.Tests
         [Fact]
         public void TransferenciaAutomaticaEnviaERecebe()
         {
-            var integracao = NovaIntegracao("Extrato", " txt; csv"); // what the register form stores for ".txt;.csv"
+            var integracao = NovaIntegracao("Extrato", "txt; csv"); // what the register form stores for ".txt; .csv"
             string tx = Pasta("tx"), rx = Pasta("rx");
             Setup.RecuperaServico<IFuncoesController>().SalvarJsonConfiguracao(new List<MIntegracaoArquivo>
             {

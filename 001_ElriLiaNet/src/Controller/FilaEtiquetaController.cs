@@ -140,14 +140,18 @@ namespace ElriLia.Net.Controller
                     using (FileStream fs = AbrePorta(IMPRESSORA))
                         fs.Write(bytes, 0, bytes.Length);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    //erro estava travando a imrpessão                    
+                    // A port that can't be opened or written fails this label alone: it is logged and
+                    // not counted as printed, and the labels after it are still printed.
+                    Util.Me.EscreverLog(MethodBase.GetCurrentMethod().Name, ex.Message, TipoLog.Erro);
+                    return false;
                 }
             }
             catch (Exception ex)
             {
                 Util.Me.EscreverLog(MethodBase.GetCurrentMethod().Name, ex.Message, TipoLog.Erro);
+                return false;
             }
             return true;
         }
@@ -180,8 +184,9 @@ namespace ElriLia.Net.Controller
                 AtualizaEtiquetas(listaIdsOk);
                 return;
             }
-            catch
+            catch (Exception ex)
             {
+                Util.Me.EscreverLog(MethodBase.GetCurrentMethod().Name, ex.Message, TipoLog.Erro);
                 return;
             }
             finally
@@ -216,8 +221,8 @@ namespace ElriLia.Net.Controller
                 string IMPRESSORA = porta_ + ":";
                 using (FileStream fs = AbrePorta(IMPRESSORA))
                 {
-                    imprimiu = true;
                     fs.Write(bytes, 0, bytes.Length);
+                    imprimiu = true;
                 }
             }
             catch { }

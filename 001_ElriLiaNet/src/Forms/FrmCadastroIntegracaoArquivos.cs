@@ -170,8 +170,8 @@ namespace ElriLia.Net.Forms
 
                 integracaoArquivo.Descricao = txtDescricao.Text;
 
-                // Trim runs before dots are turned into spaces.
-                integracaoArquivo.Extensao = txtExtensao.Text.Trim().Replace('.', ' ');
+                // Dots are dropped, as the screen shows the stored value, then the ends trimmed.
+                integracaoArquivo.Extensao = txtExtensao.Text.Replace(".", "").Trim();
 
                 integracaoArquivo.Ativo = chAtivo.Checked;
 

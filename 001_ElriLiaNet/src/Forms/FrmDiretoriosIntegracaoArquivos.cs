@@ -285,8 +285,8 @@ namespace ElriLia.Net.Forms
             try
             {
                 var id = _grid1.RecuperaInformacaoGrid<int>((int)ColGrid.ID);
-                // SingleOrDefault throws if two records share this Id. The exception is shown and
-                // nothing is written.
+                // SingleOrDefault throws if two records share this Id. Nothing is written and the
+                // exception goes to the caller, which shows it and stops there.
                 var result = _listaIntegracaoJson.Where(p => p.Id == id).SingleOrDefault();
 
                 if (result != null)
@@ -298,9 +298,9 @@ namespace ElriLia.Net.Forms
                 // record.
                 _funcoesController.SalvarJsonConfiguracao(_listaIntegracaoJson, _arquivoJson);
             }
-            catch (Exception ex)
+            catch
             {
-                PellaRexNetExeption.ShowException(ex, MethodBase.GetCurrentMethod());
+                throw;
             }
         }
 
@@ -410,6 +410,12 @@ namespace ElriLia.Net.Forms
         /*[GRAVAÇÃO DO REGISTRO]*/
         private void TbsGravar_Click(object sender, EventArgs e)
         {
+            // Only an inclusion or alteration is saved; the Ctrl+G shortcut also reaches here while browsing.
+            if (_operacao == TipoPersistencia.Null)
+            {
+                return;
+            }
+
             try
             {
                 ConsisteCampos();

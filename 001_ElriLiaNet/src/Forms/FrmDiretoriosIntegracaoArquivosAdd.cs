@@ -43,7 +43,8 @@ namespace ElriLia.Net.Forms
             cboTipoDiretorio.Items.Add("Transmissão");
             txtDiretorio.Text = _modelo.Diretorio;
 
-            if (_listaDiretorios.Count == 1)
+            // A new entry beside a single one starts on the other type; an entry being altered shows its own.
+            if (_listaDiretorios.Count == 1 && _modelo.TipoDiretorio == EnumTipoDiretorio.Null)
             {
                 var item = _listaDiretorios.FirstOrDefault();
                 cboTipoDiretorio.SelectedIndex = item.TipoDiretorio == EnumTipoDiretorio.Transmissao ? 0 : 1;

@@ -34,13 +34,9 @@ namespace ElriLia.Net.Forms
             _notifyIcon = new NotifyIcon { ContextMenuStrip = MenuContexto };
             _funcoesController = TaldaRo.Setup.RecuperaServico<IFuncoesController>();
             toolRotaApi.Text = Util.Me.RecuperaConfiguracoes(false).RotaApi;
-            // This runs a short-lived timer with the 1 ms interval, waits one second and stops it,
-            // so one status check can run before the form is shown.
-            var t= new Thread(StartTimerStatusApi);
-            t.Start();
-            Thread.Sleep(1000);
-            t.Abort();
-            StopTimerStatusApi();
+            // One status check, on this (the UI) thread, before the form is shown; Load starts the
+            // 60 s monitor.
+            VerificaStatusApi();
         }
 
         void CarregaDadosLoad()
@@ -178,8 +174,8 @@ namespace ElriLia.Net.Forms
         }
 
         /// <summary>
-        /// The interval depends on _load. The constructor runs before Load, while _load is false,
-        /// and gets 1 ms. Load sets _load first and so gets 60 s.
+        /// The interval depends on _load: Load sets it first and so gets 60 s (the constructor makes
+        /// its one check itself, without a timer).
         /// </summary>
         private void StartTimerStatusApi()
         {

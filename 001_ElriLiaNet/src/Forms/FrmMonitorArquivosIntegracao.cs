@@ -215,9 +215,10 @@ namespace ElriLia.Net.Forms
             }
             catch (Exception ex)
             {
-                // Query errors are only written to the log and are not shown to the user.
+                // Query errors are written to the log and go on to the caller, which shows them.
                 _funcoesController.AguardeFinalizar();
                 Util.Me.EscreverLog(MethodBase.GetCurrentMethod().ToString(), ex.Message, TipoLog.Erro);
+                throw;
             }
             finally
             {

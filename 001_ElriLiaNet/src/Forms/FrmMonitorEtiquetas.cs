@@ -134,12 +134,13 @@ namespace ElriLia.Net.Forms
                     row.CreateCells(DBGrid1);
                     row.Cells[(int)Col.Sel].Value = item.Selecao;
                     row.Cells[(int)Col.DataHora].Value = item.DataHoraLog.ToString("dd/MM/yy HH:mm");
-                    row.Cells[(int)Col.Impressora].Value = item.ObjEtiqueta.Descricao;
+                    // A printer missing from the cached list (registered after it was read) leaves its cells empty.
+                    row.Cells[(int)Col.Impressora].Value = item.ObjEtiqueta?.Descricao;
                     row.Cells[(int)Col.CodigoProduto].Value = _funcoesController.ZeroEsquerda(item.Es1_Cod, 8);
                     row.Cells[(int)Col.DescricaoProduto].Value = item.Es1_Desc;
                     row.Cells[(int)Col.ID].Value = item.Id;
                     row.Cells[(int)Col.TEXTO].Value = item.Texto;
-                    row.Cells[(int)Col.PORTAIMPRESSAO].Value = item.ObjEtiqueta.Porta;
+                    row.Cells[(int)Col.PORTAIMPRESSAO].Value = item.ObjEtiqueta?.Porta;
                     DBGrid1.Rows.Add(row);
                 }
 
@@ -149,6 +150,11 @@ namespace ElriLia.Net.Forms
             {
                 _funcoesController.AguardeFinalizar();
                 Util.Me.EscreverLog(MethodBase.GetCurrentMethod().ToString(), e.Message, TipoLog.Erro);
+                // The grid and the list go together, so nothing unseen is printed or deleted later;
+                // the user is told.
+                DBGrid1.Rows.Clear();
+                _listaEtiquetas = null;
+                _funcoesController.MsgBox(e.Message, TipoMensagem.Erro);
                 return;
             }
             finally
@@ -234,6 +240,9 @@ namespace ElriLia.Net.Forms
             catch (Exception erro)
             {
                 Util.Me.EscreverLog(MethodBase.GetCurrentMethod().ToString(), erro.Message, TipoLog.Erro);
+                // The labels printed before the error are marked printed all the same, and the user is told.
+                _filaEtiquetaController.AtualizaEtiquetas(idsImpressao);
+                _funcoesController.MsgBox(erro.Message, TipoMensagem.Erro);
             }
             finally
             {
