@@ -181,8 +181,6 @@ namespace ElriLia.Net.Forms
         {
             int seg = _load ? 60000 : 1;//primeira vez 1ms, senão monitora de 60 segundos em 60 segundos
             Util.StartTimer(ref _timerMonitoraApi, seg, ElapsedEventHandlerStatusApi);
-            // The first, 1 ms, timer fires once: repeating it would queue a check every millisecond.
-            _timerMonitoraApi.AutoReset = _load;
         }
 
         private void StopTimerStatusApi()

@@ -471,23 +471,8 @@ namespace PellaRex.Net.Controller
 
         public void OrganizaColunaDecimal(int coluna, DataGridViewSortCompareEventArgs e)
         {
-            // Other columns are left to the default sort, because Handled stays false for them.
-            if (e.Column.Index != coluna)
-                return;
-
-            // Both cells are compared through their text parsed as double in the current culture.
-            // Values like "10,5" and "9" therefore sort as numbers, not as strings. An empty or
-            // null cell sorts below every number.
-            if (!double.TryParse(Convert.ToString(e.CellValue1), out var valor1)) valor1 = double.MinValue;
-            if (!double.TryParse(Convert.ToString(e.CellValue2), out var valor2)) valor2 = double.MinValue;
-            if (valor1 > valor2)
-                e.SortResult = 1;
-            else if (valor1 < valor2)
-                e.SortResult = -1;
-            else
-                e.SortResult = 0;
-
-            e.Handled = true;
+            // The same numeric comparison as LibraryGrid's; other columns are left to the default sort.
+            InternalGrid.OrganizaColunaDecimal(coluna, e);
         }
     }
 }
