@@ -89,8 +89,9 @@ namespace Program.Tests
         [Fact]
         public void InicioIgnoraProcessoMonoQueTerminou()
         {
-            // A mono process that has ended but is still listed: a zombie, as its parent (sleep) never reaps it.
-            var inicio = new System.Diagnostics.ProcessStartInfo("sh", "-c \"/usr/bin/mono-sgen --version >/dev/null & echo $!; exec sleep 30\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            // A mono process that has ended but is still listed: a zombie, as its parent (sleep) never reaps it. It starts a
+            // second late, so that it can't end while sh, which would reap it, is still there.
+            var inicio = new System.Diagnostics.ProcessStartInfo("sh", "-c \"(sleep 1; exec /usr/bin/mono-sgen --version >/dev/null) & echo $!; exec sleep 30\"") { UseShellExecute = false, RedirectStandardOutput = true };
             using (var pai = System.Diagnostics.Process.Start(inicio))
             using (var mensagens = new RespostaAutomatica())
                 try
