@@ -25,7 +25,7 @@ namespace ElriLia.Net
         public static DateTime DataHoraUltimaAtualizacaoEtiqueta { get; set; }
         public static DateTime DataHoraUltimaAtualizacaoCargas { get; set; }
         public static DateTime DataHoraUltimaExecucaoCargas { get; set; }
-        public static DateTime DataHoraUltimaVerificaorquivosIntegracao { get; set; }
+        public static DateTime DataHoraUltimaVerificacaoArquivosIntegracao { get; set; }
 
         /// <summary>
         /// Created with new on first access rather than taken from the container, then reused for

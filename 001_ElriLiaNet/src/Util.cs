@@ -335,24 +335,24 @@ namespace ElriLia.Net
 		/// System.Timers.Timer rejects an interval of 0 or less, so a 0 from the settings must not
 		/// reach here. The timer is enabled before the handler is attached.
 		/// </summary>
-		public static void StartTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHander)
+		public static void StartTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHandler)
 		{
 			timer = new System.Timers.Timer
 			{
 				Interval = intervalo,
 				Enabled = true
 			};
-			timer.Elapsed += new ElapsedEventHandler(eventHander);
+			timer.Elapsed += new ElapsedEventHandler(eventHandler);
 		}
 
 		/// <summary>
 		/// Starts the timer, or gives the one already made the interval now set (the settings may have changed it);
 		/// whether that one is enabled stays as it is.
 		/// </summary>
-		public static void IniciaOuAtualizaTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHander)
+		public static void IniciaOuAtualizaTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHandler)
 		{
 			if (timer == null)
-				StartTimer(ref timer, intervalo, eventHander);
+				StartTimer(ref timer, intervalo, eventHandler);
 			else
 				timer.Interval = intervalo;
 		}
@@ -432,7 +432,7 @@ namespace ElriLia.Net
 			return true;
 		}
 
-		public async Task<bool> RecuperaStatusApi2()
+		public async Task<bool> RecuperaStatusApiAsync()
 		{
 			return await Task.Run(() =>
 			{
@@ -573,18 +573,18 @@ namespace ElriLia.Net
 
 			// A negative setting counts minutes and a positive one hours. For example, -30 gives
 			// 1800000 ms and 5 gives 18000000 ms.
-			double tempoHoras = intervalo;
+			double tempoMilissegundos = intervalo;
 			if (intervalo < 0)
 			{
-				tempoHoras = TimeSpan.FromMinutes(Math.Abs(intervalo)).TotalMilliseconds;
+				tempoMilissegundos = TimeSpan.FromMinutes(Math.Abs(intervalo)).TotalMilliseconds;
 			}
 			else
 			{
-				tempoHoras = TimeSpan.FromHours(intervalo).TotalMilliseconds;
+				tempoMilissegundos = TimeSpan.FromHours(intervalo).TotalMilliseconds;
 			}
 			_timerAtualizacaoApp = new System.Timers.Timer
 			{
-				Interval = tempoHoras,
+				Interval = tempoMilissegundos,
 				Enabled = true
 			};
 			_timerAtualizacaoApp.Elapsed += new ElapsedEventHandler(ElapsedEventHandlerAtualizacaoApp);
@@ -681,7 +681,7 @@ namespace ElriLia.Net
 			return string.Format("{0}{1}", base_, url);
 		}
 
-		public static void ms(string mensagem)
+		public static void Mensagem(string mensagem)
 		{
 			PellaRexNet.Me.Library.Mensagem(mensagem);
 		}

@@ -190,7 +190,7 @@ namespace Program.Tests
             Thread.Sleep(2500);
             Assert.True(File.Exists(Path.Combine(tx, "enviado.TXT")));
             _controller.StartProcess(true);
-            for (var fim = DateTime.Now.AddSeconds(15); DateTime.Now < fim && Repositorio.DataHoraUltimaVerificaorquivosIntegracao < inicio;)
+            for (var fim = DateTime.Now.AddSeconds(15); DateTime.Now < fim && Repositorio.DataHoraUltimaVerificacaoArquivosIntegracao < inicio;)
                 Thread.Sleep(100);
 
             Assert.False(File.Exists(Path.Combine(tx, "enviado.TXT")));

@@ -130,7 +130,7 @@ namespace ElriLia.Net.Controller
                             TransmiteArquivo(integracao.Id, arquivo);
                 }
                 RecebeArquivos(diretorios);
-                Repositorio.DataHoraUltimaVerificaorquivosIntegracao = DateTime.Now;
+                Repositorio.DataHoraUltimaVerificacaoArquivosIntegracao = DateTime.Now;
             }
             catch (Exception ex)
             {

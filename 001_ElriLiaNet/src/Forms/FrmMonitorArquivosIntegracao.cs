@@ -92,7 +92,7 @@ namespace ElriLia.Net.Forms
             // of zero leaves the label unchanged.
             if (Util.Me.RecuperaConfiguracoes().TempoMonitoramentoArquivosSegundos != 0)
             {
-                toolDataHoraAtualizacao.Text = $"|Data/Hora últ. atualização: {Repositorio.DataHoraUltimaVerificaorquivosIntegracao:dd/MM/yy HH:mm:ss}";
+                toolDataHoraAtualizacao.Text = $"|Data/Hora últ. atualização: {Repositorio.DataHoraUltimaVerificacaoArquivosIntegracao:dd/MM/yy HH:mm:ss}";
             }
         }
         #endregion

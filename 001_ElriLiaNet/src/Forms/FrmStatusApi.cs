@@ -21,7 +21,7 @@ namespace ElriLia.Net.Forms
         {
             if (_verificando) return;
             _verificando = true;
-            _apiConectada = await Util.Me.RecuperaStatusApi2();
+            _apiConectada = await Util.Me.RecuperaStatusApiAsync();
             _verificando = false;
             if (_apiConectada && !IsDisposed)
             {
