@@ -204,14 +204,14 @@ namespace ElriLia.Net.Forms
                 {
                     DBGrid1.Rows.Add();
 
-                    var dataGrid = DBGrid1.Rows[DBGrid1.Rows.Count - 1];
+                    var row = DBGrid1.Rows[DBGrid1.Rows.Count - 1];
 
                     // The Id is shown padded to six digits, so 42 appears as "000042".
-                    dataGrid.Cells[(int)Col.Id].Value = integracaoArquivo.Id.ToString("000000");
+                    row.Cells[(int)Col.Id].Value = integracaoArquivo.Id.ToString("000000");
 
-                    dataGrid.Cells[(int)Col.Descricao].Value = integracaoArquivo.Descricao;
+                    row.Cells[(int)Col.Descricao].Value = integracaoArquivo.Descricao;
 
-                    dataGrid.Cells[(int)Col.Ativo].Value = integracaoArquivo.Ativo;
+                    row.Cells[(int)Col.Ativo].Value = integracaoArquivo.Ativo;
 
                     // With the default -1 no row is explicitly selected. Otherwise only the row
                     // whose Id matches is selected.

@@ -98,11 +98,11 @@ namespace ElriLia.Net.Forms
             txtIntegracao.ClearList();
 
             // Only active integrations are offered in the picker.
-            IEnumerable<MIntegracaoArquivo> listaEmpregadoss = Repositorio.ListaIntegracaoArquivos.Where(p => p.Ativo);
+            IEnumerable<MIntegracaoArquivo> integracoesAtivas = Repositorio.ListaIntegracaoArquivos.Where(p => p.Ativo);
 
-            foreach (var empregadoEntidadeSE in listaEmpregadoss)
+            foreach (var integracao in integracoesAtivas)
             {
-                txtIntegracao.Add(empregadoEntidadeSE.Id, empregadoEntidadeSE.Descricao);
+                txtIntegracao.Add(integracao.Id, integracao.Descricao);
             }
 
             CarregaGrid();
@@ -622,11 +622,11 @@ namespace ElriLia.Net.Forms
 
                 selecaoDados.Clear();
 
-                IEnumerable<MIntegracaoArquivo> listaEmpregadoss = Repositorio.ListaIntegracaoArquivos.Where(p => p.Ativo);
+                IEnumerable<MIntegracaoArquivo> integracoesAtivas = Repositorio.ListaIntegracaoArquivos.Where(p => p.Ativo);
 
-                foreach (var empregadoEntidadeSE in listaEmpregadoss)
+                foreach (var integracao in integracoesAtivas)
                 {
-                    selecaoDados.Add(empregadoEntidadeSE.Id, empregadoEntidadeSE.Descricao);
+                    selecaoDados.Add(integracao.Id, integracao.Descricao);
                 }
 
                 selecaoDados.ShowFormPesquisa(DBGrid1, 0, true);
