@@ -45,7 +45,7 @@ namespace ElriLia.Net.Controller
                 return false;
 
             var tipoExportacao = Util.Me.RecuperarParametro<int>("EXP_TIPO", Empresa);
-            return tipoExportacao == 3 || tipoExportacao == 4;
+            return tipoExportacao == (int)EnuTipoCargas.Tipo3 || tipoExportacao == (int)EnuTipoCargas.Tipo4;
         }
 
         public void DistribuiCargasPendentes()

@@ -629,7 +629,7 @@ namespace ElriLia.Net.Forms
                     selecaoDados.Add(integracao.Id, integracao.Descricao);
                 }
 
-                selecaoDados.ShowFormPesquisa(DBGrid1, 0, true);
+                selecaoDados.ShowFormPesquisa(DBGrid1, (int)ColGrid.Codigo, true);
             }
             catch (Exception ex)
             {

@@ -47,7 +47,7 @@ namespace ElriLia.Net.Forms
             if (_listaDiretorios.Count == 1 && _modelo.TipoDiretorio == EnumTipoDiretorio.Null)
             {
                 var item = _listaDiretorios.FirstOrDefault();
-                cboTipoDiretorio.SelectedIndex = item.TipoDiretorio == EnumTipoDiretorio.Transmissao ? 0 : 1;
+                cboTipoDiretorio.SelectedIndex = item.TipoDiretorio == EnumTipoDiretorio.Transmissao ? (int)EnumTipoDiretorio.Recepcao : (int)EnumTipoDiretorio.Transmissao;
             }
             else if (_modelo.TipoDiretorio == EnumTipoDiretorio.Null)
             {

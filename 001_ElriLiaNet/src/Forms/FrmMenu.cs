@@ -77,7 +77,7 @@ namespace ElriLia.Net.Forms
             if (!string.Equals(_funcoesController.RecuperaNomeComputador(), "PC-DEV01", StringComparison.OrdinalIgnoreCase) &&
                 File.Exists(Util.AppPathLinearLiveUpdate) &&
                 _funcoesController.VerificaAtualizacaoLinearLiveUpdateExibeForm(Util.Me.RecuperaConfiguracoes(false).RotaApi,
-                                                                                34,
+                                                                                Util.IdSolucao,
                                                                                 Assembly.GetExecutingAssembly().GetName().Version.ToString()))
             {
                 Util.Me.VerificaAtualizacao();
@@ -273,7 +273,7 @@ namespace ElriLia.Net.Forms
             StringBuilder sb = new StringBuilder();
             var tipoMensagem = TipoMensagem.Informacao;
             // POS loads are handled here only when EXP_TIPO is 3 or 4.
-            if (tipoExportacao != 3 && tipoExportacao != 4)
+            if (tipoExportacao != (int)Controller.DistribuicaoCargaController.EnuTipoCargas.Tipo3 && tipoExportacao != (int)Controller.DistribuicaoCargaController.EnuTipoCargas.Tipo4)
             {
                 tipoMensagem = TipoMensagem.Erro;
                 sb.Append("O parâmetro EXP_TIPO não está configurado com tipo(s) 3 ou 4 para empresa/filial selecionada, " +

@@ -206,7 +206,7 @@ namespace ElriLia.Net.Forms
                     _linha.Cells[(int)Col.CodigoIntegracao].Value = item.Id_Integracao_Arquivos.ToString("000000");
                     _linha.Cells[(int)Col.NomeIntegracao].Value = _integracao;
                     _linha.Cells[(int)Col.NomeArquivo].Value = item.NomeArquivo;
-                    _linha.Cells[(int)Col.TipoDiretorio].Value = ((int)item.TipoDiretorio == 0) ? "Recepção" : "Transmissão";
+                    _linha.Cells[(int)Col.TipoDiretorio].Value = (item.TipoDiretorio == Models.EnumTipoDiretorio.Recepcao) ? "Recepção" : "Transmissão";
                     _linha.Cells[(int)Col.DataHoraLog].Value = item.DataHoraLog.ToString("dd/MM/yy HH:mm");
                     _linha.Cells[(int)Col.Status].Value = (item.Status) ? "Finalizado" : "Em Processamento";
                     _linha.Cells[(int)Col.Erro].Value = _erro;

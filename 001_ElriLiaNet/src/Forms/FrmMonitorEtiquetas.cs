@@ -301,8 +301,7 @@ namespace ElriLia.Net.Forms
 
         private void chMarcacao_CheckedChanged(object sender, EventArgs e)
         {
-            // Column 0 is Col.Sel.
-            grid1.ChecarTodosRegistrosColuna(0, chMarcacao.Checked);
+            grid1.ChecarTodosRegistrosColuna((int)Col.Sel, chMarcacao.Checked);
             MarcarRegistroColecao(chMarcacao.Checked);
         }
 
@@ -317,8 +316,8 @@ namespace ElriLia.Net.Forms
             {
                 return;
             }
-            grid1.ChecarColunaGrid(0);
-            bool valorCelula = grid1.RecuperaInformacaoGrid<bool>(0);
+            grid1.ChecarColunaGrid((int)Col.Sel);
+            bool valorCelula = grid1.RecuperaInformacaoGrid<bool>((int)Col.Sel);
             // The Id comes from the ID cell, so the matching list item gets the same value as the
             // checkbox.
             long id = grid1.RecuperaInformacaoGrid<long>((int)Col.ID);
