@@ -207,7 +207,7 @@ namespace ElriLia.Net
 
 			if (valorParametro is null)
 			{
-				valorParametro = _httpController.GetAsync<string>($"api/utilconcentrador/RecuperaParametro/{chave}/{codigoEmpresa}");
+				valorParametro = _httpController.GetAsync<string>($"{EndPoints.UrlGetParametro}{chave}/{codigoEmpresa}");
 			}
 
 			// A null reply gives default(T) and caches nothing, so the next call queries the
@@ -437,13 +437,13 @@ namespace ElriLia.Net
 			return await Task.Run(() =>
 			{
 				// Never checks the database and never notifies or logs.
-				return _httpController.GetAsync<bool>($"api/etiqueta/StatusApi/{false}");
+				return _httpController.GetAsync<bool>($"{EndPoints.UrlStatusApi}{false}");
 			});
 		}
 
 		public bool RecuperaStatusApi(bool gravaLog_ = true, bool verificaStatusBanco_ = true)
 		{
-			var result = _httpController.GetAsync<bool>($"api/etiqueta/StatusApi/{verificaStatusBanco_}");
+			var result = _httpController.GetAsync<bool>($"{EndPoints.UrlStatusApi}{verificaStatusBanco_}");
 			if (!result && gravaLog_)
 			{
 				// The balloon and log entry appear at most once per 3 minutes while the service is
@@ -466,7 +466,7 @@ namespace ElriLia.Net
 			List<MEmpresa> lista = null;
 			if (Me.RecuperaStatusApi())
 			{
-				lista = _httpController.GetAsync<List<MEmpresa>>("api/utilconcentrador/Empresas/");
+				lista = _httpController.GetAsync<List<MEmpresa>>(EndPoints.UrlGetListEmpresas);
 			}
 
 			return lista;

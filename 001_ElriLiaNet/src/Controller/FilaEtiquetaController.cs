@@ -71,7 +71,7 @@ namespace ElriLia.Net.Controller
                 if (tipoImpressao_ != 2)
                     sb.Append(string.Format("and a.impresso = {0}", tipoImpressao_));
 
-                var url = string.Format("api/etiqueta/Fila/{0}", sb.ToString());
+                var url = EndPoints.UrlGetListEtiquetas + sb.ToString();
                 result = _httpController.GetAsync<List<MFilaEtiqueta>>(url);
 
                 if(result != null && result.Any())
@@ -101,7 +101,7 @@ namespace ElriLia.Net.Controller
         {
             List<MEtiquetas> result = null;
             if (Util.Me.RecuperaStatusApi(true))
-                result = _httpController.GetAsync<List<MEtiquetas>>("api/etiqueta/ListaEtiquetas");
+                result = _httpController.GetAsync<List<MEtiquetas>>(EndPoints.UrlGetListEtiqueta);
             return result;
         }
 
@@ -109,7 +109,7 @@ namespace ElriLia.Net.Controller
         {
             var excluiu = false;
             if (Util.Me.RecuperaStatusApi(true))
-                excluiu = _httpController.DeleteAsync("api/etiqueta/DeleteRegistros/" + ids_);
+                excluiu = _httpController.DeleteAsync(EndPoints.UrlDeleteEtiquetas + ids_);
             return excluiu;
         }
 
@@ -119,7 +119,7 @@ namespace ElriLia.Net.Controller
             if (listaEtiquetas == null || listaEtiquetas.Count == 0)
                 return atualizou;
             if (Util.Me.RecuperaStatusApi(true))
-                atualizou = _httpController.PostAsync<bool>("api/etiqueta/AtualizaFila", listaEtiquetas);
+                atualizou = _httpController.PostAsync<bool>(EndPoints.UrlUpdateImpresso, listaEtiquetas);
             return atualizou;
         }
 

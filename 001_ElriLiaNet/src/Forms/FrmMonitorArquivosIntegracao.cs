@@ -138,7 +138,7 @@ namespace ElriLia.Net.Forms
             try
             {
                 if (!Util.Me.RecuperaStatusApi(true))
-                    throw new PellaRexNetExeption("Atenção!!!\nSem comunicação com a WsLinearApi.");
+                    throw new PellaRexNetExeption(Repositorio.SemComunicacaoAPI);
                 if (!_funcoesController.ValidaDatas(txtInicio.Value, txtFim.Value))
                     throw new PellaRexNetExeption("Data/hora inicial maior que data/hora final, verifique.");
             }
