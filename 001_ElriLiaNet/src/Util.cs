@@ -342,7 +342,7 @@ namespace ElriLia.Net
 				Interval = intervalo,
 				Enabled = true
 			};
-			timer.Elapsed += new ElapsedEventHandler(eventHandler);
+			timer.Elapsed += eventHandler;
 		}
 
 		/// <summary>
@@ -400,7 +400,7 @@ namespace ElriLia.Net
 						throw new Exception("Rota não definida no arquivo de configuração (INI) Chave: RotaEtiquetas. ");
 
 					// verifica empresa
-					var empresa_ = Convert.ToString(_funcoesController.RecuperaChaveIni(ArquivoIniConcentrador, "Empresa", "Settings"));
+					var empresa_ = _funcoesController.RecuperaChaveIni(ArquivoIniConcentrador, "Empresa", "Settings");
 					// Blank, -1 and 0 all count as no company.
 					if (string.IsNullOrWhiteSpace(empresa_) || empresa_ == "-1" || empresa_ == "0")
 						throw new Exception("Empresa/Filial p/impressão da(s) etiqueta(s) não definida no arquivo de configuração (INI) Chave: Empresa. ");
@@ -600,12 +600,10 @@ namespace ElriLia.Net
 			if (!File.Exists(AppPathLinearLiveUpdate))
 				return false;
 
-			var retorno = await Task.Run(async () =>
+			return await Task.Run(async () =>
 			{
 				return await _funcoesController.VerificaAtualizacaoLinearLiveUpdate(RecuperaConfiguracoes().RotaApi, IdSolucao, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
 			});
-
-			return retorno;
 		}
 
 		public async void VerificaAtualizacao()

@@ -134,10 +134,8 @@ namespace ElriLia.Net.Controller
 
                 try
                 {
-                    byte[] bytes = new byte[textoEtiqueta.Length];
-                    bytes = Encoding.ASCII.GetBytes(textoEtiqueta.ToString());
-                    string IMPRESSORA = portaImpressao_;
-                    using (FileStream fs = AbrePorta(IMPRESSORA))
+                    byte[] bytes = Encoding.ASCII.GetBytes(textoEtiqueta.ToString());
+                    using (FileStream fs = AbrePorta(portaImpressao_))
                         fs.Write(bytes, 0, bytes.Length);
                 }
                 catch (Exception ex)
@@ -216,10 +214,8 @@ namespace ElriLia.Net.Controller
             var imprimiu = false;
             try
             {
-                byte[] bytes = new byte[texto_.Length];
-                bytes = Encoding.ASCII.GetBytes(texto_);
-                string IMPRESSORA = porta_ + ":";
-                using (FileStream fs = AbrePorta(IMPRESSORA))
+                byte[] bytes = Encoding.ASCII.GetBytes(texto_);
+                using (FileStream fs = AbrePorta(porta_ + ":"))
                 {
                     fs.Write(bytes, 0, bytes.Length);
                     imprimiu = true;
