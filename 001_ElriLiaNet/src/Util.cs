@@ -218,9 +218,9 @@ namespace ElriLia.Net
 			if (Repositorio.ListaParametros.Count() == 0 && !_cachParametros.Contains("_cachParametros"))
 				_cachParametros.Set("_cachParametros", "ok", DateTimeOffset.Now.AddHours(3));
 
-			var param1 = new MParametro() { Empresa = codigoEmpresa, Pr_Chave = chave, Pr_Valor = this._funcoesController.ConvertVariavel<T>(valorParametro) };
-			Repositorio.ListaParametros.Add(param1);
-			return param1.Pr_Valor;
+			var parametro = new MParametro() { Empresa = codigoEmpresa, Pr_Chave = chave, Pr_Valor = this._funcoesController.ConvertVariavel<T>(valorParametro) };
+			Repositorio.ListaParametros.Add(parametro);
+			return parametro.Pr_Valor;
 		}
 
 		public static String RemoveCaracteresEspeciaisString(String texto)

@@ -179,8 +179,8 @@ namespace ElriLia.Net.Forms
         /// </summary>
         private void StartTimerStatusApi()
         {
-            int seg = _load ? 60000 : 1;//primeira vez 1ms, senão monitora de 60 segundos em 60 segundos
-            Util.StartTimer(ref _timerMonitoraApi, seg, ElapsedEventHandlerStatusApi);
+            int intervalo = _load ? 60000 : 1;//primeira vez 1ms, senão monitora de 60 segundos em 60 segundos
+            Util.StartTimer(ref _timerMonitoraApi, intervalo, ElapsedEventHandlerStatusApi);
         }
 
         private void StopTimerStatusApi()
