@@ -207,7 +207,7 @@ namespace ElriLia.Net
 
 			if (valorParametro is null)
 			{
-				valorParametro = _httpController.GetAsync<string>($"api/utilconcentrador/RecuperaParametro/{chave}/{codigoEmpresa}");
+				valorParametro = _httpController.GetAsync<string>($"{EndPoints.UrlGetParametro}{chave}/{codigoEmpresa}");
 			}
 
 			// A null reply gives default(T) and caches nothing, so the next call queries the
@@ -218,9 +218,9 @@ namespace ElriLia.Net
 			if (Repositorio.ListaParametros.Count() == 0 && !_cachParametros.Contains("_cachParametros"))
 				_cachParametros.Set("_cachParametros", "ok", DateTimeOffset.Now.AddHours(3));
 
-			var param1 = new MParametro() { Empresa = codigoEmpresa, Pr_Chave = chave, Pr_Valor = this._funcoesController.ConvertVariavel<T>(valorParametro) };
-			Repositorio.ListaParametros.Add(param1);
-			return param1.Pr_Valor;
+			var parametro = new MParametro() { Empresa = codigoEmpresa, Pr_Chave = chave, Pr_Valor = this._funcoesController.ConvertVariavel<T>(valorParametro) };
+			Repositorio.ListaParametros.Add(parametro);
+			return parametro.Pr_Valor;
 		}
 
 		public static String RemoveCaracteresEspeciaisString(String texto)
@@ -335,24 +335,24 @@ namespace ElriLia.Net
 		/// System.Timers.Timer rejects an interval of 0 or less, so a 0 from the settings must not
 		/// reach here. The timer is enabled before the handler is attached.
 		/// </summary>
-		public static void StartTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHander)
+		public static void StartTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHandler)
 		{
 			timer = new System.Timers.Timer
 			{
 				Interval = intervalo,
 				Enabled = true
 			};
-			timer.Elapsed += new ElapsedEventHandler(eventHander);
+			timer.Elapsed += eventHandler;
 		}
 
 		/// <summary>
 		/// Starts the timer, or gives the one already made the interval now set (the settings may have changed it);
 		/// whether that one is enabled stays as it is.
 		/// </summary>
-		public static void IniciaOuAtualizaTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHander)
+		public static void IniciaOuAtualizaTimer(ref System.Timers.Timer timer, int intervalo, ElapsedEventHandler eventHandler)
 		{
 			if (timer == null)
-				StartTimer(ref timer, intervalo, eventHander);
+				StartTimer(ref timer, intervalo, eventHandler);
 			else
 				timer.Interval = intervalo;
 		}
@@ -400,7 +400,7 @@ namespace ElriLia.Net
 						throw new Exception("Rota não definida no arquivo de configuração (INI) Chave: RotaEtiquetas. ");
 
 					// verifica empresa
-					var empresa_ = Convert.ToString(_funcoesController.RecuperaChaveIni(ArquivoIniConcentrador, "Empresa", "Settings"));
+					var empresa_ = _funcoesController.RecuperaChaveIni(ArquivoIniConcentrador, "Empresa", "Settings");
 					// Blank, -1 and 0 all count as no company.
 					if (string.IsNullOrWhiteSpace(empresa_) || empresa_ == "-1" || empresa_ == "0")
 						throw new Exception("Empresa/Filial p/impressão da(s) etiqueta(s) não definida no arquivo de configuração (INI) Chave: Empresa. ");
@@ -432,18 +432,18 @@ namespace ElriLia.Net
 			return true;
 		}
 
-		public async Task<bool> RecuperaStatusApi2()
+		public async Task<bool> RecuperaStatusApiAsync()
 		{
 			return await Task.Run(() =>
 			{
 				// Never checks the database and never notifies or logs.
-				return _httpController.GetAsync<bool>($"api/etiqueta/StatusApi/{false}");
+				return _httpController.GetAsync<bool>($"{EndPoints.UrlStatusApi}{false}");
 			});
 		}
 
 		public bool RecuperaStatusApi(bool gravaLog_ = true, bool verificaStatusBanco_ = true)
 		{
-			var result = _httpController.GetAsync<bool>($"api/etiqueta/StatusApi/{verificaStatusBanco_}");
+			var result = _httpController.GetAsync<bool>($"{EndPoints.UrlStatusApi}{verificaStatusBanco_}");
 			if (!result && gravaLog_)
 			{
 				// The balloon and log entry appear at most once per 3 minutes while the service is
@@ -466,7 +466,7 @@ namespace ElriLia.Net
 			List<MEmpresa> lista = null;
 			if (Me.RecuperaStatusApi())
 			{
-				lista = _httpController.GetAsync<List<MEmpresa>>("api/utilconcentrador/Empresas/");
+				lista = _httpController.GetAsync<List<MEmpresa>>(EndPoints.UrlGetListEmpresas);
 			}
 
 			return lista;
@@ -573,18 +573,18 @@ namespace ElriLia.Net
 
 			// A negative setting counts minutes and a positive one hours. For example, -30 gives
 			// 1800000 ms and 5 gives 18000000 ms.
-			double tempoHoras = intervalo;
+			double tempoMilissegundos = intervalo;
 			if (intervalo < 0)
 			{
-				tempoHoras = TimeSpan.FromMinutes(Math.Abs(intervalo)).TotalMilliseconds;
+				tempoMilissegundos = TimeSpan.FromMinutes(Math.Abs(intervalo)).TotalMilliseconds;
 			}
 			else
 			{
-				tempoHoras = TimeSpan.FromHours(intervalo).TotalMilliseconds;
+				tempoMilissegundos = TimeSpan.FromHours(intervalo).TotalMilliseconds;
 			}
 			_timerAtualizacaoApp = new System.Timers.Timer
 			{
-				Interval = tempoHoras,
+				Interval = tempoMilissegundos,
 				Enabled = true
 			};
 			_timerAtualizacaoApp.Elapsed += new ElapsedEventHandler(ElapsedEventHandlerAtualizacaoApp);
@@ -600,12 +600,10 @@ namespace ElriLia.Net
 			if (!File.Exists(AppPathLinearLiveUpdate))
 				return false;
 
-			var retorno = await Task.Run(async () =>
+			return await Task.Run(async () =>
 			{
 				return await _funcoesController.VerificaAtualizacaoLinearLiveUpdate(RecuperaConfiguracoes().RotaApi, IdSolucao, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
 			});
-
-			return retorno;
 		}
 
 		public async void VerificaAtualizacao()
@@ -681,7 +679,7 @@ namespace ElriLia.Net
 			return string.Format("{0}{1}", base_, url);
 		}
 
-		public static void ms(string mensagem)
+		public static void Mensagem(string mensagem)
 		{
 			PellaRexNet.Me.Library.Mensagem(mensagem);
 		}

@@ -92,7 +92,7 @@ namespace ElriLia.Net.Forms
             // of zero leaves the label unchanged.
             if (Util.Me.RecuperaConfiguracoes().TempoMonitoramentoArquivosSegundos != 0)
             {
-                toolDataHoraAtualizacao.Text = $"|Data/Hora últ. atualização: {Repositorio.DataHoraUltimaVerificaorquivosIntegracao:dd/MM/yy HH:mm:ss}";
+                toolDataHoraAtualizacao.Text = $"|Data/Hora últ. atualização: {Repositorio.DataHoraUltimaVerificacaoArquivosIntegracao:dd/MM/yy HH:mm:ss}";
             }
         }
         #endregion
@@ -138,7 +138,7 @@ namespace ElriLia.Net.Forms
             try
             {
                 if (!Util.Me.RecuperaStatusApi(true))
-                    throw new PellaRexNetExeption("Atenção!!!\nSem comunicação com a WsLinearApi.");
+                    throw new PellaRexNetExeption(Repositorio.SemComunicacaoAPI);
                 if (!_funcoesController.ValidaDatas(txtInicio.Value, txtFim.Value))
                     throw new PellaRexNetExeption("Data/hora inicial maior que data/hora final, verifique.");
             }
@@ -206,7 +206,7 @@ namespace ElriLia.Net.Forms
                     _linha.Cells[(int)Col.CodigoIntegracao].Value = item.Id_Integracao_Arquivos.ToString("000000");
                     _linha.Cells[(int)Col.NomeIntegracao].Value = _integracao;
                     _linha.Cells[(int)Col.NomeArquivo].Value = item.NomeArquivo;
-                    _linha.Cells[(int)Col.TipoDiretorio].Value = ((int)item.TipoDiretorio == 0) ? "Recepção" : "Transmissão";
+                    _linha.Cells[(int)Col.TipoDiretorio].Value = (item.TipoDiretorio == Models.EnumTipoDiretorio.Recepcao) ? "Recepção" : "Transmissão";
                     _linha.Cells[(int)Col.DataHoraLog].Value = item.DataHoraLog.ToString("dd/MM/yy HH:mm");
                     _linha.Cells[(int)Col.Status].Value = (item.Status) ? "Finalizado" : "Em Processamento";
                     _linha.Cells[(int)Col.Erro].Value = _erro;
