@@ -43,8 +43,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = this._cryRpt == null;
-				if (flag)
+				if (this._cryRpt == null)
 				{
 					this._cryRpt = new ReportDocument();
 				}
@@ -59,8 +58,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstSelectionFormulas == null;
-				if (flag)
+				if (CrystalReportController._lstSelectionFormulas == null)
 				{
 					CrystalReportController._lstSelectionFormulas = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -75,8 +73,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstDataTable == null;
-				if (flag)
+				if (CrystalReportController._lstDataTable == null)
 				{
 					CrystalReportController._lstDataTable = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -91,8 +88,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstFormulas == null;
-				if (flag)
+				if (CrystalReportController._lstFormulas == null)
 				{
 					CrystalReportController._lstFormulas = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -107,8 +103,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstOrdenaRel == null;
-				if (flag)
+				if (CrystalReportController._lstOrdenaRel == null)
 				{
 					CrystalReportController._lstOrdenaRel = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -123,8 +118,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstTabelasTemporarias == null;
-				if (flag)
+				if (CrystalReportController._lstTabelasTemporarias == null)
 				{
 					CrystalReportController._lstTabelasTemporarias = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -145,8 +139,7 @@ namespace PellaRex.Net.Controller
 		/// </summary>
 		public void AddFormula(string nomeFormula, object valorFormula, string nomeRpt = null)
 		{
-			bool flag = string.IsNullOrEmpty(nomeFormula);
-			if (!flag)
+			if (!string.IsNullOrEmpty(nomeFormula))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -163,8 +156,7 @@ namespace PellaRex.Net.Controller
 		/// </summary>
 		public void AddFormulaOrdenacao(string nomeFormula, string valorFormula)
 		{
-			bool flag = string.IsNullOrEmpty(nomeFormula);
-			if (!flag)
+			if (!string.IsNullOrEmpty(nomeFormula))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -177,8 +169,7 @@ namespace PellaRex.Net.Controller
 		}
 		public void AddOrdenacao(string nomeCampoOrdenacao, SortDirection tipoOrdenacao = SortDirection.AscendingOrder)
 		{
-			bool flag = string.IsNullOrEmpty(nomeCampoOrdenacao);
-			if (!flag)
+			if (!string.IsNullOrEmpty(nomeCampoOrdenacao))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -190,8 +181,7 @@ namespace PellaRex.Net.Controller
 		}
 		public void AddRecordSelectionFormula(string formula, string nomeSubReport_)
 		{
-			bool flag = string.IsNullOrEmpty(formula);
-			if (!flag)
+			if (!string.IsNullOrEmpty(formula))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -205,13 +195,11 @@ namespace PellaRex.Net.Controller
 		{
 			// Input is skipped only when both names are empty. A pair already present, compared
 			// ignoring case, is not added again.
-			bool flag = string.IsNullOrEmpty(nomeTabelaTemporaria) && string.IsNullOrEmpty(nomeTabelaOriginal);
-			if (!flag)
+			if (!(string.IsNullOrEmpty(nomeTabelaTemporaria) && string.IsNullOrEmpty(nomeTabelaOriginal)))
 			{
-				bool flag2 = this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0 || (from p in this.ListaTabelasTemporarias
+				if (this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0 || (from p in this.ListaTabelasTemporarias
 				where string.Equals(p.NomeTabelaTemp, nomeTabelaTemporaria, StringComparison.OrdinalIgnoreCase) && string.Equals(p.NomeTabelaOriginal, nomeTabelaOriginal, StringComparison.OrdinalIgnoreCase)
-				select p).Count<PellaRex.Net.Modelos.mCrystal>() <= 0;
-				if (flag2)
+				select p).Count<PellaRex.Net.Modelos.mCrystal>() <= 0)
 				{
 					PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 					{
@@ -226,8 +214,7 @@ namespace PellaRex.Net.Controller
 		{
 			// A blank name falls back to the DataTable's own TableName, which must then match a
 			// table name in the report.
-			bool flag = string.IsNullOrWhiteSpace(nomeDataTable);
-			if (flag)
+			if (string.IsNullOrWhiteSpace(nomeDataTable))
 			{
 				nomeDataTable = objDataTable.TableName;
 			}
@@ -240,27 +227,23 @@ namespace PellaRex.Net.Controller
 		}
 		public void Show(mCrystalObject modelo = null)
 		{
-			bool flag = modelo == null;
-			if (flag)
+			if (modelo == null)
 			{
 				// A null argument falls back to the stored model. A model given replaces the stored
 				// one, so the two end up the same.
 				modelo = CrystalReportController._modeloCrystal;
 			}
-			bool flag2 = CrystalReportController._modeloCrystal != modelo;
-			if (flag2)
+			if (CrystalReportController._modeloCrystal != modelo)
 			{
 				CrystalReportController._modeloCrystal = modelo;
 			}
 			try
 			{
-				bool flag3 = modelo == null;
-				if (flag3)
+				if (modelo == null)
 				{
 					throw new Exception("Atenção objeto não inicializado, contate o suporte técnico.");
 				}
-				bool flag4 = string.IsNullOrEmpty(modelo.NomeRelatorio);
-				if (flag4)
+				if (string.IsNullOrEmpty(modelo.NomeRelatorio))
 				{
 					throw new Exception("Atenção!!! Não informado o nome do relatório.");
 				}
@@ -273,8 +256,7 @@ namespace PellaRex.Net.Controller
 				// Exceptions with either of these two HResult values reach the caller. Every other
 				// failure is only shown in a message box.
 				int hResult = ex.HResult;
-				bool flag5 = hResult == -2146233088 || hResult == -2146232832;
-				if (flag5)
+				if (hResult == -2146233088 || hResult == -2146232832)
 				{
 					throw;
 				}
@@ -310,8 +292,7 @@ namespace PellaRex.Net.Controller
 				// NomeRelatorio keeps the ".rpt" extension, so ShowParametros does not append it
 				// again. A missing file is shown as an error and an empty string is returned.
 				FileInfo arquivo = new FileInfo(localCompletoRelatorio);
-				bool exists = arquivo.Exists;
-				if (exists)
+				if (arquivo.Exists)
 				{
 					mCrystalObject modelo = new mCrystalObject
 					{
@@ -341,8 +322,7 @@ namespace PellaRex.Net.Controller
 			try
 			{
 				FileInfo file = new FileInfo(localCompletoRelatorio);
-				bool exists = file.Exists;
-				if (exists)
+				if (file.Exists)
 				{
 					mCrystalObject modelo = new mCrystalObject
 					{
@@ -372,19 +352,16 @@ namespace PellaRex.Net.Controller
 			StringBuilder arquivo = new StringBuilder();
 			try
 			{
-				bool flag = CrystalReportController._modeloCrystal == null;
-				if (flag)
+				if (CrystalReportController._modeloCrystal == null)
 				{
 					throw new PellaRexNetExeption("Não foi possível iniciar o objeto de exportação do relatório, entre em contato com o suporte técnico.");
 				}
 				string path = string.Empty;
 				string arqPDF = string.Empty;
-				bool flag2 = !string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalExportacaoArquivo);
-				if (flag2)
+				if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalExportacaoArquivo))
 				{
 					string caminho = CrystalReportController._modeloCrystal.LocalExportacaoArquivo;
-					bool flag3 = !caminho.EndsWith("\\");
-					if (flag3)
+					if (!caminho.EndsWith("\\"))
 					{
 						// The marker is appended so that Path.GetFileName and GetDirectoryName
 						// treat the last segment as a file name, and it is then removed. For
@@ -404,8 +381,7 @@ namespace PellaRex.Net.Controller
 					arqPDF = Path.GetRandomFileName().Replace(".", "");
 				}
 				arquivo.Append(Path.Combine(path, arqPDF));
-				bool flag4 = !Directory.Exists(path);
-				if (flag4)
+				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
 				}
@@ -413,13 +389,11 @@ namespace PellaRex.Net.Controller
 				{
 				case CrystalReportController.EnuTipoExportacao.enuXML:
 				{
-					bool flag5 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag5)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "XMLArquivoExportacao";
 					}
-					bool flag6 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag6)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xml");
 					}
@@ -427,13 +401,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuXLS:
 				{
-					bool flag7 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag7)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "XLSArquivoExportacao";
 					}
-					bool flag8 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag8)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xls");
 					}
@@ -442,13 +414,11 @@ namespace PellaRex.Net.Controller
 				case CrystalReportController.EnuTipoExportacao.enuHTML:
 				case CrystalReportController.EnuTipoExportacao.enuEMAIL:
 				{
-					bool flag9 = arqPDF.Length < 5 && !string.Equals(arqPDF, ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag9)
+					if (arqPDF.Length < 5 && !string.Equals(arqPDF, ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "HTMLArquivoExportacao";
 					}
-					bool flag10 = !string.Equals(arqPDF.Substring(arqPDF.Length - 5), ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag10)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 5), ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".html");
 					}
@@ -456,13 +426,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuTXT:
 				{
-					bool flag11 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag11)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "TXTArquivoExportacao";
 					}
-					bool flag12 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag12)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".txt");
 					}
@@ -470,13 +438,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuRTF:
 				{
-					bool flag13 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag13)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "RTFArquivoExportacao";
 					}
-					bool flag14 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag14)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".rtf");
 					}
@@ -484,13 +450,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuCSV:
 				{
-					bool flag15 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag15)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "CSVArquivoExportacao";
 					}
-					bool flag16 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag16)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".csv");
 					}
@@ -498,13 +462,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuDOC:
 				{
-					bool flag17 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag17)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "DOCArquivoExportacao";
 					}
-					bool flag18 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag18)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".doc");
 					}
@@ -512,13 +474,11 @@ namespace PellaRex.Net.Controller
 				}
 				default:
 				{
-					bool flag19 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag19)
+					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arqPDF = "PDFArquivoExportacao";
 					}
-					bool flag20 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag20)
+					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".pdf");
 					}
@@ -595,24 +555,20 @@ namespace PellaRex.Net.Controller
 				response = mCrystal.FormulaValue;
 				break;
 			}
-			bool flag = string.IsNullOrEmpty(response);
-			if (flag)
+			if (string.IsNullOrEmpty(response))
 			{
 				StringBuilder forRazao = new StringBuilder();
 				bool consultaEmpresa = true;
 				// An empty value uses the login company. A list or a non-numeric value such as
 				// "Várias" gives the fixed multi-company text with no query.
-				bool flag2 = string.IsNullOrEmpty(filiais);
-				if (flag2)
+				if (string.IsNullOrEmpty(filiais))
 				{
 					filiais = Repositorio.CodigoEmpresaLogin.ToString();
 				}
 				else
 				{
 					response = "Várias empresas selecionadas";
-					bool flag3 = PellaRexNet.Me.Library.ExisteTextoString(filiais, ",");
-					bool flag4 = !PellaRexNet.Me.Library.IsNumeric(filiais);
-					if (flag3 || flag4)
+					if (PellaRexNet.Me.Library.ExisteTextoString(filiais, ",") || !PellaRexNet.Me.Library.IsNumeric(filiais))
 					{
 						consultaEmpresa = false;
 					}
@@ -622,13 +578,11 @@ namespace PellaRex.Net.Controller
 					// The result is razão followed by " CNPJ: " or " CPF: " and the formatted
 					// document. A null lookup result leaves the text empty.
 					List<PellaRex.Net.Modelos.mLerNome> dados = PellaRexNet.Me.Helper.LerNome("empresa", "emp_razao,emp_cgc", "C,C", "emp_codigo = " + filiais, Enums.BancoConexao.velrivel);
-					bool flag5 = dados != null;
-					if (flag5)
+					if (dados != null)
 					{
 						forRazao.Append(dados[0].Value);
-						bool flag6 = PellaRexNet.Me.Library.IsCnpj(dados[1].Value);
 						string texto;
-						if (flag6)
+						if (PellaRexNet.Me.Library.IsCnpj(dados[1].Value))
 						{
 							texto = " CNPJ: ";
 						}
@@ -666,12 +620,10 @@ namespace PellaRex.Net.Controller
 			foreach (object obj in this._cryRpt.ReportDefinition.ReportObjects)
 			{
 				string nomeObjeto = obj.GetType().Name;
-				bool flag = nomeObjeto != "TextObject";
-				if (!flag)
+				if (nomeObjeto == "TextObject")
 				{
 					TextObject textoObj = (TextObject)obj;
-					bool flag2 = !string.Equals(textoObj.Text, textoPadraoRodape, StringComparison.OrdinalIgnoreCase);
-					if (!flag2)
+					if (string.Equals(textoObj.Text, textoPadraoRodape, StringComparison.OrdinalIgnoreCase))
 					{
 						textoObj.Text = "SGLinear - Sistema de Administração Comercial - Exemplo Software";
 						textoObj.ApplyFont(newFont);
@@ -685,8 +637,7 @@ namespace PellaRex.Net.Controller
 			string stringRegistro = string.Empty;
 			string usuarioLinearPrintCrystal = "Não";
 			string data = Path.Combine(Repositorio.CaminhoRel, "cr2008\\");
-			bool flag = CrystalReportController._modeloCrystal == null;
-			if (flag)
+			if (CrystalReportController._modeloCrystal == null)
 			{
 				CrystalReportController._modeloCrystal = new mCrystalObject
 				{
@@ -700,8 +651,7 @@ namespace PellaRex.Net.Controller
 			}
 			// A folder already set on the model takes priority over the default cr2008 folder
 			// under CaminhoRel.
-			bool flag2 = !string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalArquivoRelatorio);
-			if (flag2)
+			if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalArquivoRelatorio))
 			{
 				data = CrystalReportController._modeloCrystal.LocalArquivoRelatorio;
 			}
@@ -709,30 +659,26 @@ namespace PellaRex.Net.Controller
 			StringBuilder arqPDF = new StringBuilder(Path.Combine(data, nomeRelatorio_));
 			// The report name must have at least four characters, or Substring throws before the
 			// file check.
-			bool flag3 = !string.Equals(nomeRelatorio_.Substring(nomeRelatorio_.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase);
-			if (flag3)
+			if (!string.Equals(nomeRelatorio_.Substring(nomeRelatorio_.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 			{
 				arqPDF.Append(".rpt");
 			}
-			bool flag4 = !File.Exists(arqPDF.ToString());
 			string result;
-			if (flag4)
+			if (!File.Exists(arqPDF.ToString()))
 			{
 				PellaRexNet.Me.Library.MsgBox("Arquivo: " + nomeRelatorio_ + ".rpt não encontrado no diretório:\n" + data + ".\nEntre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
 				result = string.Empty;
 			}
 			else
 			{
-				bool flag5 = string.IsNullOrEmpty(PellaRexNet.Me.Library.DSNUsuario);
-				if (flag5)
+				if (string.IsNullOrEmpty(PellaRexNet.Me.Library.DSNUsuario))
 				{
 					PellaRexNet.Me.Library.MsgBox("Não foi possível criar a conexão para o relatório. Entre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
 					result = string.Empty;
 				}
 				else
 				{
-					bool flag6 = exibeAguarde && !PellaRexNet.Me.Progress.EmExecucao();
-					if (flag6)
+					if (exibeAguarde && !PellaRexNet.Me.Progress.EmExecucao())
 					{
 						PellaRexNet.Me.Progress.ShowAguarde(PellaRex.Net.Enums.TipoMensagemAguarde.preparandoExecutando, "Preparando impressão ...");
 					}
@@ -743,15 +689,13 @@ namespace PellaRex.Net.Controller
 					try
 					{
 						string codFiliais = string.Empty;
-						bool flag7 = string.IsNullOrEmpty(filiais_);
-						if (flag7)
+						if (string.IsNullOrEmpty(filiais_))
 						{
 							codFiliais = Repositorio.CodigoEmpresaLogin.ToString();
 						}
 						else
 						{
-							bool flag8 = PellaRexNet.Me.Library.ExisteTextoString(filiais_, ",");
-							if (flag8)
+							if (PellaRexNet.Me.Library.ExisteTextoString(filiais_, ","))
 							{
 								codFiliais = "Várias";
 							}
@@ -760,16 +704,14 @@ namespace PellaRex.Net.Controller
 								codFiliais = filiais_;
 							}
 						}
-						bool flag9 = !string.IsNullOrEmpty(selecaoRelatorio_);
-						if (flag9)
+						if (!string.IsNullOrEmpty(selecaoRelatorio_))
 						{
 							selecaoRelatorio_ = "Seleções: " + selecaoRelatorio_;
 						}
 						// Major version 11 is labelled "11"; any other version is labelled "2008".
 						string versaoRelatorio = (this.cryRpt.ReportClientDocument.MajorVersion == 11) ? "11" : "2008";
 						string nomeRel = nomeRelatorio_;
-						bool flag10 = !string.Equals(nomeRel.Substring(nomeRel.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase);
-						if (flag10)
+						if (!string.Equals(nomeRel.Substring(nomeRel.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 						{
 							nomeRel = string.Format("{0}{1}", nomeRel, ".rpt");
 						}
@@ -779,8 +721,7 @@ namespace PellaRex.Net.Controller
 						bool flag11 = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("importarel", "rpt_nomerel = '" + nomeRel.Replace("'", "''") + "'", null) > 0L;
 						if (flag11)
 						{
-							bool flag12 = !PellaRexNet.Me.Library.ExisteTextoString(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, "RelatoriosCustomizados");
-							if (flag12)
+							if (!PellaRexNet.Me.Library.ExisteTextoString(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, "RelatoriosCustomizados"))
 							{
 								flag11 = false;
 							}
@@ -805,18 +746,15 @@ namespace PellaRex.Net.Controller
 						usuString = usuString.Replace(string.Format("{0}|", "Customizado: " + usuarioLinearPrintCrystal), "");
 						// Null title and selection become empty here so that the ToUpper below
 						// cannot throw.
-						bool flag13 = string.IsNullOrEmpty(tituloRelatorio_);
-						if (flag13)
+						if (string.IsNullOrEmpty(tituloRelatorio_))
 						{
 							tituloRelatorio_ = string.Empty;
 						}
-						bool flag14 = string.IsNullOrEmpty(selecaoRelatorio_);
-						if (flag14)
+						if (string.IsNullOrEmpty(selecaoRelatorio_))
 						{
 							selecaoRelatorio_ = string.Empty;
 						}
-						bool flag15 = string.IsNullOrEmpty(codFiliais);
-						if (flag15)
+						if (string.IsNullOrEmpty(codFiliais))
 						{
 							codFiliais = string.Empty;
 						}
@@ -827,8 +765,7 @@ namespace PellaRex.Net.Controller
 						this.AddFormula("xRazao", this.RecuperaFormulaNomeEmpresa(codFiliais), null);
 						this.AddFormula("xRodapePagina", "SGLinear - Sistema de Administração Comercial - Exemplo Software", null);
 						this.AjustaTextoFixo();
-						bool flag16 = !this.cryRpt.IsLoaded;
-						if (flag16)
+						if (!this.cryRpt.IsLoaded)
 						{
 							throw new Exception("Não foi possível gerar o relatório solicitado. Entre em contato com suporte Técnico.");
 						}
@@ -842,11 +779,9 @@ namespace PellaRex.Net.Controller
 						this.cryRpt.Refresh();
 						// Rows being null counts as having data. Only an explicit count of zero
 						// stops the report.
-						bool flag17 = this.cryRpt.Rows != null && this.cryRpt.Rows.Count == 0;
-						if (flag17)
+						if (this.cryRpt.Rows != null && this.cryRpt.Rows.Count == 0)
 						{
-							bool flag18 = validaSeExisteRegistro;
-							if (flag18)
+							if (validaSeExisteRegistro)
 							{
 								PellaRexNet.Me.Progress.Finaliza();
 								PellaRexNet.Me.Library.MsgBox("Não foram encontradas informações para a opção de filtro informada.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
@@ -857,8 +792,7 @@ namespace PellaRex.Net.Controller
 						{
 							PrinterSettings settings = new PrinterSettings();
 							// Both dimensions must differ from -1 for a custom page size to apply.
-							bool flag19 = width_inch != -1 && heigth_inch != -1;
-							if (flag19)
+							if (width_inch != -1 && heigth_inch != -1)
 							{
 								// PaperSize takes hundredths of an inch, so the inch values are
 								// multiplied by 100. For example, 8 x 11 inches becomes 800 x
@@ -875,8 +809,7 @@ namespace PellaRex.Net.Controller
 							}
 							// With a printer named in the model the report goes straight to it. No
 							// preview opens and ReportSource is not set.
-							bool flag20 = !string.IsNullOrEmpty(CrystalReportController._modeloCrystal.Impressora);
-							if (flag20)
+							if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.Impressora))
 							{
 								this.cryRpt.PrintOptions.PrinterName = CrystalReportController._modeloCrystal.Impressora;
 								this.cryRpt.PrintToPrinter(1, false, 0, 0);
@@ -888,22 +821,19 @@ namespace PellaRex.Net.Controller
 								// Direct printing is enabled for the user only when uselinearprint
 								// is 1. A missing user row leaves it off.
 								PellaRex.Net.Modelos.mLerNome usuarioLinearPrint = PellaRexNet.Me.Helper.LerNome("usuario", "uselinearprint", "N", string.Format("us_cod = {0}", Repositorio.CodigoUsuario), PellaRex.Net.Enums.BancoConexao.velrivel).FirstOrDefault<PellaRex.Net.Modelos.mLerNome>();
-								bool flag21 = usuarioLinearPrint != null;
-								if (flag21)
+								if (usuarioLinearPrint != null)
 								{
 									impressao = (usuarioLinearPrint.Value == 1);
 								}
 								// This needs both the model flag and the user flag. When either
 								// printer setting is blank nothing is sent and no message is
 								// shown.
-								bool flag22 = CrystalReportController._modeloCrystal.ImpressaoDireta && impressao;
-								if (flag22)
+								if (CrystalReportController._modeloCrystal.ImpressaoDireta && impressao)
 								{
 									string nomeImpressora = PellaRexNet.Me.Library.RecuperaConfiguracao<string>("PADRAOIMPRESSAO_PRINT", -1, true, Repositorio.CodigoUsuario);
 									string ipImpressora = PellaRexNet.Me.Library.RecuperaConfiguracao<string>("PADRAOIMPRESSAO_HOST", -1, true, Repositorio.CodigoUsuario);
 									string caminhoRpt = Path.Combine(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, CrystalReportController._modeloCrystal.NomeRelatorio);
-									bool flag23 = !string.IsNullOrWhiteSpace(nomeImpressora) && !string.IsNullOrWhiteSpace(ipImpressora);
-									if (flag23)
+									if (!string.IsNullOrWhiteSpace(nomeImpressora) && !string.IsNullOrWhiteSpace(ipImpressora))
 									{
 										PellaRexNet.Me.Util.EnviarImpressaoLinearPrint(ipImpressora, nomeImpressora, caminhoRpt + ".rpt", 1);
 									}
@@ -913,8 +843,7 @@ namespace PellaRex.Net.Controller
 									// Only visualizacao opens the preview. For exportacaoArquivo
 									// nothing more happens here and the caller exports from
 									// ReportSource.
-									bool flag24 = CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.visualizacao;
-									if (flag24)
+									if (CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.visualizacao)
 									{
 										using (frmVisualizacao frmVisualizacao = new frmVisualizacao(CrystalReportController._modeloCrystal))
 										{
@@ -936,8 +865,7 @@ namespace PellaRex.Net.Controller
 						StringBuilder mensagem = new StringBuilder("\nRelatório: " + CrystalReportController._modeloCrystal.NomeRelatorio);
 						mensagem.Append("\nCaminho relatório: " + CrystalReportController._modeloCrystal.LocalArquivoRelatorio);
 						mensagem.Append("\nCustomizado: " + usuarioLinearPrintCrystal);
-						bool flag26 = CrystalReportController._modeloCrystal.TelaExibeAguarde != null;
-						if (flag26)
+						if (CrystalReportController._modeloCrystal.TelaExibeAguarde != null)
 						{
 							mensagem.Append("\nLocal/Form chamada: " + CrystalReportController._modeloCrystal.TelaExibeAguarde.Name);
 						}
@@ -945,13 +873,11 @@ namespace PellaRex.Net.Controller
 						// during export, propagate to the caller. Everything else is only
 						// reported.
 						int hResult = ex.HResult;
-						bool flag27 = hResult == -2146233088 || hResult == -2146232832;
-						if (flag27)
+						if (hResult == -2146233088 || hResult == -2146232832)
 						{
 							throw;
 						}
-						bool flag28 = CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.exportacaoArquivo;
-						if (flag28)
+						if (CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.exportacaoArquivo)
 						{
 							throw;
 						}
@@ -970,16 +896,13 @@ namespace PellaRex.Net.Controller
 		}
 		public void DroparTabelaTemporaria()
 		{
-			bool flag = CrystalReportController._modeloCrystal == null;
-			if (!flag)
+			if (CrystalReportController._modeloCrystal != null)
 			{
 				// Dropping happens only when the model asks for it and aliases exist. All drops
 				// share one connection.
-				bool flag2 = !CrystalReportController._modeloCrystal.DroparTabelasTempAposEmissao;
-				if (!flag2)
+				if (CrystalReportController._modeloCrystal.DroparTabelasTempAposEmissao)
 				{
-					bool flag3 = this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0;
-					if (!flag3)
+					if (!(this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0))
 					{
 						using (IDbConnection cn = PellaRexNet.Me.Helper.InstanciaConexao(PellaRex.Net.Enums.BancoConexao.velrivel, PellaRex.Net.Enums.Aplicacao.Null))
 						{
@@ -994,8 +917,7 @@ namespace PellaRex.Net.Controller
 		}
 		private void VerificaTabelaTemporaria(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
 				string nomeTabela = null;
 				string nomeCampo = null;
@@ -1009,11 +931,9 @@ namespace PellaRex.Net.Controller
 						// A table name ending in "_1" is skipped if its base table exists;
 						// otherwise the base name is used. For example, "tmp_vendas_1" becomes
 						// "tmp_vendas" when that table is missing.
-						bool flag2 = table.Name.Substring(nomeTabela.Length - 2) == "_1";
-						if (flag2)
+						if (table.Name.Substring(nomeTabela.Length - 2) == "_1")
 						{
-							bool flag3 = PellaRexNet.Me.Helper.ExisteTabela(table.Name.Substring(0, nomeTabela.Length - 2), PellaRex.Net.Enums.BancoConexao.velrivel);
-							if (flag3)
+							if (PellaRexNet.Me.Helper.ExisteTabela(table.Name.Substring(0, nomeTabela.Length - 2), PellaRex.Net.Enums.BancoConexao.velrivel))
 							{
 								continue;
 							}
@@ -1024,13 +944,11 @@ namespace PellaRex.Net.Controller
 						PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria = (from p in this.ListaTabelasTemporarias
 						where string.Equals(p.NomeTabelaOriginal, nomeTabela, StringComparison.OrdinalIgnoreCase)
 						select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-						bool flag4 = aliasTabelaTemporaria != null;
-						if (flag4)
+						if (aliasTabelaTemporaria != null)
 						{
 							nomeTabela = aliasTabelaTemporaria.NomeTabelaTemp;
 						}
-						bool flag5 = !PellaRexNet.Me.Helper.ExisteTabela(nomeTabela, PellaRex.Net.Enums.BancoConexao.velrivel);
-						if (flag5)
+						if (!PellaRexNet.Me.Helper.ExisteTabela(nomeTabela, PellaRex.Net.Enums.BancoConexao.velrivel))
 						{
 							// Each report field becomes a column of the mapped type. The table is
 							// created only after every field has been added, from this table's fields alone.
@@ -1082,8 +1000,7 @@ namespace PellaRex.Net.Controller
 		private void AplicarLogOnInfo(ReportDocument report)
 		{
 			string nomeTabela = string.Empty;
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
 				try
 				{
@@ -1092,8 +1009,7 @@ namespace PellaRex.Net.Controller
 					// relocated to its temporary alias. Once any DataTable is added, only the
 					// tables whose names match get SetDataSource, and the others are left as
 					// loaded.
-					bool flag2 = this.ListaDataTable.Count == 0;
-					if (flag2)
+					if (this.ListaDataTable.Count == 0)
 					{
 						foreach (object obj in report.Database.Tables)
 						{
@@ -1103,8 +1019,7 @@ namespace PellaRex.Net.Controller
 							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria = (from p in this.ListaTabelasTemporarias
 							where string.Equals(p.NomeTabelaOriginal, table.Name, StringComparison.OrdinalIgnoreCase)
 							select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-							bool flag3 = aliasTabelaTemporaria != null;
-							if (flag3)
+							if (aliasTabelaTemporaria != null)
 							{
 								table.Location = aliasTabelaTemporaria.NomeTabelaTemp;
 								table.LogOnInfo.TableName = aliasTabelaTemporaria.NomeTabelaTemp;
@@ -1122,8 +1037,7 @@ namespace PellaRex.Net.Controller
 							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria2 = (from p in this.ListaDataTable
 							where string.Equals(p.NomeTabelaOriginal, table2.Name, StringComparison.InvariantCultureIgnoreCase)
 							select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-							bool flag4 = aliasTabelaTemporaria2 != null;
-							if (flag4)
+							if (aliasTabelaTemporaria2 != null)
 							{
 								table2.SetDataSource(aliasTabelaTemporaria2.ObjetoDataTable);
 							}
@@ -1150,8 +1064,7 @@ namespace PellaRex.Net.Controller
 			PellaRex.Net.Modelos.mCrystal selectionItem = (from p in this.ListaRecordSelectionFormula
 			where p.NomeSubRelatorio == string.Empty
 			select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-			bool flag = selectionItem != null;
-			if (flag)
+			if (selectionItem != null)
 			{
 				this.cryRpt.RecordSelectionFormula = selectionItem.FormulaValue;
 			}
@@ -1163,8 +1076,7 @@ namespace PellaRex.Net.Controller
 			FileInfo fi = new FileInfo(relatorio);
 			try
 			{
-				bool flag = !fi.Exists;
-				if (flag)
+				if (!fi.Exists)
 				{
 					throw new PellaRexNetExeption("Arquivo de relatório não encontrado no caminho: " + relatorio + ", verifique");
 				}
@@ -1200,11 +1112,9 @@ namespace PellaRex.Net.Controller
 		}
 		private void SetarOrdenacao(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
-				bool flag2 = this.ListaOrdenaRelatorio.Count == 0;
-				if (!flag2)
+				if (this.ListaOrdenaRelatorio.Count != 0)
 				{
 					try
 					{
@@ -1214,8 +1124,7 @@ namespace PellaRex.Net.Controller
 							{
 								for (int j = 0; j < report.Database.Tables[i].Fields.Count; j++)
 								{
-									bool flag3 = !string.Equals(report.Database.Tables[i].Fields[j].Name, itemOrdenacao.NomeCampoOrdenacao, StringComparison.OrdinalIgnoreCase);
-									if (!flag3)
+									if (string.Equals(report.Database.Tables[i].Fields[j].Name, itemOrdenacao.NomeCampoOrdenacao, StringComparison.OrdinalIgnoreCase))
 									{
 										DatabaseFieldDefinition caminhoOrdenacao = report.Database.Tables[i].Fields[j];
 										// Only the first sort field of the report is replaced.
@@ -1246,8 +1155,7 @@ namespace PellaRex.Net.Controller
 					// the main report, plus its own selection formula. An error skips the
 					// remaining subreports.
 					ReportDocument cr = this.cryRpt.OpenSubreport(this.cryRpt.Subreports[i].Name);
-					bool flag = cr != null;
-					if (flag)
+					if (cr != null)
 					{
 						this.SetLogon(cr);
 						this.AplicarLogOnInfo(cr);
@@ -1264,9 +1172,8 @@ namespace PellaRex.Net.Controller
 		}
 		private string RecuperaNomeReplace(string texto)
 		{
-			bool flag = texto == null;
 			string result;
-			if (flag)
+			if (texto == null)
 			{
 				result = string.Empty;
 			}
@@ -1279,11 +1186,9 @@ namespace PellaRex.Net.Controller
 		}
 		private void SetarSelectionFormula(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
-				bool flag2 = this.ListaRecordSelectionFormula.Count == 0;
-				if (!flag2)
+				if (this.ListaRecordSelectionFormula.Count != 0)
 				{
 					try
 					{
@@ -1293,8 +1198,7 @@ namespace PellaRex.Net.Controller
 						{
 							// The first entry whose subreport name matches the report name sets
 							// the selection formula.
-							bool flag3 = string.Equals(this.RecuperaNomeReplace(formula.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase);
-							if (flag3)
+							if (string.Equals(this.RecuperaNomeReplace(formula.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase))
 							{
 								report.RecordSelectionFormula = formula.FormulaValue;
 								break;
@@ -1331,8 +1235,7 @@ namespace PellaRex.Net.Controller
 				foreach (object obj in report.DataDefinition.FormulaFields)
 				{
 					FormulaFieldDefinition formulaField = (FormulaFieldDefinition)obj;
-					bool flag = !string.Equals(nome, formulaField.Name, StringComparison.OrdinalIgnoreCase);
-					if (!flag)
+					if (string.Equals(nome, formulaField.Name, StringComparison.OrdinalIgnoreCase))
 					{
 						nomeFormula = nome;
 						valorFormula = item.FormulaValue;
@@ -1341,16 +1244,14 @@ namespace PellaRex.Net.Controller
 						if (tipoInteiro)
 						{
 							valor = Convert.ToString(item.FormulaValue);
-							bool flag2 = string.IsNullOrEmpty(valor);
-							if (flag2)
+							if (string.IsNullOrEmpty(valor))
 							{
 								valor = "0";
 							}
 							// A decimal separator in a value for an integer field makes it a
 							// currency value, so "12,5" is written as 12.5 instead of being
 							// truncated.
-							bool flag3 = valor.Contains(".") || valor.Contains(",");
-							if (flag3)
+							if (valor.Contains(".") || valor.Contains(","))
 							{
 								tipo = FieldValueType.CurrencyField;
 							}
@@ -1366,8 +1267,7 @@ namespace PellaRex.Net.Controller
 						case FieldValueType.NumberField:
 						{
 							string valorInteiro = Convert.ToString(Convert.ToInt64(valor));
-							bool flag4 = string.IsNullOrEmpty(valorInteiro);
-							if (flag4)
+							if (string.IsNullOrEmpty(valorInteiro))
 							{
 								valorInteiro = "0";
 							}
@@ -1377,14 +1277,12 @@ namespace PellaRex.Net.Controller
 						case FieldValueType.CurrencyField:
 						{
 							valor = Convert.ToString(item.FormulaValue);
-							bool flag5 = string.IsNullOrEmpty(valor);
-							if (flag5)
+							if (string.IsNullOrEmpty(valor))
 							{
 								valor = "0";
 							}
 							string valorDecimal = valor;
-							bool flag6 = valorDecimal.Contains(",");
-							if (flag6)
+							if (valorDecimal.Contains(","))
 							{
 								// The comma becomes the decimal point Crystal formulas expect,
 								// e.g. "1234,56" becomes "1234.56".
@@ -1398,16 +1296,13 @@ namespace PellaRex.Net.Controller
 							valor = Convert.ToString(item.FormulaValue);
 							// Non-boolean values map "0" or empty to false and "1" to true. Any
 							// other text is written as it is.
-							bool flag7 = !(item.FormulaValue is bool);
-							if (flag7)
+							if (!(item.FormulaValue is bool))
 							{
-								bool flag8 = string.IsNullOrEmpty(valor) || valor == "0";
-								if (flag8)
+								if (string.IsNullOrEmpty(valor) || valor == "0")
 								{
 									valor = "false";
 								}
-								bool flag9 = valor == "1";
-								if (flag9)
+								if (valor == "1")
 								{
 									valor = "true";
 								}
@@ -1425,32 +1320,27 @@ namespace PellaRex.Net.Controller
 							string valorTexto = string.Empty;
 							string novoValor;
 							bool usaValorDireto = false;
-							bool flag10 = item.FormulaValue != null;
-							if (flag10)
+							if (item.FormulaValue != null)
 							{
 								valorTexto = Convert.ToString(item.FormulaValue);
 								valorTexto = valorTexto.Trim();
-								bool flag11 = !string.IsNullOrEmpty(valorTexto);
-								if (flag11)
+								if (!string.IsNullOrEmpty(valorTexto))
 								{
 									// One leading and one trailing single quote are removed before
 									// the value is quoted again. For example, "'abc'" and "abc"
 									// both become 'abc'.
-									bool flag12 = valorTexto.Substring(0, 1) == "'";
-									if (flag12)
+									if (valorTexto.Substring(0, 1) == "'")
 									{
 										valorTexto = valorTexto.Remove(0, 1);
 									}
-									bool flag13 = valorTexto.Substring(valorTexto.Length - 1) == "'";
-									if (flag13)
+									if (valorTexto.Substring(valorTexto.Length - 1) == "'")
 									{
 										valorTexto = valorTexto.Remove(valorTexto.Length - 1, 1);
 									}
 									// Text starting with "{" is a field reference and is written
 									// unquoted. Everything else becomes a string literal, and a
 									// null value gives ''.
-									bool flag14 = !string.IsNullOrEmpty(valorTexto) && valorTexto.Length >= 1 && string.Equals(valorTexto.Substring(0, 1), "{");
-									if (flag14)
+									if (!string.IsNullOrEmpty(valorTexto) && valorTexto.Length >= 1 && string.Equals(valorTexto.Substring(0, 1), "{"))
 									{
 										usaValorDireto = true;
 									}
@@ -1486,14 +1376,11 @@ namespace PellaRex.Net.Controller
 		}
 		private void SetarFormulas(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
-				bool flag2 = report.DataDefinition == null;
-				if (!flag2)
+				if (report.DataDefinition != null)
 				{
-					bool flag3 = this.ListaFormulas == null || this.ListaFormulas.Count == 0;
-					if (!flag3)
+					if (!(this.ListaFormulas == null || this.ListaFormulas.Count == 0))
 					{
 						try
 						{
@@ -1514,13 +1401,11 @@ namespace PellaRex.Net.Controller
 								itemFormulaRel = (from p in this.ListaFormulas
 								where !string.IsNullOrEmpty(p.NomeSubRelatorio) && !string.IsNullOrEmpty(p.FormulaName)
 								select p).OrderBy((PellaRex.Net.Modelos.mCrystal o) => o.FormulaComum).ToList<PellaRex.Net.Modelos.mCrystal>();
-								bool flag4 = itemFormulaRel != null;
-								if (flag4)
+								if (itemFormulaRel != null)
 								{
 									foreach (PellaRex.Net.Modelos.mCrystal item in itemFormulaRel)
 									{
-										bool flag5 = string.Equals(this.RecuperaNomeReplace(item.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase);
-										if (flag5)
+										if (string.Equals(this.RecuperaNomeReplace(item.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase))
 										{
 											this.SetarFormula(report, item);
 										}
@@ -1536,8 +1421,7 @@ namespace PellaRex.Net.Controller
 							itemFormulaRel = (from p in this.ListaFormulas
 							where string.IsNullOrEmpty(p.NomeSubRelatorio) && !string.IsNullOrEmpty(p.FormulaName)
 							select p).OrderBy((PellaRex.Net.Modelos.mCrystal o) => o.FormulaComum).ToList<PellaRex.Net.Modelos.mCrystal>();
-							bool flag6 = itemFormulaRel != null;
-							if (flag6)
+							if (itemFormulaRel != null)
 							{
 								foreach (PellaRex.Net.Modelos.mCrystal item2 in itemFormulaRel)
 								{
@@ -1590,8 +1474,7 @@ namespace PellaRex.Net.Controller
 		{
 			// After the report is closed and disposed, the field is set to null so that the next
 			// cryRpt access creates a fresh document.
-			bool flag = this._cryRpt != null;
-			if (flag)
+			if (this._cryRpt != null)
 			{
 				this._cryRpt.Close();
 				this._cryRpt.Dispose();
@@ -1601,8 +1484,7 @@ namespace PellaRex.Net.Controller
 		}
 		public void ExcluirArquivosTemporarios()
 		{
-			bool flag = !Directory.Exists(Repositorio.AppPath);
-			if (!flag)
+			if (Directory.Exists(Repositorio.AppPath))
 			{
 				try
 				{
@@ -1631,28 +1513,24 @@ namespace PellaRex.Net.Controller
 		public string ExportParametros(string caminhoRpt, CrystalReportController.EnuTipoExportacao formato, string localGeracaoArquivo = null)
 		{
 			StringBuilder arquivo = new StringBuilder();
-			bool flag = string.IsNullOrEmpty(caminhoRpt);
-			if (flag)
+			if (string.IsNullOrEmpty(caminhoRpt))
 			{
 				throw new PellaRexNetExeption("Informe o caminho do arquivo .rpt");
 			}
 			// The ".rpt" extension is stripped and added again, so "rel" and "rel.RPT" both load
 			// "rel.rpt".
-			bool flag2 = string.Equals(caminhoRpt.Substring(caminhoRpt.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase);
-			if (flag2)
+			if (string.Equals(caminhoRpt.Substring(caminhoRpt.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 			{
 				caminhoRpt = caminhoRpt.Substring(0, caminhoRpt.Length - 4);
 			}
 			string arqPDF = string.Format("{0}.rpt", caminhoRpt);
-			bool flag3 = !File.Exists(arqPDF);
-			if (flag3)
+			if (!File.Exists(arqPDF))
 			{
 				throw new PellaRexNetExeption("Arquivo: " + arqPDF + " não encontrado. Entre em contato com suporte técnico.");
 			}
 			// An existing shared model is kept as it is. This path adds no title, filter or footer
 			// formulas of its own.
-			bool flag4 = CrystalReportController._modeloCrystal == null;
-			if (flag4)
+			if (CrystalReportController._modeloCrystal == null)
 			{
 				CrystalReportController._modeloCrystal = new mCrystalObject
 				{
@@ -1664,12 +1542,10 @@ namespace PellaRex.Net.Controller
 			{
 				string path = string.Empty;
 				string arq = string.Empty;
-				bool flag5 = !string.IsNullOrEmpty(localGeracaoArquivo);
-				if (flag5)
+				if (!string.IsNullOrEmpty(localGeracaoArquivo))
 				{
 					string caminho = localGeracaoArquivo;
-					bool flag6 = !caminho.EndsWith("\\");
-					if (flag6)
+					if (!caminho.EndsWith("\\"))
 					{
 						caminho = string.Format("{0}{1}", caminho, ".╗");
 					}
@@ -1681,14 +1557,12 @@ namespace PellaRex.Net.Controller
 					path = Path.GetTempPath();
 					arq = Path.GetRandomFileName().Replace(".", "");
 				}
-				bool flag7 = !Directory.Exists(path);
-				if (flag7)
+				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
 				}
 				this.cryRpt.Load(arqPDF);
-				bool flag8 = !this.cryRpt.IsLoaded;
-				if (flag8)
+				if (!this.cryRpt.IsLoaded)
 				{
 					throw new PellaRexNetExeption("Não foi possível gerar o relatório solicitado. Entre em contato com suporte Técnico.");
 				}
@@ -1702,13 +1576,11 @@ namespace PellaRex.Net.Controller
 				{
 				case CrystalReportController.EnuTipoExportacao.enuXML:
 				{
-					bool flag9 = arq.Length < 4 && !string.Equals(arq, ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag9)
+					if (arq.Length < 4 && !string.Equals(arq, ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "XMLArquivoExportacao";
 					}
-					bool flag10 = !string.Equals(arq.Substring(arq.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag10)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xml");
 					}
@@ -1716,13 +1588,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuXLS:
 				{
-					bool flag11 = arq.Length < 4 && !string.Equals(arq, ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag11)
+					if (arq.Length < 4 && !string.Equals(arq, ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "XLSArquivoExportacao";
 					}
-					bool flag12 = !string.Equals(arq.Substring(arq.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag12)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xls");
 					}
@@ -1731,13 +1601,11 @@ namespace PellaRex.Net.Controller
 				case CrystalReportController.EnuTipoExportacao.enuHTML:
 				case CrystalReportController.EnuTipoExportacao.enuEMAIL:
 				{
-					bool flag13 = arq.Length < 5 && !string.Equals(arq, ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag13)
+					if (arq.Length < 5 && !string.Equals(arq, ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "HTMLArquivoExportacao";
 					}
-					bool flag14 = !string.Equals(arq.Substring(arq.Length - 5), ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag14)
+					if (!string.Equals(arq.Substring(arq.Length - 5), ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".html");
 					}
@@ -1745,13 +1613,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuTXT:
 				{
-					bool flag15 = arq.Length < 4 && !string.Equals(arq, ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag15)
+					if (arq.Length < 4 && !string.Equals(arq, ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "TXTArquivoExportacao";
 					}
-					bool flag16 = !string.Equals(arq.Substring(arq.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag16)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".txt");
 					}
@@ -1759,13 +1625,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuRTF:
 				{
-					bool flag17 = arq.Length < 4 && !string.Equals(arq, ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag17)
+					if (arq.Length < 4 && !string.Equals(arq, ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "RTFArquivoExportacao";
 					}
-					bool flag18 = !string.Equals(arq.Substring(arq.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag18)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".rtf");
 					}
@@ -1773,13 +1637,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuCSV:
 				{
-					bool flag19 = arq.Length < 4 && !string.Equals(arq, ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag19)
+					if (arq.Length < 4 && !string.Equals(arq, ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "CSVArquivoExportacao";
 					}
-					bool flag20 = !string.Equals(arq.Substring(arq.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag20)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".csv");
 					}
@@ -1787,13 +1649,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuDOC:
 				{
-					bool flag21 = arq.Length < 4 && !string.Equals(arq, ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag21)
+					if (arq.Length < 4 && !string.Equals(arq, ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "DOCArquivoExportacao";
 					}
-					bool flag22 = !string.Equals(arq.Substring(arq.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag22)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".doc");
 					}
@@ -1801,13 +1661,11 @@ namespace PellaRex.Net.Controller
 				}
 				default:
 				{
-					bool flag23 = arq.Length < 4 && !string.Equals(arq, ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag23)
+					if (arq.Length < 4 && !string.Equals(arq, ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "PDFArquivoExportacao";
 					}
-					bool flag24 = !string.Equals(arq.Substring(arq.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag24)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".pdf");
 					}
@@ -1816,8 +1674,7 @@ namespace PellaRex.Net.Controller
 				}
 				// An earlier file with the same name is deleted before the export writes a new
 				// one.
-				bool flag25 = File.Exists(arquivo.ToString());
-				if (flag25)
+				if (File.Exists(arquivo.ToString()))
 				{
 					File.Delete(arquivo.ToString());
 				}
@@ -1863,9 +1720,8 @@ namespace PellaRex.Net.Controller
 		}
 		public string RecuperaIdsCrystal(string nomeCampo, string texto)
 		{
-			bool flag = string.IsNullOrEmpty(texto);
 			string result;
-			if (flag)
+			if (string.IsNullOrEmpty(texto))
 			{
 				result = "";
 			}
@@ -1882,13 +1738,11 @@ namespace PellaRex.Net.Controller
 				});
 				for (int i = 0; i < codEntidade.Length; i++)
 				{
-					bool flag2 = qdtRegistroCorte >= 990;
-					if (flag2)
+					if (qdtRegistroCorte >= 990)
 					{
 						// Before a new group opens, the comma after the last item of the previous
 						// group is removed.
-						bool flag3 = sb.ToString().Substring(sb.Length - 1, 1) == ",";
-						if (flag3)
+						if (sb.ToString().Substring(sb.Length - 1, 1) == ",")
 						{
 							sb.Remove(sb.Length - 1, 1);
 						}
@@ -1898,8 +1752,7 @@ namespace PellaRex.Net.Controller
 					sb.Append(string.Format("{0},", codEntidade[i]));
 					qdtRegistroCorte++;
 				}
-				bool flag4 = sb.ToString().Substring(sb.Length - 1, 1) == ",";
-				if (flag4)
+				if (sb.ToString().Substring(sb.Length - 1, 1) == ",")
 				{
 					sb.Remove(sb.Length - 1, 1);
 				}
@@ -1922,8 +1775,7 @@ namespace PellaRex.Net.Controller
 		public void ImpressaoDiretaSelecionaImpressora()
 		{
 			string impressoraPadrão = this.UseImpressora(false);
-			bool flag = string.IsNullOrEmpty(impressoraPadrão);
-			if (!flag)
+			if (!string.IsNullOrEmpty(impressoraPadrão))
 			{
 				CrystalReportController._modeloCrystal.Impressora = impressoraPadrão;
 				this.Show(null);
@@ -1948,14 +1800,12 @@ namespace PellaRex.Net.Controller
 					loop++;
 					arquivo = Path.Combine(path, Path.GetRandomFileName().Replace(".", ""));
 					arquivo = string.Format("{0}.{1}", arquivo, extensao);
-					bool flag = !File.Exists(arquivo);
-					if (flag)
+					if (!File.Exists(arquivo))
 					{
 						break;
 					}
 					File.Delete(arquivo);
-					bool flag2 = loop >= 50;
-					if (flag2)
+					if (loop >= 50)
 					{
 						return string.Empty;
 					}
@@ -1985,8 +1835,7 @@ namespace PellaRex.Net.Controller
 			{
 				// Both files live in a LinearPrinterTmp folder under the user's temp path.
 				string path = Path.Combine(Path.GetTempPath(), "LinearPrinterTmp");
-				bool flag = !Directory.Exists(path);
-				if (flag)
+				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
 				}
@@ -1994,16 +1843,14 @@ namespace PellaRex.Net.Controller
 				arqZip = this.CriarArquivo(path, "zip");
 				// The method returns false without exporting when no free name was found, and
 				// false when compression fails.
-				bool flag2 = string.IsNullOrEmpty(arqPDF) || string.IsNullOrEmpty(arqZip);
-				if (flag2)
+				if (string.IsNullOrEmpty(arqPDF) || string.IsNullOrEmpty(arqZip))
 				{
 					result = false;
 				}
 				else
 				{
 					this.ExportarArquivoPdf(modelo, arqPDF);
-					bool flag3 = !PellaRexNet.Me.Library.CompactaArquivo(arqPDF, arqZip);
-					if (flag3)
+					if (!PellaRexNet.Me.Library.CompactaArquivo(arqPDF, arqZip))
 					{
 						result = false;
 					}
@@ -2027,13 +1874,11 @@ namespace PellaRex.Net.Controller
 				// The finally block waits one second before deleting the PDF and zip, whether
 				// saving succeeded or not.
 				Thread.Sleep(1000);
-				bool flag4 = !string.IsNullOrEmpty(arqPDF) && File.Exists(arqPDF);
-				if (flag4)
+				if (!string.IsNullOrEmpty(arqPDF) && File.Exists(arqPDF))
 				{
 					File.Delete(arqPDF);
 				}
-				bool flag5 = !string.IsNullOrEmpty(arqZip) && File.Exists(arqZip);
-				if (flag5)
+				if (!string.IsNullOrEmpty(arqZip) && File.Exists(arqZip))
 				{
 					File.Delete(arqZip);
 				}
