@@ -269,7 +269,6 @@ namespace PellaRex.Net.Controller
 		/// </summary>
 		public async Task<bool> ExportarRelatorioAsync(mCrystalObject modelo)
 		{
-			bool result;
 			try
 			{
 				CrystalReportController._modeloCrystal = modelo;
@@ -281,8 +280,7 @@ namespace PellaRex.Net.Controller
 			{
 				PellaRexNetExeption.ShowException(ex, MethodBase.GetCurrentMethod(), null, true, false);
 			}
-			result = true;
-			return result;
+			return true;
 		}
 		public string ExportarRelatorio(string localCompletoRelatorio, CrystalReportController.EnuTipoExportacao tipoExportacao = CrystalReportController.EnuTipoExportacao.enuPDF, string localExportacao = null)
 		{
@@ -357,7 +355,7 @@ namespace PellaRex.Net.Controller
 					throw new PellaRexNetExeption("Não foi possível iniciar o objeto de exportação do relatório, entre em contato com o suporte técnico.");
 				}
 				string path = string.Empty;
-				string arqPDF = string.Empty;
+				string nomeArquivo = string.Empty;
 				if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalExportacaoArquivo))
 				{
 					string caminho = CrystalReportController._modeloCrystal.LocalExportacaoArquivo;
@@ -370,7 +368,7 @@ namespace PellaRex.Net.Controller
 						// empty file name.
 						caminho = string.Format("{0}{1}", caminho, ".╗");
 					}
-					arqPDF = Path.GetFileName(caminho.Replace(".╗", ""));
+					nomeArquivo = Path.GetFileName(caminho.Replace(".╗", ""));
 					path = PellaRexNet.Me.Library.AjustaPath(Path.GetDirectoryName(caminho));
 				}
 				else
@@ -378,9 +376,9 @@ namespace PellaRex.Net.Controller
 					path = Path.GetTempPath();
 					// Removing the dot gives a name with no extension, e.g. 11 characters from an
 					// 8.3 random name. The switch below therefore always appends one.
-					arqPDF = Path.GetRandomFileName().Replace(".", "");
+					nomeArquivo = Path.GetRandomFileName().Replace(".", "");
 				}
-				arquivo.Append(Path.Combine(path, arqPDF));
+				arquivo.Append(Path.Combine(path, nomeArquivo));
 				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
@@ -389,11 +387,11 @@ namespace PellaRex.Net.Controller
 				{
 				case CrystalReportController.EnuTipoExportacao.enuXML:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".xml", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".xml", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "XMLArquivoExportacao";
+						nomeArquivo = "XMLArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xml");
 					}
@@ -401,11 +399,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuXLS:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".xls", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".xls", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "XLSArquivoExportacao";
+						nomeArquivo = "XLSArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xls");
 					}
@@ -414,11 +412,11 @@ namespace PellaRex.Net.Controller
 				case CrystalReportController.EnuTipoExportacao.enuHTML:
 				case CrystalReportController.EnuTipoExportacao.enuEMAIL:
 				{
-					if (arqPDF.Length < 5 && !string.Equals(arqPDF, ".html", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 5 && !string.Equals(nomeArquivo, ".html", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "HTMLArquivoExportacao";
+						nomeArquivo = "HTMLArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 5), ".html", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 5), ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".html");
 					}
@@ -426,11 +424,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuTXT:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".txt", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".txt", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "TXTArquivoExportacao";
+						nomeArquivo = "TXTArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".txt");
 					}
@@ -438,11 +436,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuRTF:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".rtf", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "RTFArquivoExportacao";
+						nomeArquivo = "RTFArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".rtf");
 					}
@@ -450,11 +448,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuCSV:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".csv", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".csv", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "CSVArquivoExportacao";
+						nomeArquivo = "CSVArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".csv");
 					}
@@ -462,11 +460,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuDOC:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".doc", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".doc", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "DOCArquivoExportacao";
+						nomeArquivo = "DOCArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".doc");
 					}
@@ -474,11 +472,11 @@ namespace PellaRex.Net.Controller
 				}
 				default:
 				{
-					if (arqPDF.Length < 4 && !string.Equals(arqPDF, ".pdf", StringComparison.OrdinalIgnoreCase))
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "PDFArquivoExportacao";
+						nomeArquivo = "PDFArquivoExportacao";
 					}
-					if (!string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase))
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".pdf");
 					}
@@ -532,10 +530,10 @@ namespace PellaRex.Net.Controller
 				ConnectionInfo cInfo = this.DadosConexao();
 				// Each data source connection gets the same credentials and server before the
 				// report-wide logon is set.
-				foreach (IConnectionInfo sccr in rpt.DataSourceConnections)
+				foreach (IConnectionInfo conexao in rpt.DataSourceConnections)
 				{
-					sccr.SetLogon(cInfo.UserID, cInfo.Password);
-					sccr.SetConnection(cInfo.ServerName, cInfo.DatabaseName, false);
+					conexao.SetLogon(cInfo.UserID, cInfo.Password);
+					conexao.SetConnection(cInfo.ServerName, cInfo.DatabaseName, false);
 				}
 				rpt.SetDatabaseLogon(cInfo.UserID, cInfo.Password);
 			}
@@ -634,9 +632,8 @@ namespace PellaRex.Net.Controller
 		}
 		public string ShowParametros(string nomeRelatorio_, string tituloRelatorio_, string filiais_, string selecaoRelatorio_ = "", bool validaSeExisteRegistro = true, object telaExibeAguarde = null, int width_inch = -1, int heigth_inch = -1, bool droparTabelasTemporarias = true, bool exibeAguarde = false)
 		{
-			string stringRegistro = string.Empty;
-			string usuarioLinearPrintCrystal = "Não";
-			string data = Path.Combine(Repositorio.CaminhoRel, "cr2008\\");
+			string customizado = "Não";
+			string pastaRelatorio = Path.Combine(Repositorio.CaminhoRel, "cr2008\\");
 			if (CrystalReportController._modeloCrystal == null)
 			{
 				CrystalReportController._modeloCrystal = new mCrystalObject
@@ -653,20 +650,20 @@ namespace PellaRex.Net.Controller
 			// under CaminhoRel.
 			if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalArquivoRelatorio))
 			{
-				data = CrystalReportController._modeloCrystal.LocalArquivoRelatorio;
+				pastaRelatorio = CrystalReportController._modeloCrystal.LocalArquivoRelatorio;
 			}
-			CrystalReportController._modeloCrystal.LocalArquivoRelatorio = data;
-			StringBuilder arqPDF = new StringBuilder(Path.Combine(data, nomeRelatorio_));
+			CrystalReportController._modeloCrystal.LocalArquivoRelatorio = pastaRelatorio;
+			StringBuilder arquivoRpt = new StringBuilder(Path.Combine(pastaRelatorio, nomeRelatorio_));
 			// The report name must have at least four characters, or Substring throws before the
 			// file check.
 			if (!string.Equals(nomeRelatorio_.Substring(nomeRelatorio_.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 			{
-				arqPDF.Append(".rpt");
+				arquivoRpt.Append(".rpt");
 			}
 			string result;
-			if (!File.Exists(arqPDF.ToString()))
+			if (!File.Exists(arquivoRpt.ToString()))
 			{
-				PellaRexNet.Me.Library.MsgBox("Arquivo: " + nomeRelatorio_ + ".rpt não encontrado no diretório:\n" + data + ".\nEntre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
+				PellaRexNet.Me.Library.MsgBox("Arquivo: " + nomeRelatorio_ + ".rpt não encontrado no diretório:\n" + pastaRelatorio + ".\nEntre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
 				result = string.Empty;
 			}
 			else
@@ -684,8 +681,8 @@ namespace PellaRex.Net.Controller
 					}
 					// LoadReport reports load errors itself instead of throwing. A failed load is
 					// caught by the IsLoaded test further down.
-					this.LoadReport(arqPDF.ToString());
-					result = stringRegistro;
+					this.LoadReport(arquivoRpt.ToString());
+					result = string.Empty;
 					try
 					{
 						string codFiliais = string.Empty;
@@ -718,32 +715,32 @@ namespace PellaRex.Net.Controller
 						// Quotes in the name are doubled before it goes into the filter. A report
 						// counts as customized only if it is registered in importarel and is also
 						// loaded from a path containing "RelatoriosCustomizados".
-						bool flag11 = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("importarel", "rpt_nomerel = '" + nomeRel.Replace("'", "''") + "'", null) > 0L;
-						if (flag11)
+						bool relatorioCustomizado = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("importarel", "rpt_nomerel = '" + nomeRel.Replace("'", "''") + "'", null) > 0L;
+						if (relatorioCustomizado)
 						{
 							if (!PellaRexNet.Me.Library.ExisteTextoString(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, "RelatoriosCustomizados"))
 							{
-								flag11 = false;
+								relatorioCustomizado = false;
 							}
 						}
-						usuarioLinearPrintCrystal = (flag11 ? "Sim" : "Não");
+						customizado = (relatorioCustomizado ? "Sim" : "Não");
 						// This is a pipe-separated header. The preview window title gets the whole
 						// text; xVelriVel gets it with the leading "title|" removed. For example,
 						// title "Vendas" and system "X" give "X|Rel: ...|Usuário:
 						// ...|...|Customizado: Não" for xVelriVel.
-						StringBuilder usuario = new StringBuilder(tituloRelatorio_ + "|");
-						usuario.Append(CrystalReportController._modeloCrystal.VersaoSistema + "|");
-						usuario.Append("Rel: " + nomeRelatorio_.ToLower() + "|");
-						usuario.Append("Usuário: " + Repositorio.SiglaUsuario + "|");
-						usuario.Append(string.Format("Data/Hora imp.: {0:dd/MM/yy HH:mm:ss}|", DateTime.Now));
-						usuario.Append("Versão rpt: " + versaoRelatorio + "|");
-						usuario.Append("Customizado: " + usuarioLinearPrintCrystal);
-						string usuString = usuario.ToString();
+						StringBuilder cabecalho = new StringBuilder(tituloRelatorio_ + "|");
+						cabecalho.Append(CrystalReportController._modeloCrystal.VersaoSistema + "|");
+						cabecalho.Append("Rel: " + nomeRelatorio_.ToLower() + "|");
+						cabecalho.Append("Usuário: " + Repositorio.SiglaUsuario + "|");
+						cabecalho.Append(string.Format("Data/Hora imp.: {0:dd/MM/yy HH:mm:ss}|", DateTime.Now));
+						cabecalho.Append("Versão rpt: " + versaoRelatorio + "|");
+						cabecalho.Append("Customizado: " + customizado);
+						string textoVelriVel = cabecalho.ToString();
 						// With a null or empty title the pattern is just "|", so every separator
 						// is removed from the xVelriVel text.
-						usuString = usuString.Replace(string.Format("{0}|", tituloRelatorio_), "");
-						usuString = usuString.Replace(string.Format("{0}|", "Versão rpt: " + versaoRelatorio + "|"), "");
-						usuString = usuString.Replace(string.Format("{0}|", "Customizado: " + usuarioLinearPrintCrystal), "");
+						textoVelriVel = textoVelriVel.Replace(string.Format("{0}|", tituloRelatorio_), "");
+						textoVelriVel = textoVelriVel.Replace(string.Format("{0}|", "Versão rpt: " + versaoRelatorio + "|"), "");
+						textoVelriVel = textoVelriVel.Replace(string.Format("{0}|", "Customizado: " + customizado), "");
 						// Null title and selection become empty here so that the ToUpper below
 						// cannot throw.
 						if (string.IsNullOrEmpty(tituloRelatorio_))
@@ -761,7 +758,7 @@ namespace PellaRex.Net.Controller
 						this.AddFormula("xTitulo", tituloRelatorio_.ToUpper(), null);
 						this.AddFormula("xSelecao", selecaoRelatorio_, null);
 						this.AddFormula("xFilial", codFiliais, null);
-						this.AddFormula("xVelriVel", usuString, null);
+						this.AddFormula("xVelriVel", textoVelriVel, null);
 						this.AddFormula("xRazao", this.RecuperaFormulaNomeEmpresa(codFiliais), null);
 						this.AddFormula("xRodapePagina", "SGLinear - Sistema de Administração Comercial - Exemplo Software", null);
 						this.AjustaTextoFixo();
@@ -797,15 +794,15 @@ namespace PellaRex.Net.Controller
 								// PaperSize takes hundredths of an inch, so the inch values are
 								// multiplied by 100. For example, 8 x 11 inches becomes 800 x
 								// 1100.
-								decimal larguraCm = decimal.Multiply((decimal)width_inch, 100M);
-								decimal alturaCm = decimal.Multiply((decimal)heigth_inch, 100M);
-								PageSettings paperSize = new PageSettings(settings)
+								decimal largura = decimal.Multiply((decimal)width_inch, 100M);
+								decimal altura = decimal.Multiply((decimal)heigth_inch, 100M);
+								PageSettings pagina = new PageSettings(settings)
 								{
-									PaperSize = new PaperSize("newsize", (int)larguraCm, (int)alturaCm),
+									PaperSize = new PaperSize("newsize", (int)largura, (int)altura),
 									Margins = new Margins(0, 0, 0, 0)
 								};
 								this.cryRpt.PrintOptions.DissociatePageSizeAndPrinterPaperSize = true;
-								this.cryRpt.PrintOptions.CopyFrom(settings, paperSize);
+								this.cryRpt.PrintOptions.CopyFrom(settings, pagina);
 							}
 							// With a printer named in the model the report goes straight to it. No
 							// preview opens and ReportSource is not set.
@@ -847,7 +844,7 @@ namespace PellaRex.Net.Controller
 									{
 										using (frmVisualizacao frmVisualizacao = new frmVisualizacao(CrystalReportController._modeloCrystal))
 										{
-											frmVisualizacao.Text = usuario.ToString();
+											frmVisualizacao.Text = cabecalho.ToString();
 											// The wait screen is closed before ShowDialog blocks
 											// on the modal preview.
 											PellaRexNet.Me.Progress.Finaliza();
@@ -864,7 +861,7 @@ namespace PellaRex.Net.Controller
 						PellaRexNet.Me.Progress.Finaliza();
 						StringBuilder mensagem = new StringBuilder("\nRelatório: " + CrystalReportController._modeloCrystal.NomeRelatorio);
 						mensagem.Append("\nCaminho relatório: " + CrystalReportController._modeloCrystal.LocalArquivoRelatorio);
-						mensagem.Append("\nCustomizado: " + usuarioLinearPrintCrystal);
+						mensagem.Append("\nCustomizado: " + customizado);
 						if (CrystalReportController._modeloCrystal.TelaExibeAguarde != null)
 						{
 							mensagem.Append("\nLocal/Form chamada: " + CrystalReportController._modeloCrystal.TelaExibeAguarde.Name);
@@ -1024,7 +1021,6 @@ namespace PellaRex.Net.Controller
 								table.Location = aliasTabelaTemporaria.NomeTabelaTemp;
 								table.LogOnInfo.TableName = aliasTabelaTemporaria.NomeTabelaTemp;
 							}
-							table.LogOnInfo.ConnectionInfo = connectionInfo;
 							table.LogOnInfo.ConnectionInfo = connectionInfo;
 							table.ApplyLogOnInfo(table.LogOnInfo);
 						}
@@ -1385,8 +1381,7 @@ namespace PellaRex.Net.Controller
 						try
 						{
 							List<PellaRex.Net.Modelos.mCrystal> itemFormulaRel = null;
-							string text = this.RecuperaNomeReplace(report.Name);
-							switch (text)
+							switch (this.RecuperaNomeReplace(report.Name))
 							{
 							case "cabecalho":
 							case "cabecalhoctb":
@@ -1443,7 +1438,7 @@ namespace PellaRex.Net.Controller
 			// Credentials come from the application keys and the server from the DSN name. Every
 			// logon in this class uses this one source.
 			PellaRex.Net.Modelos.mGlobal app = PellaRex.Net.ClassesInternas.InternalLinearSeguranca.RecuperaKeysApp(PellaRex.Net.Enums.Aplicacao.Crystal);
-			ConnectionInfo conn = new ConnectionInfo
+			return new ConnectionInfo
 			{
 				ServerName = PellaRexNet.Me.Library.RecuperaNomeDsn,
 				DatabaseName = Repositorio.NomeBanco,
@@ -1451,7 +1446,6 @@ namespace PellaRex.Net.Controller
 				Password = app.Senha,
 				AllowCustomConnection = true
 			};
-			return conn;
 		}
 		private void Dispose()
 		{
@@ -1490,8 +1484,7 @@ namespace PellaRex.Net.Controller
 				{
 					// Every *.tmp file under AppPath and its subfolders is deleted. The first
 					// failure ends the cleanup silently.
-					IEnumerable<string> results = Directory.EnumerateFiles(Repositorio.AppPath, "*.tmp", SearchOption.AllDirectories);
-					foreach (string filename in results)
+					foreach (string filename in Directory.EnumerateFiles(Repositorio.AppPath, "*.tmp", SearchOption.AllDirectories))
 					{
 						File.Delete(filename);
 					}
@@ -1523,10 +1516,10 @@ namespace PellaRex.Net.Controller
 			{
 				caminhoRpt = caminhoRpt.Substring(0, caminhoRpt.Length - 4);
 			}
-			string arqPDF = string.Format("{0}.rpt", caminhoRpt);
-			if (!File.Exists(arqPDF))
+			string arquivoRpt = string.Format("{0}.rpt", caminhoRpt);
+			if (!File.Exists(arquivoRpt))
 			{
-				throw new PellaRexNetExeption("Arquivo: " + arqPDF + " não encontrado. Entre em contato com suporte técnico.");
+				throw new PellaRexNetExeption("Arquivo: " + arquivoRpt + " não encontrado. Entre em contato com suporte técnico.");
 			}
 			// An existing shared model is kept as it is. This path adds no title, filter or footer
 			// formulas of its own.
@@ -1534,7 +1527,7 @@ namespace PellaRex.Net.Controller
 			{
 				CrystalReportController._modeloCrystal = new mCrystalObject
 				{
-					NomeRelatorio = arqPDF,
+					NomeRelatorio = arquivoRpt,
 					ValidaSeExisteRegistro = false
 				};
 			}
@@ -1561,7 +1554,7 @@ namespace PellaRex.Net.Controller
 				{
 					Directory.CreateDirectory(path);
 				}
-				this.cryRpt.Load(arqPDF);
+				this.cryRpt.Load(arquivoRpt);
 				if (!this.cryRpt.IsLoaded)
 				{
 					throw new PellaRexNetExeption("Não foi possível gerar o relatório solicitado. Entre em contato com suporte Técnico.");
