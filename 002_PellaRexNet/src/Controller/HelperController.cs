@@ -353,9 +353,7 @@ namespace PellaRex.Net.Controller
                     cmd.Connection = conn;
                     cmd.Transaction = TransacaoController.Transacao;
 
-                    long registrosAfetados = cmd.ExecuteNonQuery();
-
-                    _hExecucao.RegistrosAfetados = registrosAfetados;
+                    _hExecucao.RegistrosAfetados = cmd.ExecuteNonQuery();
                 }
             }
             catch (Exception ex)
@@ -833,7 +831,7 @@ namespace PellaRex.Net.Controller
 
                 PellaRex.Net.Modelos.mLerNome mln = new PellaRex.Net.Modelos.mLerNome()
                 {
-                    NomeCampo = aCampoArray[i].ToString().Trim().ToLower(),
+                    NomeCampo = aCampoArray[i].Trim().ToLower(),
                     IndexCampo = -1,
                     Value = obj
                 };
@@ -856,7 +854,7 @@ namespace PellaRex.Net.Controller
                     return LerNomeRetornaDadosDefault(campos_, tipagemRetorno);
 
                 List<PellaRex.Net.Modelos.mShema> shema = RecuperaShemaTabela(tabela_, bancoConexao_);
-                bool teste = true;
+                bool camposExistem = true;
 
                 foreach (string campo in campos_.Split(','))
                 {
@@ -874,12 +872,12 @@ namespace PellaRex.Net.Controller
 
                     if (!shema.Where(p => p.Table_Name.ToLower() == tabela_.ToLower() && p.Column_Name.ToLower() == campo.Trim().ToLower()).Any())
                     {
-                        teste = false;
+                        camposExistem = false;
                         break;
                     }
                 }
 
-                if (!teste)
+                if (!camposExistem)
                     return LerNomeRetornaDadosDefault(campos_, tipagemRetorno);
 
                 StringBuilder sb = new StringBuilder("select " + campos_ + " from " + tabela_ + " ");
@@ -1181,7 +1179,7 @@ namespace PellaRex.Net.Controller
         /// <summary>
         /// Esta método cria os usuários padrões da criptografia
         /// </summary>
-        public void CriarUsuariosPadrao(int app_ = -9999) => PellaRex.Net.ClassesInternas.InternalLinearSeguranca.CriarUsuariosPadrao(app_);
+        public void CriarUsuariosPadrao(int app_ = (int)Enums.Aplicacao.Null) => PellaRex.Net.ClassesInternas.InternalLinearSeguranca.CriarUsuariosPadrao(app_);
 
         /// <summary>
         /// Este método testar o parametro das modificações beltaro
@@ -1200,9 +1198,9 @@ namespace PellaRex.Net.Controller
             if (_datahoraShema.Date != DateTime.Now.Date)
                 mShema.ListaShema.Clear();
 
-            string _banco = PellaRexNet.Me.Library.RecuperaNomeBancoCorrente(bancoConexao_);
+            string banco = PellaRexNet.Me.Library.RecuperaNomeBancoCorrente(bancoConexao_);
 
-            List<mShema> retorno = mShema.ListaShema.Where(p => string.Equals(p.Table_Name, tabela_, StringComparison.InvariantCultureIgnoreCase) && string.Equals(p.Table_Schema, _banco, StringComparison.InvariantCultureIgnoreCase)).ToList();
+            List<mShema> retorno = mShema.ListaShema.Where(p => string.Equals(p.Table_Name, tabela_, StringComparison.InvariantCultureIgnoreCase) && string.Equals(p.Table_Schema, banco, StringComparison.InvariantCultureIgnoreCase)).ToList();
 
             if (retorno.Count() != 0)
                 return retorno;
@@ -1213,7 +1211,7 @@ namespace PellaRex.Net.Controller
                         ,ordinal_position,table_name,is_nullable,column_default,column_key
                         from information_schema.columns 
                         where table_name = '" + MySqlHelper.EscapeString(tabela_ ?? string.Empty) + @"' 
-                        and table_schema = '" + MySqlHelper.EscapeString(_banco ?? string.Empty) + "'";
+                        and table_schema = '" + MySqlHelper.EscapeString(banco ?? string.Empty) + "'";
 
                 using (IDbConnection conexao = PellaRex.Net.ClassesInternas.InternalLinearSeguranca.InstanciaConexaoMySqlDataIni(Enums.BancoConexao.mysql))
                 {
@@ -1221,7 +1219,7 @@ namespace PellaRex.Net.Controller
                     {
                         while (dr.Read())
                         {
-                            mShema mShema = new mShema
+                            mShema coluna = new mShema
                             {
                                 Character_Maximum_Length = Convert.ToDecimal(PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "character_maximum_length")),
                                 Column_Name = Convert.ToString(PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "column_name")),
@@ -1232,15 +1230,15 @@ namespace PellaRex.Net.Controller
                                 Column_Key = Convert.ToString(PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "column_key")),
                                 Extra = Convert.ToString(PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "extra")),
                                 Ordinal_Position = Convert.ToDecimal(PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "ordinal_position")),
-                                Table_Schema = _banco
+                                Table_Schema = banco
                             };
 
-                            mShema.Table_Name = mShema.Table_Name.ToLower();
-                            mShema.Column_Name = mShema.Column_Name.ToLower();
-                            mShema.Column_Key = mShema.Column_Key.ToLower();
-                            mShema.Extra = mShema.Extra.ToLower();
+                            coluna.Table_Name = coluna.Table_Name.ToLower();
+                            coluna.Column_Name = coluna.Column_Name.ToLower();
+                            coluna.Column_Key = coluna.Column_Key.ToLower();
+                            coluna.Extra = coluna.Extra.ToLower();
 
-                            retorno.Add(mShema);
+                            retorno.Add(coluna);
                         }
 
                         if (retorno != null)
