@@ -45,7 +45,7 @@ namespace PellaRex.Net.Controller
         /// Logs do mapeamento a serem gravados na tabela log_orm
         /// </summary>
 
-        private List<LogORM> ListaCamposORM
+        private List<LogORM> ListaLogORM
         {
             get
             {
@@ -148,7 +148,7 @@ namespace PellaRex.Net.Controller
             if (!Repositorio.LogORM)
                 return;
 
-            ListaCamposORM.Add(new LogORM() { Msg = log_, Metodo = metodo_ });
+            ListaLogORM.Add(new LogORM() { Msg = log_, Metodo = metodo_ });
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace PellaRex.Net.Controller
         /// </summary>       
         public hExecucao Salvar(string moduloAuditoria_ = null, string historicoAuditoria_ = null, bool recuperaObjetoSalvo = false)
         {
-            hExecucao _retorno = null;
+            hExecucao retorno = null;
 
             try
             {
@@ -437,7 +437,7 @@ namespace PellaRex.Net.Controller
                     else
                         Atualizar();
 
-                    _retorno = HExecucao;
+                    retorno = HExecucao;
 
                     if (HExecucao.Exception != null)
                         AddLogORM(string.Format("ErroQuery: {0}|{1}", HExecucao.Exception.Message, HExecucao.Query), MethodBase.GetCurrentMethod());
@@ -463,14 +463,14 @@ namespace PellaRex.Net.Controller
             }
             finally
             {
-                if (recuperaObjetoSalvo && _retorno != null)
-                    _retorno.ObjetoSalvo = RecuperaObjetoSalvo();
+                if (recuperaObjetoSalvo && retorno != null)
+                    retorno.ObjetoSalvo = RecuperaObjetoSalvo();
 
                 if (!this._recuperaObjetoSalvo)
                     this.Dispose();
             }
 
-            return _retorno;
+            return retorno;
         }
 
         private string PadraoOrm(string texto_, int tamanho_ = -1)
@@ -495,7 +495,7 @@ namespace PellaRex.Net.Controller
 
         private void SalvarLogORM()
         {
-            if (ListaCamposORM.Count == 0)
+            if (ListaLogORM.Count == 0)
                 return;
 
             try
@@ -515,7 +515,7 @@ namespace PellaRex.Net.Controller
                     retTableController.CreateFinaliza("log_orm");
                 }
 
-                foreach (LogORM item in ListaCamposORM)
+                foreach (LogORM item in ListaLogORM)
                 {
                     var insertSQL = new StringBuilder("insert into log_orm(id,msg,metodo,datahoralog,tabela) ");
                     insertSQL.Append(" values ");
@@ -766,17 +766,16 @@ namespace PellaRex.Net.Controller
                                 string retInterno = string.Empty;
                                 if (Type.GetTypeCode(valor_.GetType()).Equals(TypeCode.DateTime))
                                 {
-                                    DateTime _retInterno = (DateTime)valor_;
-                                    var value = _retInterno.TimeOfDay;
-                                    retInterno = value.ToString().Substring(0, 8);
+                                    DateTime dataHora = (DateTime)valor_;
+                                    retInterno = dataHora.TimeOfDay.ToString().Substring(0, 8);
                                 }
                                 else
                                 {
-                                    TimeSpan _retTempo = (TimeSpan)valor_;
-                                    retInterno = _retTempo.ToString().Substring(0, 8);
+                                    TimeSpan tempo = (TimeSpan)valor_;
+                                    retInterno = tempo.ToString().Substring(0, 8);
                                 }
 
-                                resultado = string.Format("{0}", retInterno);
+                                resultado = retInterno;
                                 usaAspas = true;
                                 break;
                             default:
@@ -834,8 +833,8 @@ namespace PellaRex.Net.Controller
                             break;
 
                         case Enums.TipoDado.datetime_:
-                            DateTime _retInterno = (DateTime)valor_;
-                            if (_retInterno.Year.Equals(1) && retCampo.Is_Nullable)
+                            DateTime dataHora = (DateTime)valor_;
+                            if (dataHora.Year.Equals(1) && retCampo.Is_Nullable)
                             {
                                 resultado = "null";
                                 break;
@@ -844,12 +843,12 @@ namespace PellaRex.Net.Controller
                             switch (retCampo.Data_Type)
                             {
                                 case "date":
-                                    resultado = _retInterno.ToString("yyyy-MM-dd");
+                                    resultado = dataHora.ToString("yyyy-MM-dd");
                                     break;
 
                                 case "datetime":
                                 default:
-                                    resultado = _retInterno.ToString("yyyy-MM-dd HH:mm:ss");
+                                    resultado = dataHora.ToString("yyyy-MM-dd HH:mm:ss");
                                     break;
                             }
 
@@ -875,7 +874,7 @@ namespace PellaRex.Net.Controller
                             {
                                 if (resultado.Length > retCampo.Character_Maximum_Length)
                                 {
-                                    resultado = string.Format("{0}", resultado.Substring(0, (int)retCampo.Character_Maximum_Length));
+                                    resultado = resultado.Substring(0, (int)retCampo.Character_Maximum_Length);
                                     AddLogORM("Campo:(" + nomeCampo + ") no banco está menor que a string informada.", MethodBase.GetCurrentMethod());
                                 }
                             }
@@ -945,8 +944,7 @@ namespace PellaRex.Net.Controller
                     command.CommandText = instrucaoSQL.ToString();
                     foreach (CamposMap item in ListaCamposBlob)
                     {
-                        var meuParametro = new MySqlParameter("@" + item.Nome, MySqlDbType.LongBlob) { Value = item.Valor };
-                        command.Parameters.Add(meuParametro);
+                        command.Parameters.Add(new MySqlParameter("@" + item.Nome, MySqlDbType.LongBlob) { Value = item.Valor });
                     }
                     Me.Helper.ExecutaCommand(command);
                 }
@@ -1048,7 +1046,7 @@ namespace PellaRex.Net.Controller
             ListaCampos = null;
             ListaCamposShema = null;
             ListaCamposBlob = null;
-            ListaCamposORM = null;
+            ListaLogORM = null;
             MapController<TEntidade>.HExecucao = null;
             ModuloAuditoria = string.Empty;
             HistoricoAuditoria = string.Empty;
@@ -1075,9 +1073,9 @@ namespace PellaRex.Net.Controller
 
                 cnn = Me.Helper.InstanciaConexao(Enums.BancoConexao.velrivel, Enums.Aplicacao.Null);
 
-                DataTable _retorno = Me.Helper.RecuperaDataTable(commandText.ToString(), cnn, -1, null);
+                DataTable registros = Me.Helper.RecuperaDataTable(commandText.ToString(), cnn, -1, null);
 
-                foreach (DataRow row in _retorno.Rows)
+                foreach (DataRow row in registros.Rows)
                 {
                     foreach (DataColumn coluna in row.Table.Columns)
                     {
