@@ -86,7 +86,6 @@ namespace PellaRex.Net.Controller
             try
             {
                 var idIncrement = 1L;
-                string _observacao = query;
 
                 if (_tipoBancoDados == Enums.TipoBancoDados.MySQL)
                     conexao = PellaRexNet.Me.Helper.InstanciaConexao(Enums.BancoConexao.velrivel);
@@ -113,8 +112,8 @@ namespace PellaRex.Net.Controller
                         else if (Type.GetTypeCode(item.PropertyType) == TypeCode.Object && item.PropertyType.IsClass && item.PropertyType != typeof(byte[]))
                         {
                             var assembly = item.DeclaringType.Assembly.FullName.Split(',')[0];
-                            var nameSpace = item.PropertyType.FullName + ", " + assembly;
-                            var tipo = Type.GetType(nameSpace);
+                            var nomeTipo = item.PropertyType.FullName + ", " + assembly;
+                            var tipo = Type.GetType(nomeTipo);
                             if (tipo == null) continue;
 
                             var entidadeObj = Activator.CreateInstance(tipo);
@@ -124,7 +123,7 @@ namespace PellaRex.Net.Controller
                             foreach (var itemObj in listObj)
                                 SetarObjeto(itemObj, entidadeObj, reader);
 
-                            SetFinal(ref entidade, item, ref entidadeObj);
+                            SetarObjetoAninhado(ref entidade, item, ref entidadeObj);
                             entidadeObj = null;
                         }
                         else
@@ -150,14 +149,14 @@ namespace PellaRex.Net.Controller
             return await Task.FromResult(listaRetorno);
         }
 
-        private void SetFinal(ref object entidade, PropertyInfo item, ref object entidadeObj)
+        private void SetarObjetoAninhado(ref object entidade, PropertyInfo item, ref object entidadeObj)
         {
             try
             {
                 var propertyInfo = entidade.GetType().GetProperty(item.PropertyType.Name);
                 if (propertyInfo == null)
                 {
-                    if (propertyInfo == null) propertyInfo = entidade.GetType().GetProperty(item.Name);
+                    propertyInfo = entidade.GetType().GetProperty(item.Name);
                 }
 
                 if (propertyInfo == null)
@@ -215,7 +214,7 @@ namespace PellaRex.Net.Controller
             return listaRetorno;
         }
 
-        private void SetarObjeto(PropertyInfo p, object entidadeX, IDataReader reader)
+        private void SetarObjeto(PropertyInfo p, object entidade, IDataReader reader)
         {
             string campo = string.Empty;
             try
@@ -237,12 +236,12 @@ namespace PellaRex.Net.Controller
                             else
                                 valor = 0;
 
-                            p.SetValue(entidadeX, valor, null);
+                            p.SetValue(entidade, valor, null);
                         }
                         else if (Type.GetTypeCode(p.PropertyType) == TypeCode.Object && !string.Equals(p.PropertyType.Name, "TimeSpan"))
-                            p.SetValue(entidadeX, reader.IsDBNull(idx) ? null : Convert.ChangeType(reader.GetValue(idx), Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, CultureInfo.CurrentCulture));
+                            p.SetValue(entidade, reader.IsDBNull(idx) ? null : Convert.ChangeType(reader.GetValue(idx), Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, CultureInfo.CurrentCulture));
                         else
-                            p.SetValue(entidadeX, Convert.ChangeType(valor, p.PropertyType, CultureInfo.CurrentCulture));
+                            p.SetValue(entidade, Convert.ChangeType(valor, p.PropertyType, CultureInfo.CurrentCulture));
 
                         break;
                     }
