@@ -68,9 +68,9 @@ namespace PellaRex.Net.Controller
 
                 ContarRegistroGrid(nToolbar);
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
 
@@ -128,13 +128,13 @@ namespace PellaRex.Net.Controller
             {
                 // Counts only fully shown rows, so a partly cut-off row at the bottom still
                 // triggers a scroll.
-                var totalCols = _grid.DisplayedRowCount(false);
+                var linhasVisiveis = _grid.DisplayedRowCount(false);
                 var firstRow = _grid.FirstDisplayedScrollingRowIndex;
 
                 if (rowToShow < firstRow)
                     _grid.FirstDisplayedScrollingRowIndex = rowToShow;
-                else if (rowToShow >= firstRow + totalCols)
-                    _grid.FirstDisplayedScrollingRowIndex = rowToShow - totalCols + 1;
+                else if (rowToShow >= firstRow + linhasVisiveis)
+                    _grid.FirstDisplayedScrollingRowIndex = rowToShow - linhasVisiveis + 1;
             }
         }
 
@@ -244,9 +244,9 @@ namespace PellaRex.Net.Controller
                     }
                 }
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
 
@@ -261,8 +261,7 @@ namespace PellaRex.Net.Controller
 
             if (_grid.Rows[iIndex].Cells[numeroColuna].Value != null)
             {
-                var retornoRow = _grid.Rows[iIndex].Cells[numeroColuna].Value;
-                retorno = PellaRexNet.Me.Library.ConvertVariavel<T>(retornoRow);
+                retorno = PellaRexNet.Me.Library.ConvertVariavel<T>(_grid.Rows[iIndex].Cells[numeroColuna].Value);
             }
 
             return (T)retorno;
@@ -313,9 +312,9 @@ namespace PellaRex.Net.Controller
                     }
                 }
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
         
@@ -327,13 +326,11 @@ namespace PellaRex.Net.Controller
                 if (index_ == -1) return;
 
                 // A null cell converts to false, so toggling an empty cell sets it to true.
-                var majorValue = ! Convert.ToBoolean(_grid.Rows[index_].Cells[coluna].Value);
-
-                _grid.Rows[index_].Cells[coluna].Value = majorValue;
+                _grid.Rows[index_].Cells[coluna].Value = !Convert.ToBoolean(_grid.Rows[index_].Cells[coluna].Value);
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
 
@@ -395,9 +392,9 @@ namespace PellaRex.Net.Controller
 
                 _idx++;
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
 
@@ -420,9 +417,9 @@ namespace PellaRex.Net.Controller
                 _grid.Rows.Add(row_);
                 _objetoFull = null;
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
 
@@ -442,9 +439,9 @@ namespace PellaRex.Net.Controller
                     }
                 }
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
 
             return possui_;
@@ -463,9 +460,9 @@ namespace PellaRex.Net.Controller
                     row.Cells[coluna_].Value = valor_;
                 }
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
-                PellaRexNet.Me.Library.TrataErro(msg, MethodBase.GetCurrentMethod(), "", true, true, null);
+                PellaRexNet.Me.Library.TrataErro(ex, MethodBase.GetCurrentMethod(), "", true, true, null);
             }
         }
 
