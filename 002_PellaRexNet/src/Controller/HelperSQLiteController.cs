@@ -69,7 +69,6 @@ namespace PellaRex.Net.Controller
         public Modelos.hExecucao ExecutaInstrucaoSQL(string query, SQLiteConnection conexao = null)
         {
             Modelos.hExecucao vExecucao = new Modelos.hExecucao { Query = new System.Text.StringBuilder(query) };
-            int retorno = -1;
             SQLiteConnection con = conexao;
             if (con == null || con.State != System.Data.ConnectionState.Open)
                 con = InstanciaConexao();
@@ -83,8 +82,7 @@ namespace PellaRex.Net.Controller
                     command.CommandText = query;
                     command.Connection = con;
 
-                    retorno = command.ExecuteNonQuery();
-                    vExecucao.RegistrosAfetados = retorno;
+                    vExecucao.RegistrosAfetados = command.ExecuteNonQuery();
                 }
             }
             catch (Exception error)

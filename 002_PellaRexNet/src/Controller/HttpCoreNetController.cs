@@ -286,7 +286,7 @@ namespace PellaRex.Net.Controller
         /// </summary>
         /// <param name="uri"></param>
         /// <returns></returns>
-        private HttpClient RecuperaHeader(string uri)
+        private HttpClient CriaHttpClient(string uri)
         {
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             HttpClient httpClient = new HttpClient
@@ -313,7 +313,7 @@ namespace PellaRex.Net.Controller
                     uri = uriPadrao;
 
 
-                using (var httpClient = RecuperaHeader(uri))
+                using (var httpClient = CriaHttpClient(uri))
                 {
                     using (var webResponse = await httpClient.GetAsync(endPoint))
                     {
