@@ -134,7 +134,7 @@ namespace PellaRex.Net.Controller
 
                 // True when at least one row matches the where text. An empty where counts the
                 // whole table.
-                response = _helperController.RecuperaQuantidadeRegistroTabela(nomeTabela, queryWhere.ToString()) > 0;
+                response = _helperController.RecuperaQuantidadeRegistroTabela(nomeTabela, queryWhere) > 0;
             }
             catch (Exception ex)
             {
@@ -159,26 +159,26 @@ namespace PellaRex.Net.Controller
 
             try
             {
-                StringBuilder queryWhere = null;
+                StringBuilder query = null;
 
                 if (filtros != null
                   && !String.IsNullOrWhiteSpace(filtros.SelectQuery())
                    )
-                    queryWhere = new StringBuilder(filtros.SelectQuery());
+                    query = new StringBuilder(filtros.SelectQuery());
                 else
                 {
                     var nomeTabela = _funcoesController.RecuperaInformacaoProperty<TEntidade>(BaseModel.EnuProperty.NomeEntidade.ToString());
 
-                    queryWhere = new StringBuilder(("delete from " + nomeTabela + " "));
+                    query = new StringBuilder(("delete from " + nomeTabela + " "));
 
                     if (filtros != null)
                     {
                         if (!String.IsNullOrEmpty(filtros.Where()))
-                            queryWhere.Append(("where " + filtros.Where() + " "));
+                            query.Append(("where " + filtros.Where() + " "));
                     }
                 }
 
-                hExecucao = _helperController.ExecutaInstrucaoSQL(queryWhere.ToString(), (MySqlConnection)conexao);
+                hExecucao = _helperController.ExecutaInstrucaoSQL(query.ToString(), (MySqlConnection)conexao);
 
                 // An audit entry is written only after a successful run, and only when there is a
                 // filter, the entity has an audit module and the filter has history text.
@@ -192,7 +192,7 @@ namespace PellaRex.Net.Controller
                     PellaRexNet.Me.Library.GeraAuditoria(moduloAuditoria,
                                                       "Exclusão",
                                                       filtros.HistoricoAuditoria(),
-                                                      queryWhere.ToString(),
+                                                      query.ToString(),
                                                       -1,
                                                       PellaRexNet.Me.VelriVelIni.CodigoUsuario
                                                       );
@@ -255,7 +255,7 @@ namespace PellaRex.Net.Controller
 
                     criterios.Where(criterioQuery);
 
-                    return RecuperaObjeto((IFiltrosController)criterios);
+                    return RecuperaObjeto(criterios);
                 }
             }
             catch { throw; }
@@ -271,7 +271,7 @@ namespace PellaRex.Net.Controller
                     // unchanged.
                     criterios.Where(string.Format("{0} = {1}", nomeCampoId, id));
 
-                    return RecuperaObjeto((IFiltrosController)criterios);
+                    return RecuperaObjeto(criterios);
                 }
             }
             catch { throw; }
@@ -317,7 +317,7 @@ namespace PellaRex.Net.Controller
 
                     filtro.Where(criterioQuery);
 
-                    return await RecuperaListaAsync((IFiltrosController)filtro);
+                    return await RecuperaListaAsync(filtro);
                 }
             }
             catch { throw; }
