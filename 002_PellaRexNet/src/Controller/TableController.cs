@@ -296,12 +296,12 @@ namespace PellaRex.Net.Controller
                     sql.Append(string.Format("{0} {1},", item.Nome, item.TipoDado));
                 }
                 //Mapeia campos com indice
-                var tmp = ListaCamposCreate.Where(p => p.TipoIndice != string.Empty).OrderBy(o => o.TipoIndice).ToList();
-                if (tmp.Count > 0)
+                var camposIndice = ListaCamposCreate.Where(p => p.TipoIndice != string.Empty).OrderBy(o => o.TipoIndice).ToList();
+                if (camposIndice.Count > 0)
                 {
-                    foreach (var item in tmp)
+                    foreach (var item in camposIndice)
                     {
-                        bool ultimo = tmp.IndexOf(item).Equals(tmp.Count - 1);
+                        bool ultimo = camposIndice.IndexOf(item).Equals(camposIndice.Count - 1);
                         sql.Append(string.Format("{0}{1}", item.TipoIndice, (ultimo ? "" : ",")));
                     }
                 }
@@ -339,12 +339,12 @@ namespace PellaRex.Net.Controller
                 sColumn.Append(string.Format("{0}{1}", item.Nome, (ultimo ? "" : ",")));
                 sValues.Append(string.Format("{0}{1}", item.Valor, (ultimo ? "" : ",")));
             }
-            StringBuilder sTable = new StringBuilder(string.Format("insert into {0} (", tabela));
-            sTable.Append(string.Format("{0}) values ({1})", sColumn, sValues));
+            StringBuilder instrucaoSQL = new StringBuilder(string.Format("insert into {0} (", tabela));
+            instrucaoSQL.Append(string.Format("{0}) values ({1})", sColumn, sValues));
             ListaCampos = null;
             using (var con = PellaRexNet.Me.Helper.InstanciaConexao())
             {
-                return PellaRexNet.Me.Helper.ExecutaInstrucaoSQL(sTable.ToString(), con, false, true);
+                return PellaRexNet.Me.Helper.ExecutaInstrucaoSQL(instrucaoSQL.ToString(), con, false, true);
             }
         }
         public void Add(string nomeCampo_, object valor_)
@@ -390,7 +390,7 @@ namespace PellaRex.Net.Controller
                         default:
                             valorTmp = ((string)valor_).Replace("'", "");
                             if (shemaCampo.Character_Maximum_Length != 0 && valorTmp.Length > shemaCampo.Character_Maximum_Length)
-                                valorTmp = string.Format("{0}", valorTmp.Substring(0, (int)shemaCampo.Character_Maximum_Length));
+                                valorTmp = valorTmp.Substring(0, (int)shemaCampo.Character_Maximum_Length);
                             valorTmp = valorTmp.Replace("\\", "\\\\");
                             break;
                     }
