@@ -120,7 +120,7 @@ namespace PellaRex.Net.Controller
             using (SQLiteConnection conn = InstanciaConexao(pathCaminhoBanco))
             using (SQLiteCommand cmd = new SQLiteCommand(query, conn))
             {
-                cmd.Parameters.AddWithValue("@tabela", (object)tabela ?? string.Empty);
+                cmd.Parameters.AddWithValue("@tabela", tabela ?? string.Empty);
                 return Convert.ToInt64(cmd.ExecuteScalar(), System.Globalization.CultureInfo.CurrentCulture) > 0;
             }
         }
