@@ -43,8 +43,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = this._cryRpt == null;
-				if (flag)
+				if (this._cryRpt == null)
 				{
 					this._cryRpt = new ReportDocument();
 				}
@@ -59,8 +58,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstSelectionFormulas == null;
-				if (flag)
+				if (CrystalReportController._lstSelectionFormulas == null)
 				{
 					CrystalReportController._lstSelectionFormulas = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -75,8 +73,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstDataTable == null;
-				if (flag)
+				if (CrystalReportController._lstDataTable == null)
 				{
 					CrystalReportController._lstDataTable = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -91,8 +88,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstFormulas == null;
-				if (flag)
+				if (CrystalReportController._lstFormulas == null)
 				{
 					CrystalReportController._lstFormulas = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -107,8 +103,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstOrdenaRel == null;
-				if (flag)
+				if (CrystalReportController._lstOrdenaRel == null)
 				{
 					CrystalReportController._lstOrdenaRel = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -123,8 +118,7 @@ namespace PellaRex.Net.Controller
 		{
 			get
 			{
-				bool flag = CrystalReportController._lstTabelasTemporarias == null;
-				if (flag)
+				if (CrystalReportController._lstTabelasTemporarias == null)
 				{
 					CrystalReportController._lstTabelasTemporarias = new List<PellaRex.Net.Modelos.mCrystal>();
 				}
@@ -145,8 +139,7 @@ namespace PellaRex.Net.Controller
 		/// </summary>
 		public void AddFormula(string nomeFormula, object valorFormula, string nomeRpt = null)
 		{
-			bool flag = string.IsNullOrEmpty(nomeFormula);
-			if (!flag)
+			if (!string.IsNullOrEmpty(nomeFormula))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -163,8 +156,7 @@ namespace PellaRex.Net.Controller
 		/// </summary>
 		public void AddFormulaOrdenacao(string nomeFormula, string valorFormula)
 		{
-			bool flag = string.IsNullOrEmpty(nomeFormula);
-			if (!flag)
+			if (!string.IsNullOrEmpty(nomeFormula))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -177,8 +169,7 @@ namespace PellaRex.Net.Controller
 		}
 		public void AddOrdenacao(string nomeCampoOrdenacao, SortDirection tipoOrdenacao = SortDirection.AscendingOrder)
 		{
-			bool flag = string.IsNullOrEmpty(nomeCampoOrdenacao);
-			if (!flag)
+			if (!string.IsNullOrEmpty(nomeCampoOrdenacao))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -190,8 +181,7 @@ namespace PellaRex.Net.Controller
 		}
 		public void AddRecordSelectionFormula(string formula, string nomeSubReport_)
 		{
-			bool flag = string.IsNullOrEmpty(formula);
-			if (!flag)
+			if (!string.IsNullOrEmpty(formula))
 			{
 				PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 				{
@@ -205,13 +195,11 @@ namespace PellaRex.Net.Controller
 		{
 			// Input is skipped only when both names are empty. A pair already present, compared
 			// ignoring case, is not added again.
-			bool flag = string.IsNullOrEmpty(nomeTabelaTemporaria) && string.IsNullOrEmpty(nomeTabelaOriginal);
-			if (!flag)
+			if (!(string.IsNullOrEmpty(nomeTabelaTemporaria) && string.IsNullOrEmpty(nomeTabelaOriginal)))
 			{
-				bool flag2 = this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0 || (from p in this.ListaTabelasTemporarias
+				if (this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0 || (from p in this.ListaTabelasTemporarias
 				where string.Equals(p.NomeTabelaTemp, nomeTabelaTemporaria, StringComparison.OrdinalIgnoreCase) && string.Equals(p.NomeTabelaOriginal, nomeTabelaOriginal, StringComparison.OrdinalIgnoreCase)
-				select p).Count<PellaRex.Net.Modelos.mCrystal>() <= 0;
-				if (flag2)
+				select p).Count<PellaRex.Net.Modelos.mCrystal>() <= 0)
 				{
 					PellaRex.Net.Modelos.mCrystal item = new PellaRex.Net.Modelos.mCrystal
 					{
@@ -226,8 +214,7 @@ namespace PellaRex.Net.Controller
 		{
 			// A blank name falls back to the DataTable's own TableName, which must then match a
 			// table name in the report.
-			bool flag = string.IsNullOrWhiteSpace(nomeDataTable);
-			if (flag)
+			if (string.IsNullOrWhiteSpace(nomeDataTable))
 			{
 				nomeDataTable = objDataTable.TableName;
 			}
@@ -240,27 +227,23 @@ namespace PellaRex.Net.Controller
 		}
 		public void Show(mCrystalObject modelo = null)
 		{
-			bool flag = modelo == null;
-			if (flag)
+			if (modelo == null)
 			{
 				// A null argument falls back to the stored model. A model given replaces the stored
 				// one, so the two end up the same.
 				modelo = CrystalReportController._modeloCrystal;
 			}
-			bool flag2 = CrystalReportController._modeloCrystal != modelo;
-			if (flag2)
+			if (CrystalReportController._modeloCrystal != modelo)
 			{
 				CrystalReportController._modeloCrystal = modelo;
 			}
 			try
 			{
-				bool flag3 = modelo == null;
-				if (flag3)
+				if (modelo == null)
 				{
 					throw new Exception("Atenção objeto não inicializado, contate o suporte técnico.");
 				}
-				bool flag4 = string.IsNullOrEmpty(modelo.NomeRelatorio);
-				if (flag4)
+				if (string.IsNullOrEmpty(modelo.NomeRelatorio))
 				{
 					throw new Exception("Atenção!!! Não informado o nome do relatório.");
 				}
@@ -273,8 +256,7 @@ namespace PellaRex.Net.Controller
 				// Exceptions with either of these two HResult values reach the caller. Every other
 				// failure is only shown in a message box.
 				int hResult = ex.HResult;
-				bool flag5 = hResult == -2146233088 || hResult == -2146232832;
-				if (flag5)
+				if (hResult == -2146233088 || hResult == -2146232832)
 				{
 					throw;
 				}
@@ -287,7 +269,6 @@ namespace PellaRex.Net.Controller
 		/// </summary>
 		public async Task<bool> ExportarRelatorioAsync(mCrystalObject modelo)
 		{
-			bool result;
 			try
 			{
 				CrystalReportController._modeloCrystal = modelo;
@@ -299,8 +280,7 @@ namespace PellaRex.Net.Controller
 			{
 				PellaRexNetExeption.ShowException(ex, MethodBase.GetCurrentMethod(), null, true, false);
 			}
-			result = true;
-			return result;
+			return true;
 		}
 		public string ExportarRelatorio(string localCompletoRelatorio, CrystalReportController.EnuTipoExportacao tipoExportacao = CrystalReportController.EnuTipoExportacao.enuPDF, string localExportacao = null)
 		{
@@ -310,8 +290,7 @@ namespace PellaRex.Net.Controller
 				// NomeRelatorio keeps the ".rpt" extension, so ShowParametros does not append it
 				// again. A missing file is shown as an error and an empty string is returned.
 				FileInfo arquivo = new FileInfo(localCompletoRelatorio);
-				bool exists = arquivo.Exists;
-				if (exists)
+				if (arquivo.Exists)
 				{
 					mCrystalObject modelo = new mCrystalObject
 					{
@@ -341,8 +320,7 @@ namespace PellaRex.Net.Controller
 			try
 			{
 				FileInfo file = new FileInfo(localCompletoRelatorio);
-				bool exists = file.Exists;
-				if (exists)
+				if (file.Exists)
 				{
 					mCrystalObject modelo = new mCrystalObject
 					{
@@ -372,19 +350,16 @@ namespace PellaRex.Net.Controller
 			StringBuilder arquivo = new StringBuilder();
 			try
 			{
-				bool flag = CrystalReportController._modeloCrystal == null;
-				if (flag)
+				if (CrystalReportController._modeloCrystal == null)
 				{
 					throw new PellaRexNetExeption("Não foi possível iniciar o objeto de exportação do relatório, entre em contato com o suporte técnico.");
 				}
 				string path = string.Empty;
-				string arqPDF = string.Empty;
-				bool flag2 = !string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalExportacaoArquivo);
-				if (flag2)
+				string nomeArquivo = string.Empty;
+				if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalExportacaoArquivo))
 				{
 					string caminho = CrystalReportController._modeloCrystal.LocalExportacaoArquivo;
-					bool flag3 = !caminho.EndsWith("\\");
-					if (flag3)
+					if (!caminho.EndsWith("\\"))
 					{
 						// The marker is appended so that Path.GetFileName and GetDirectoryName
 						// treat the last segment as a file name, and it is then removed. For
@@ -393,7 +368,7 @@ namespace PellaRex.Net.Controller
 						// empty file name.
 						caminho = string.Format("{0}{1}", caminho, ".╗");
 					}
-					arqPDF = Path.GetFileName(caminho.Replace(".╗", ""));
+					nomeArquivo = Path.GetFileName(caminho.Replace(".╗", ""));
 					path = PellaRexNet.Me.Library.AjustaPath(Path.GetDirectoryName(caminho));
 				}
 				else
@@ -401,11 +376,10 @@ namespace PellaRex.Net.Controller
 					path = Path.GetTempPath();
 					// Removing the dot gives a name with no extension, e.g. 11 characters from an
 					// 8.3 random name. The switch below therefore always appends one.
-					arqPDF = Path.GetRandomFileName().Replace(".", "");
+					nomeArquivo = Path.GetRandomFileName().Replace(".", "");
 				}
-				arquivo.Append(Path.Combine(path, arqPDF));
-				bool flag4 = !Directory.Exists(path);
-				if (flag4)
+				arquivo.Append(Path.Combine(path, nomeArquivo));
+				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
 				}
@@ -413,13 +387,11 @@ namespace PellaRex.Net.Controller
 				{
 				case CrystalReportController.EnuTipoExportacao.enuXML:
 				{
-					bool flag5 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag5)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".xml", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "XMLArquivoExportacao";
+						nomeArquivo = "XMLArquivoExportacao";
 					}
-					bool flag6 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag6)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xml");
 					}
@@ -427,13 +399,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuXLS:
 				{
-					bool flag7 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag7)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".xls", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "XLSArquivoExportacao";
+						nomeArquivo = "XLSArquivoExportacao";
 					}
-					bool flag8 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag8)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xls");
 					}
@@ -442,13 +412,11 @@ namespace PellaRex.Net.Controller
 				case CrystalReportController.EnuTipoExportacao.enuHTML:
 				case CrystalReportController.EnuTipoExportacao.enuEMAIL:
 				{
-					bool flag9 = arqPDF.Length < 5 && !string.Equals(arqPDF, ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag9)
+					if (nomeArquivo.Length < 5 && !string.Equals(nomeArquivo, ".html", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "HTMLArquivoExportacao";
+						nomeArquivo = "HTMLArquivoExportacao";
 					}
-					bool flag10 = !string.Equals(arqPDF.Substring(arqPDF.Length - 5), ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag10)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 5), ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".html");
 					}
@@ -456,13 +424,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuTXT:
 				{
-					bool flag11 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag11)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".txt", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "TXTArquivoExportacao";
+						nomeArquivo = "TXTArquivoExportacao";
 					}
-					bool flag12 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag12)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".txt");
 					}
@@ -470,13 +436,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuRTF:
 				{
-					bool flag13 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag13)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "RTFArquivoExportacao";
+						nomeArquivo = "RTFArquivoExportacao";
 					}
-					bool flag14 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag14)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".rtf");
 					}
@@ -484,13 +448,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuCSV:
 				{
-					bool flag15 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag15)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".csv", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "CSVArquivoExportacao";
+						nomeArquivo = "CSVArquivoExportacao";
 					}
-					bool flag16 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag16)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".csv");
 					}
@@ -498,13 +460,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuDOC:
 				{
-					bool flag17 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag17)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".doc", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "DOCArquivoExportacao";
+						nomeArquivo = "DOCArquivoExportacao";
 					}
-					bool flag18 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag18)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".doc");
 					}
@@ -512,13 +472,11 @@ namespace PellaRex.Net.Controller
 				}
 				default:
 				{
-					bool flag19 = arqPDF.Length < 4 && !string.Equals(arqPDF, ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag19)
+					if (nomeArquivo.Length < 4 && !string.Equals(nomeArquivo, ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
-						arqPDF = "PDFArquivoExportacao";
+						nomeArquivo = "PDFArquivoExportacao";
 					}
-					bool flag20 = !string.Equals(arqPDF.Substring(arqPDF.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag20)
+					if (!string.Equals(nomeArquivo.Substring(nomeArquivo.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".pdf");
 					}
@@ -572,10 +530,10 @@ namespace PellaRex.Net.Controller
 				ConnectionInfo cInfo = this.DadosConexao();
 				// Each data source connection gets the same credentials and server before the
 				// report-wide logon is set.
-				foreach (IConnectionInfo sccr in rpt.DataSourceConnections)
+				foreach (IConnectionInfo conexao in rpt.DataSourceConnections)
 				{
-					sccr.SetLogon(cInfo.UserID, cInfo.Password);
-					sccr.SetConnection(cInfo.ServerName, cInfo.DatabaseName, false);
+					conexao.SetLogon(cInfo.UserID, cInfo.Password);
+					conexao.SetConnection(cInfo.ServerName, cInfo.DatabaseName, false);
 				}
 				rpt.SetDatabaseLogon(cInfo.UserID, cInfo.Password);
 			}
@@ -595,24 +553,20 @@ namespace PellaRex.Net.Controller
 				response = mCrystal.FormulaValue;
 				break;
 			}
-			bool flag = string.IsNullOrEmpty(response);
-			if (flag)
+			if (string.IsNullOrEmpty(response))
 			{
 				StringBuilder forRazao = new StringBuilder();
 				bool consultaEmpresa = true;
 				// An empty value uses the login company. A list or a non-numeric value such as
 				// "Várias" gives the fixed multi-company text with no query.
-				bool flag2 = string.IsNullOrEmpty(filiais);
-				if (flag2)
+				if (string.IsNullOrEmpty(filiais))
 				{
 					filiais = Repositorio.CodigoEmpresaLogin.ToString();
 				}
 				else
 				{
 					response = "Várias empresas selecionadas";
-					bool flag3 = PellaRexNet.Me.Library.ExisteTextoString(filiais, ",");
-					bool flag4 = !PellaRexNet.Me.Library.IsNumeric(filiais);
-					if (flag3 || flag4)
+					if (PellaRexNet.Me.Library.ExisteTextoString(filiais, ",") || !PellaRexNet.Me.Library.IsNumeric(filiais))
 					{
 						consultaEmpresa = false;
 					}
@@ -622,13 +576,11 @@ namespace PellaRex.Net.Controller
 					// The result is razão followed by " CNPJ: " or " CPF: " and the formatted
 					// document. A null lookup result leaves the text empty.
 					List<PellaRex.Net.Modelos.mLerNome> dados = PellaRexNet.Me.Helper.LerNome("empresa", "emp_razao,emp_cgc", "C,C", "emp_codigo = " + filiais, Enums.BancoConexao.velrivel);
-					bool flag5 = dados != null;
-					if (flag5)
+					if (dados != null)
 					{
 						forRazao.Append(dados[0].Value);
-						bool flag6 = PellaRexNet.Me.Library.IsCnpj(dados[1].Value);
 						string texto;
-						if (flag6)
+						if (PellaRexNet.Me.Library.IsCnpj(dados[1].Value))
 						{
 							texto = " CNPJ: ";
 						}
@@ -666,12 +618,10 @@ namespace PellaRex.Net.Controller
 			foreach (object obj in this._cryRpt.ReportDefinition.ReportObjects)
 			{
 				string nomeObjeto = obj.GetType().Name;
-				bool flag = nomeObjeto != "TextObject";
-				if (!flag)
+				if (nomeObjeto == "TextObject")
 				{
 					TextObject textoObj = (TextObject)obj;
-					bool flag2 = !string.Equals(textoObj.Text, textoPadraoRodape, StringComparison.OrdinalIgnoreCase);
-					if (!flag2)
+					if (string.Equals(textoObj.Text, textoPadraoRodape, StringComparison.OrdinalIgnoreCase))
 					{
 						textoObj.Text = "SGLinear - Sistema de Administração Comercial - Exemplo Software";
 						textoObj.ApplyFont(newFont);
@@ -682,11 +632,9 @@ namespace PellaRex.Net.Controller
 		}
 		public string ShowParametros(string nomeRelatorio_, string tituloRelatorio_, string filiais_, string selecaoRelatorio_ = "", bool validaSeExisteRegistro = true, object telaExibeAguarde = null, int width_inch = -1, int heigth_inch = -1, bool droparTabelasTemporarias = true, bool exibeAguarde = false)
 		{
-			string stringRegistro = string.Empty;
-			string usuarioLinearPrintCrystal = "Não";
-			string data = Path.Combine(Repositorio.CaminhoRel, "cr2008\\");
-			bool flag = CrystalReportController._modeloCrystal == null;
-			if (flag)
+			string customizado = "Não";
+			string pastaRelatorio = Path.Combine(Repositorio.CaminhoRel, "cr2008\\");
+			if (CrystalReportController._modeloCrystal == null)
 			{
 				CrystalReportController._modeloCrystal = new mCrystalObject
 				{
@@ -700,58 +648,51 @@ namespace PellaRex.Net.Controller
 			}
 			// A folder already set on the model takes priority over the default cr2008 folder
 			// under CaminhoRel.
-			bool flag2 = !string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalArquivoRelatorio);
-			if (flag2)
+			if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.LocalArquivoRelatorio))
 			{
-				data = CrystalReportController._modeloCrystal.LocalArquivoRelatorio;
+				pastaRelatorio = CrystalReportController._modeloCrystal.LocalArquivoRelatorio;
 			}
-			CrystalReportController._modeloCrystal.LocalArquivoRelatorio = data;
-			StringBuilder arqPDF = new StringBuilder(Path.Combine(data, nomeRelatorio_));
+			CrystalReportController._modeloCrystal.LocalArquivoRelatorio = pastaRelatorio;
+			StringBuilder arquivoRpt = new StringBuilder(Path.Combine(pastaRelatorio, nomeRelatorio_));
 			// The report name must have at least four characters, or Substring throws before the
 			// file check.
-			bool flag3 = !string.Equals(nomeRelatorio_.Substring(nomeRelatorio_.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase);
-			if (flag3)
+			if (!string.Equals(nomeRelatorio_.Substring(nomeRelatorio_.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 			{
-				arqPDF.Append(".rpt");
+				arquivoRpt.Append(".rpt");
 			}
-			bool flag4 = !File.Exists(arqPDF.ToString());
 			string result;
-			if (flag4)
+			if (!File.Exists(arquivoRpt.ToString()))
 			{
-				PellaRexNet.Me.Library.MsgBox("Arquivo: " + nomeRelatorio_ + ".rpt não encontrado no diretório:\n" + data + ".\nEntre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
+				PellaRexNet.Me.Library.MsgBox("Arquivo: " + nomeRelatorio_ + ".rpt não encontrado no diretório:\n" + pastaRelatorio + ".\nEntre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
 				result = string.Empty;
 			}
 			else
 			{
-				bool flag5 = string.IsNullOrEmpty(PellaRexNet.Me.Library.DSNUsuario);
-				if (flag5)
+				if (string.IsNullOrEmpty(PellaRexNet.Me.Library.DSNUsuario))
 				{
 					PellaRexNet.Me.Library.MsgBox("Não foi possível criar a conexão para o relatório. Entre em contato com suporte Técnico.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
 					result = string.Empty;
 				}
 				else
 				{
-					bool flag6 = exibeAguarde && !PellaRexNet.Me.Progress.EmExecucao();
-					if (flag6)
+					if (exibeAguarde && !PellaRexNet.Me.Progress.EmExecucao())
 					{
 						PellaRexNet.Me.Progress.ShowAguarde(PellaRex.Net.Enums.TipoMensagemAguarde.preparandoExecutando, "Preparando impressão ...");
 					}
 					// LoadReport reports load errors itself instead of throwing. A failed load is
 					// caught by the IsLoaded test further down.
-					this.LoadReport(arqPDF.ToString());
-					result = stringRegistro;
+					this.LoadReport(arquivoRpt.ToString());
+					result = string.Empty;
 					try
 					{
 						string codFiliais = string.Empty;
-						bool flag7 = string.IsNullOrEmpty(filiais_);
-						if (flag7)
+						if (string.IsNullOrEmpty(filiais_))
 						{
 							codFiliais = Repositorio.CodigoEmpresaLogin.ToString();
 						}
 						else
 						{
-							bool flag8 = PellaRexNet.Me.Library.ExisteTextoString(filiais_, ",");
-							if (flag8)
+							if (PellaRexNet.Me.Library.ExisteTextoString(filiais_, ","))
 							{
 								codFiliais = "Várias";
 							}
@@ -760,75 +701,68 @@ namespace PellaRex.Net.Controller
 								codFiliais = filiais_;
 							}
 						}
-						bool flag9 = !string.IsNullOrEmpty(selecaoRelatorio_);
-						if (flag9)
+						if (!string.IsNullOrEmpty(selecaoRelatorio_))
 						{
 							selecaoRelatorio_ = "Seleções: " + selecaoRelatorio_;
 						}
 						// Major version 11 is labelled "11"; any other version is labelled "2008".
 						string versaoRelatorio = (this.cryRpt.ReportClientDocument.MajorVersion == 11) ? "11" : "2008";
 						string nomeRel = nomeRelatorio_;
-						bool flag10 = !string.Equals(nomeRel.Substring(nomeRel.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase);
-						if (flag10)
+						if (!string.Equals(nomeRel.Substring(nomeRel.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 						{
 							nomeRel = string.Format("{0}{1}", nomeRel, ".rpt");
 						}
 						// Quotes in the name are doubled before it goes into the filter. A report
 						// counts as customized only if it is registered in importarel and is also
 						// loaded from a path containing "RelatoriosCustomizados".
-						bool flag11 = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("importarel", "rpt_nomerel = '" + nomeRel.Replace("'", "''") + "'", null) > 0L;
-						if (flag11)
+						bool relatorioCustomizado = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("importarel", "rpt_nomerel = '" + nomeRel.Replace("'", "''") + "'", null) > 0L;
+						if (relatorioCustomizado)
 						{
-							bool flag12 = !PellaRexNet.Me.Library.ExisteTextoString(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, "RelatoriosCustomizados");
-							if (flag12)
+							if (!PellaRexNet.Me.Library.ExisteTextoString(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, "RelatoriosCustomizados"))
 							{
-								flag11 = false;
+								relatorioCustomizado = false;
 							}
 						}
-						usuarioLinearPrintCrystal = (flag11 ? "Sim" : "Não");
+						customizado = (relatorioCustomizado ? "Sim" : "Não");
 						// This is a pipe-separated header. The preview window title gets the whole
 						// text; xVelriVel gets it with the leading "title|" removed. For example,
 						// title "Vendas" and system "X" give "X|Rel: ...|Usuário:
 						// ...|...|Customizado: Não" for xVelriVel.
-						StringBuilder usuario = new StringBuilder(tituloRelatorio_ + "|");
-						usuario.Append(CrystalReportController._modeloCrystal.VersaoSistema + "|");
-						usuario.Append("Rel: " + nomeRelatorio_.ToLower() + "|");
-						usuario.Append("Usuário: " + Repositorio.SiglaUsuario + "|");
-						usuario.Append(string.Format("Data/Hora imp.: {0:dd/MM/yy HH:mm:ss}|", DateTime.Now));
-						usuario.Append("Versão rpt: " + versaoRelatorio + "|");
-						usuario.Append("Customizado: " + usuarioLinearPrintCrystal);
-						string usuString = usuario.ToString();
+						StringBuilder cabecalho = new StringBuilder(tituloRelatorio_ + "|");
+						cabecalho.Append(CrystalReportController._modeloCrystal.VersaoSistema + "|");
+						cabecalho.Append("Rel: " + nomeRelatorio_.ToLower() + "|");
+						cabecalho.Append("Usuário: " + Repositorio.SiglaUsuario + "|");
+						cabecalho.Append(string.Format("Data/Hora imp.: {0:dd/MM/yy HH:mm:ss}|", DateTime.Now));
+						cabecalho.Append("Versão rpt: " + versaoRelatorio + "|");
+						cabecalho.Append("Customizado: " + customizado);
+						string textoVelriVel = cabecalho.ToString();
 						// With a null or empty title the pattern is just "|", so every separator
 						// is removed from the xVelriVel text.
-						usuString = usuString.Replace(string.Format("{0}|", tituloRelatorio_), "");
-						usuString = usuString.Replace(string.Format("{0}|", "Versão rpt: " + versaoRelatorio + "|"), "");
-						usuString = usuString.Replace(string.Format("{0}|", "Customizado: " + usuarioLinearPrintCrystal), "");
+						textoVelriVel = textoVelriVel.Replace(string.Format("{0}|", tituloRelatorio_), "");
+						textoVelriVel = textoVelriVel.Replace(string.Format("{0}|", "Versão rpt: " + versaoRelatorio + "|"), "");
+						textoVelriVel = textoVelriVel.Replace(string.Format("{0}|", "Customizado: " + customizado), "");
 						// Null title and selection become empty here so that the ToUpper below
 						// cannot throw.
-						bool flag13 = string.IsNullOrEmpty(tituloRelatorio_);
-						if (flag13)
+						if (string.IsNullOrEmpty(tituloRelatorio_))
 						{
 							tituloRelatorio_ = string.Empty;
 						}
-						bool flag14 = string.IsNullOrEmpty(selecaoRelatorio_);
-						if (flag14)
+						if (string.IsNullOrEmpty(selecaoRelatorio_))
 						{
 							selecaoRelatorio_ = string.Empty;
 						}
-						bool flag15 = string.IsNullOrEmpty(codFiliais);
-						if (flag15)
+						if (string.IsNullOrEmpty(codFiliais))
 						{
 							codFiliais = string.Empty;
 						}
 						this.AddFormula("xTitulo", tituloRelatorio_.ToUpper(), null);
 						this.AddFormula("xSelecao", selecaoRelatorio_, null);
 						this.AddFormula("xFilial", codFiliais, null);
-						this.AddFormula("xVelriVel", usuString, null);
+						this.AddFormula("xVelriVel", textoVelriVel, null);
 						this.AddFormula("xRazao", this.RecuperaFormulaNomeEmpresa(codFiliais), null);
 						this.AddFormula("xRodapePagina", "SGLinear - Sistema de Administração Comercial - Exemplo Software", null);
 						this.AjustaTextoFixo();
-						bool flag16 = !this.cryRpt.IsLoaded;
-						if (flag16)
+						if (!this.cryRpt.IsLoaded)
 						{
 							throw new Exception("Não foi possível gerar o relatório solicitado. Entre em contato com suporte Técnico.");
 						}
@@ -842,11 +776,9 @@ namespace PellaRex.Net.Controller
 						this.cryRpt.Refresh();
 						// Rows being null counts as having data. Only an explicit count of zero
 						// stops the report.
-						bool flag17 = this.cryRpt.Rows != null && this.cryRpt.Rows.Count == 0;
-						if (flag17)
+						if (this.cryRpt.Rows != null && this.cryRpt.Rows.Count == 0)
 						{
-							bool flag18 = validaSeExisteRegistro;
-							if (flag18)
+							if (validaSeExisteRegistro)
 							{
 								PellaRexNet.Me.Progress.Finaliza();
 								PellaRexNet.Me.Library.MsgBox("Não foram encontradas informações para a opção de filtro informada.", PellaRex.Net.Enums.TipoMensagem.Exclamacao, null, 0);
@@ -857,26 +789,24 @@ namespace PellaRex.Net.Controller
 						{
 							PrinterSettings settings = new PrinterSettings();
 							// Both dimensions must differ from -1 for a custom page size to apply.
-							bool flag19 = width_inch != -1 && heigth_inch != -1;
-							if (flag19)
+							if (width_inch != -1 && heigth_inch != -1)
 							{
 								// PaperSize takes hundredths of an inch, so the inch values are
 								// multiplied by 100. For example, 8 x 11 inches becomes 800 x
 								// 1100.
-								decimal larguraCm = decimal.Multiply((decimal)width_inch, 100M);
-								decimal alturaCm = decimal.Multiply((decimal)heigth_inch, 100M);
-								PageSettings paperSize = new PageSettings(settings)
+								decimal largura = decimal.Multiply((decimal)width_inch, 100M);
+								decimal altura = decimal.Multiply((decimal)heigth_inch, 100M);
+								PageSettings pagina = new PageSettings(settings)
 								{
-									PaperSize = new PaperSize("newsize", (int)larguraCm, (int)alturaCm),
+									PaperSize = new PaperSize("newsize", (int)largura, (int)altura),
 									Margins = new Margins(0, 0, 0, 0)
 								};
 								this.cryRpt.PrintOptions.DissociatePageSizeAndPrinterPaperSize = true;
-								this.cryRpt.PrintOptions.CopyFrom(settings, paperSize);
+								this.cryRpt.PrintOptions.CopyFrom(settings, pagina);
 							}
 							// With a printer named in the model the report goes straight to it. No
 							// preview opens and ReportSource is not set.
-							bool flag20 = !string.IsNullOrEmpty(CrystalReportController._modeloCrystal.Impressora);
-							if (flag20)
+							if (!string.IsNullOrEmpty(CrystalReportController._modeloCrystal.Impressora))
 							{
 								this.cryRpt.PrintOptions.PrinterName = CrystalReportController._modeloCrystal.Impressora;
 								this.cryRpt.PrintToPrinter(1, false, 0, 0);
@@ -888,22 +818,19 @@ namespace PellaRex.Net.Controller
 								// Direct printing is enabled for the user only when uselinearprint
 								// is 1. A missing user row leaves it off.
 								PellaRex.Net.Modelos.mLerNome usuarioLinearPrint = PellaRexNet.Me.Helper.LerNome("usuario", "uselinearprint", "N", string.Format("us_cod = {0}", Repositorio.CodigoUsuario), PellaRex.Net.Enums.BancoConexao.velrivel).FirstOrDefault<PellaRex.Net.Modelos.mLerNome>();
-								bool flag21 = usuarioLinearPrint != null;
-								if (flag21)
+								if (usuarioLinearPrint != null)
 								{
 									impressao = (usuarioLinearPrint.Value == 1);
 								}
 								// This needs both the model flag and the user flag. When either
 								// printer setting is blank nothing is sent and no message is
 								// shown.
-								bool flag22 = CrystalReportController._modeloCrystal.ImpressaoDireta && impressao;
-								if (flag22)
+								if (CrystalReportController._modeloCrystal.ImpressaoDireta && impressao)
 								{
 									string nomeImpressora = PellaRexNet.Me.Library.RecuperaConfiguracao<string>("PADRAOIMPRESSAO_PRINT", -1, true, Repositorio.CodigoUsuario);
 									string ipImpressora = PellaRexNet.Me.Library.RecuperaConfiguracao<string>("PADRAOIMPRESSAO_HOST", -1, true, Repositorio.CodigoUsuario);
 									string caminhoRpt = Path.Combine(CrystalReportController._modeloCrystal.LocalArquivoRelatorio, CrystalReportController._modeloCrystal.NomeRelatorio);
-									bool flag23 = !string.IsNullOrWhiteSpace(nomeImpressora) && !string.IsNullOrWhiteSpace(ipImpressora);
-									if (flag23)
+									if (!string.IsNullOrWhiteSpace(nomeImpressora) && !string.IsNullOrWhiteSpace(ipImpressora))
 									{
 										PellaRexNet.Me.Util.EnviarImpressaoLinearPrint(ipImpressora, nomeImpressora, caminhoRpt + ".rpt", 1);
 									}
@@ -913,12 +840,11 @@ namespace PellaRex.Net.Controller
 									// Only visualizacao opens the preview. For exportacaoArquivo
 									// nothing more happens here and the caller exports from
 									// ReportSource.
-									bool flag24 = CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.visualizacao;
-									if (flag24)
+									if (CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.visualizacao)
 									{
 										using (frmVisualizacao frmVisualizacao = new frmVisualizacao(CrystalReportController._modeloCrystal))
 										{
-											frmVisualizacao.Text = usuario.ToString();
+											frmVisualizacao.Text = cabecalho.ToString();
 											// The wait screen is closed before ShowDialog blocks
 											// on the modal preview.
 											PellaRexNet.Me.Progress.Finaliza();
@@ -935,9 +861,8 @@ namespace PellaRex.Net.Controller
 						PellaRexNet.Me.Progress.Finaliza();
 						StringBuilder mensagem = new StringBuilder("\nRelatório: " + CrystalReportController._modeloCrystal.NomeRelatorio);
 						mensagem.Append("\nCaminho relatório: " + CrystalReportController._modeloCrystal.LocalArquivoRelatorio);
-						mensagem.Append("\nCustomizado: " + usuarioLinearPrintCrystal);
-						bool flag26 = CrystalReportController._modeloCrystal.TelaExibeAguarde != null;
-						if (flag26)
+						mensagem.Append("\nCustomizado: " + customizado);
+						if (CrystalReportController._modeloCrystal.TelaExibeAguarde != null)
 						{
 							mensagem.Append("\nLocal/Form chamada: " + CrystalReportController._modeloCrystal.TelaExibeAguarde.Name);
 						}
@@ -945,13 +870,11 @@ namespace PellaRex.Net.Controller
 						// during export, propagate to the caller. Everything else is only
 						// reported.
 						int hResult = ex.HResult;
-						bool flag27 = hResult == -2146233088 || hResult == -2146232832;
-						if (flag27)
+						if (hResult == -2146233088 || hResult == -2146232832)
 						{
 							throw;
 						}
-						bool flag28 = CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.exportacaoArquivo;
-						if (flag28)
+						if (CrystalReportController._modeloCrystal.TipoOperacaoCrystal == PellaRex.Net.Enums.TipoOperacaoCrystalReport.exportacaoArquivo)
 						{
 							throw;
 						}
@@ -970,16 +893,13 @@ namespace PellaRex.Net.Controller
 		}
 		public void DroparTabelaTemporaria()
 		{
-			bool flag = CrystalReportController._modeloCrystal == null;
-			if (!flag)
+			if (CrystalReportController._modeloCrystal != null)
 			{
 				// Dropping happens only when the model asks for it and aliases exist. All drops
 				// share one connection.
-				bool flag2 = !CrystalReportController._modeloCrystal.DroparTabelasTempAposEmissao;
-				if (!flag2)
+				if (CrystalReportController._modeloCrystal.DroparTabelasTempAposEmissao)
 				{
-					bool flag3 = this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0;
-					if (!flag3)
+					if (!(this.ListaTabelasTemporarias == null || this.ListaTabelasTemporarias.Count == 0))
 					{
 						using (IDbConnection cn = PellaRexNet.Me.Helper.InstanciaConexao(PellaRex.Net.Enums.BancoConexao.velrivel, PellaRex.Net.Enums.Aplicacao.Null))
 						{
@@ -994,8 +914,7 @@ namespace PellaRex.Net.Controller
 		}
 		private void VerificaTabelaTemporaria(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
 				string nomeTabela = null;
 				string nomeCampo = null;
@@ -1009,11 +928,9 @@ namespace PellaRex.Net.Controller
 						// A table name ending in "_1" is skipped if its base table exists;
 						// otherwise the base name is used. For example, "tmp_vendas_1" becomes
 						// "tmp_vendas" when that table is missing.
-						bool flag2 = table.Name.Substring(nomeTabela.Length - 2) == "_1";
-						if (flag2)
+						if (table.Name.Substring(nomeTabela.Length - 2) == "_1")
 						{
-							bool flag3 = PellaRexNet.Me.Helper.ExisteTabela(table.Name.Substring(0, nomeTabela.Length - 2), PellaRex.Net.Enums.BancoConexao.velrivel);
-							if (flag3)
+							if (PellaRexNet.Me.Helper.ExisteTabela(table.Name.Substring(0, nomeTabela.Length - 2), PellaRex.Net.Enums.BancoConexao.velrivel))
 							{
 								continue;
 							}
@@ -1024,13 +941,11 @@ namespace PellaRex.Net.Controller
 						PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria = (from p in this.ListaTabelasTemporarias
 						where string.Equals(p.NomeTabelaOriginal, nomeTabela, StringComparison.OrdinalIgnoreCase)
 						select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-						bool flag4 = aliasTabelaTemporaria != null;
-						if (flag4)
+						if (aliasTabelaTemporaria != null)
 						{
 							nomeTabela = aliasTabelaTemporaria.NomeTabelaTemp;
 						}
-						bool flag5 = !PellaRexNet.Me.Helper.ExisteTabela(nomeTabela, PellaRex.Net.Enums.BancoConexao.velrivel);
-						if (flag5)
+						if (!PellaRexNet.Me.Helper.ExisteTabela(nomeTabela, PellaRex.Net.Enums.BancoConexao.velrivel))
 						{
 							// Each report field becomes a column of the mapped type. The table is
 							// created only after every field has been added, from this table's fields alone.
@@ -1082,8 +997,7 @@ namespace PellaRex.Net.Controller
 		private void AplicarLogOnInfo(ReportDocument report)
 		{
 			string nomeTabela = string.Empty;
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
 				try
 				{
@@ -1092,8 +1006,7 @@ namespace PellaRex.Net.Controller
 					// relocated to its temporary alias. Once any DataTable is added, only the
 					// tables whose names match get SetDataSource, and the others are left as
 					// loaded.
-					bool flag2 = this.ListaDataTable.Count == 0;
-					if (flag2)
+					if (this.ListaDataTable.Count == 0)
 					{
 						foreach (object obj in report.Database.Tables)
 						{
@@ -1103,13 +1016,11 @@ namespace PellaRex.Net.Controller
 							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria = (from p in this.ListaTabelasTemporarias
 							where string.Equals(p.NomeTabelaOriginal, table.Name, StringComparison.OrdinalIgnoreCase)
 							select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-							bool flag3 = aliasTabelaTemporaria != null;
-							if (flag3)
+							if (aliasTabelaTemporaria != null)
 							{
 								table.Location = aliasTabelaTemporaria.NomeTabelaTemp;
 								table.LogOnInfo.TableName = aliasTabelaTemporaria.NomeTabelaTemp;
 							}
-							table.LogOnInfo.ConnectionInfo = connectionInfo;
 							table.LogOnInfo.ConnectionInfo = connectionInfo;
 							table.ApplyLogOnInfo(table.LogOnInfo);
 						}
@@ -1122,8 +1033,7 @@ namespace PellaRex.Net.Controller
 							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria2 = (from p in this.ListaDataTable
 							where string.Equals(p.NomeTabelaOriginal, table2.Name, StringComparison.InvariantCultureIgnoreCase)
 							select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-							bool flag4 = aliasTabelaTemporaria2 != null;
-							if (flag4)
+							if (aliasTabelaTemporaria2 != null)
 							{
 								table2.SetDataSource(aliasTabelaTemporaria2.ObjetoDataTable);
 							}
@@ -1150,8 +1060,7 @@ namespace PellaRex.Net.Controller
 			PellaRex.Net.Modelos.mCrystal selectionItem = (from p in this.ListaRecordSelectionFormula
 			where p.NomeSubRelatorio == string.Empty
 			select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-			bool flag = selectionItem != null;
-			if (flag)
+			if (selectionItem != null)
 			{
 				this.cryRpt.RecordSelectionFormula = selectionItem.FormulaValue;
 			}
@@ -1163,8 +1072,7 @@ namespace PellaRex.Net.Controller
 			FileInfo fi = new FileInfo(relatorio);
 			try
 			{
-				bool flag = !fi.Exists;
-				if (flag)
+				if (!fi.Exists)
 				{
 					throw new PellaRexNetExeption("Arquivo de relatório não encontrado no caminho: " + relatorio + ", verifique");
 				}
@@ -1200,11 +1108,9 @@ namespace PellaRex.Net.Controller
 		}
 		private void SetarOrdenacao(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
-				bool flag2 = this.ListaOrdenaRelatorio.Count == 0;
-				if (!flag2)
+				if (this.ListaOrdenaRelatorio.Count != 0)
 				{
 					try
 					{
@@ -1214,8 +1120,7 @@ namespace PellaRex.Net.Controller
 							{
 								for (int j = 0; j < report.Database.Tables[i].Fields.Count; j++)
 								{
-									bool flag3 = !string.Equals(report.Database.Tables[i].Fields[j].Name, itemOrdenacao.NomeCampoOrdenacao, StringComparison.OrdinalIgnoreCase);
-									if (!flag3)
+									if (string.Equals(report.Database.Tables[i].Fields[j].Name, itemOrdenacao.NomeCampoOrdenacao, StringComparison.OrdinalIgnoreCase))
 									{
 										DatabaseFieldDefinition caminhoOrdenacao = report.Database.Tables[i].Fields[j];
 										// Only the first sort field of the report is replaced.
@@ -1246,8 +1151,7 @@ namespace PellaRex.Net.Controller
 					// the main report, plus its own selection formula. An error skips the
 					// remaining subreports.
 					ReportDocument cr = this.cryRpt.OpenSubreport(this.cryRpt.Subreports[i].Name);
-					bool flag = cr != null;
-					if (flag)
+					if (cr != null)
 					{
 						this.SetLogon(cr);
 						this.AplicarLogOnInfo(cr);
@@ -1264,9 +1168,8 @@ namespace PellaRex.Net.Controller
 		}
 		private string RecuperaNomeReplace(string texto)
 		{
-			bool flag = texto == null;
 			string result;
-			if (flag)
+			if (texto == null)
 			{
 				result = string.Empty;
 			}
@@ -1279,11 +1182,9 @@ namespace PellaRex.Net.Controller
 		}
 		private void SetarSelectionFormula(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
-				bool flag2 = this.ListaRecordSelectionFormula.Count == 0;
-				if (!flag2)
+				if (this.ListaRecordSelectionFormula.Count != 0)
 				{
 					try
 					{
@@ -1293,8 +1194,7 @@ namespace PellaRex.Net.Controller
 						{
 							// The first entry whose subreport name matches the report name sets
 							// the selection formula.
-							bool flag3 = string.Equals(this.RecuperaNomeReplace(formula.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase);
-							if (flag3)
+							if (string.Equals(this.RecuperaNomeReplace(formula.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase))
 							{
 								report.RecordSelectionFormula = formula.FormulaValue;
 								break;
@@ -1331,8 +1231,7 @@ namespace PellaRex.Net.Controller
 				foreach (object obj in report.DataDefinition.FormulaFields)
 				{
 					FormulaFieldDefinition formulaField = (FormulaFieldDefinition)obj;
-					bool flag = !string.Equals(nome, formulaField.Name, StringComparison.OrdinalIgnoreCase);
-					if (!flag)
+					if (string.Equals(nome, formulaField.Name, StringComparison.OrdinalIgnoreCase))
 					{
 						nomeFormula = nome;
 						valorFormula = item.FormulaValue;
@@ -1341,16 +1240,14 @@ namespace PellaRex.Net.Controller
 						if (tipoInteiro)
 						{
 							valor = Convert.ToString(item.FormulaValue);
-							bool flag2 = string.IsNullOrEmpty(valor);
-							if (flag2)
+							if (string.IsNullOrEmpty(valor))
 							{
 								valor = "0";
 							}
 							// A decimal separator in a value for an integer field makes it a
 							// currency value, so "12,5" is written as 12.5 instead of being
 							// truncated.
-							bool flag3 = valor.Contains(".") || valor.Contains(",");
-							if (flag3)
+							if (valor.Contains(".") || valor.Contains(","))
 							{
 								tipo = FieldValueType.CurrencyField;
 							}
@@ -1366,8 +1263,7 @@ namespace PellaRex.Net.Controller
 						case FieldValueType.NumberField:
 						{
 							string valorInteiro = Convert.ToString(Convert.ToInt64(valor));
-							bool flag4 = string.IsNullOrEmpty(valorInteiro);
-							if (flag4)
+							if (string.IsNullOrEmpty(valorInteiro))
 							{
 								valorInteiro = "0";
 							}
@@ -1377,14 +1273,12 @@ namespace PellaRex.Net.Controller
 						case FieldValueType.CurrencyField:
 						{
 							valor = Convert.ToString(item.FormulaValue);
-							bool flag5 = string.IsNullOrEmpty(valor);
-							if (flag5)
+							if (string.IsNullOrEmpty(valor))
 							{
 								valor = "0";
 							}
 							string valorDecimal = valor;
-							bool flag6 = valorDecimal.Contains(",");
-							if (flag6)
+							if (valorDecimal.Contains(","))
 							{
 								// The comma becomes the decimal point Crystal formulas expect,
 								// e.g. "1234,56" becomes "1234.56".
@@ -1398,16 +1292,13 @@ namespace PellaRex.Net.Controller
 							valor = Convert.ToString(item.FormulaValue);
 							// Non-boolean values map "0" or empty to false and "1" to true. Any
 							// other text is written as it is.
-							bool flag7 = !(item.FormulaValue is bool);
-							if (flag7)
+							if (!(item.FormulaValue is bool))
 							{
-								bool flag8 = string.IsNullOrEmpty(valor) || valor == "0";
-								if (flag8)
+								if (string.IsNullOrEmpty(valor) || valor == "0")
 								{
 									valor = "false";
 								}
-								bool flag9 = valor == "1";
-								if (flag9)
+								if (valor == "1")
 								{
 									valor = "true";
 								}
@@ -1425,32 +1316,27 @@ namespace PellaRex.Net.Controller
 							string valorTexto = string.Empty;
 							string novoValor;
 							bool usaValorDireto = false;
-							bool flag10 = item.FormulaValue != null;
-							if (flag10)
+							if (item.FormulaValue != null)
 							{
 								valorTexto = Convert.ToString(item.FormulaValue);
 								valorTexto = valorTexto.Trim();
-								bool flag11 = !string.IsNullOrEmpty(valorTexto);
-								if (flag11)
+								if (!string.IsNullOrEmpty(valorTexto))
 								{
 									// One leading and one trailing single quote are removed before
 									// the value is quoted again. For example, "'abc'" and "abc"
 									// both become 'abc'.
-									bool flag12 = valorTexto.Substring(0, 1) == "'";
-									if (flag12)
+									if (valorTexto.Substring(0, 1) == "'")
 									{
 										valorTexto = valorTexto.Remove(0, 1);
 									}
-									bool flag13 = valorTexto.Substring(valorTexto.Length - 1) == "'";
-									if (flag13)
+									if (valorTexto.Substring(valorTexto.Length - 1) == "'")
 									{
 										valorTexto = valorTexto.Remove(valorTexto.Length - 1, 1);
 									}
 									// Text starting with "{" is a field reference and is written
 									// unquoted. Everything else becomes a string literal, and a
 									// null value gives ''.
-									bool flag14 = !string.IsNullOrEmpty(valorTexto) && valorTexto.Length >= 1 && string.Equals(valorTexto.Substring(0, 1), "{");
-									if (flag14)
+									if (!string.IsNullOrEmpty(valorTexto) && valorTexto.Length >= 1 && string.Equals(valorTexto.Substring(0, 1), "{"))
 									{
 										usaValorDireto = true;
 									}
@@ -1486,20 +1372,16 @@ namespace PellaRex.Net.Controller
 		}
 		private void SetarFormulas(ReportDocument report)
 		{
-			bool flag = report == null;
-			if (!flag)
+			if (report != null)
 			{
-				bool flag2 = report.DataDefinition == null;
-				if (!flag2)
+				if (report.DataDefinition != null)
 				{
-					bool flag3 = this.ListaFormulas == null || this.ListaFormulas.Count == 0;
-					if (!flag3)
+					if (!(this.ListaFormulas == null || this.ListaFormulas.Count == 0))
 					{
 						try
 						{
 							List<PellaRex.Net.Modelos.mCrystal> itemFormulaRel = null;
-							string text = this.RecuperaNomeReplace(report.Name);
-							switch (text)
+							switch (this.RecuperaNomeReplace(report.Name))
 							{
 							case "cabecalho":
 							case "cabecalhoctb":
@@ -1514,13 +1396,11 @@ namespace PellaRex.Net.Controller
 								itemFormulaRel = (from p in this.ListaFormulas
 								where !string.IsNullOrEmpty(p.NomeSubRelatorio) && !string.IsNullOrEmpty(p.FormulaName)
 								select p).OrderBy((PellaRex.Net.Modelos.mCrystal o) => o.FormulaComum).ToList<PellaRex.Net.Modelos.mCrystal>();
-								bool flag4 = itemFormulaRel != null;
-								if (flag4)
+								if (itemFormulaRel != null)
 								{
 									foreach (PellaRex.Net.Modelos.mCrystal item in itemFormulaRel)
 									{
-										bool flag5 = string.Equals(this.RecuperaNomeReplace(item.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase);
-										if (flag5)
+										if (string.Equals(this.RecuperaNomeReplace(item.NomeSubRelatorio), this.RecuperaNomeReplace(report.Name), StringComparison.OrdinalIgnoreCase))
 										{
 											this.SetarFormula(report, item);
 										}
@@ -1536,8 +1416,7 @@ namespace PellaRex.Net.Controller
 							itemFormulaRel = (from p in this.ListaFormulas
 							where string.IsNullOrEmpty(p.NomeSubRelatorio) && !string.IsNullOrEmpty(p.FormulaName)
 							select p).OrderBy((PellaRex.Net.Modelos.mCrystal o) => o.FormulaComum).ToList<PellaRex.Net.Modelos.mCrystal>();
-							bool flag6 = itemFormulaRel != null;
-							if (flag6)
+							if (itemFormulaRel != null)
 							{
 								foreach (PellaRex.Net.Modelos.mCrystal item2 in itemFormulaRel)
 								{
@@ -1559,7 +1438,7 @@ namespace PellaRex.Net.Controller
 			// Credentials come from the application keys and the server from the DSN name. Every
 			// logon in this class uses this one source.
 			PellaRex.Net.Modelos.mGlobal app = PellaRex.Net.ClassesInternas.InternalLinearSeguranca.RecuperaKeysApp(PellaRex.Net.Enums.Aplicacao.Crystal);
-			ConnectionInfo conn = new ConnectionInfo
+			return new ConnectionInfo
 			{
 				ServerName = PellaRexNet.Me.Library.RecuperaNomeDsn,
 				DatabaseName = Repositorio.NomeBanco,
@@ -1567,7 +1446,6 @@ namespace PellaRex.Net.Controller
 				Password = app.Senha,
 				AllowCustomConnection = true
 			};
-			return conn;
 		}
 		private void Dispose()
 		{
@@ -1590,8 +1468,7 @@ namespace PellaRex.Net.Controller
 		{
 			// After the report is closed and disposed, the field is set to null so that the next
 			// cryRpt access creates a fresh document.
-			bool flag = this._cryRpt != null;
-			if (flag)
+			if (this._cryRpt != null)
 			{
 				this._cryRpt.Close();
 				this._cryRpt.Dispose();
@@ -1601,15 +1478,13 @@ namespace PellaRex.Net.Controller
 		}
 		public void ExcluirArquivosTemporarios()
 		{
-			bool flag = !Directory.Exists(Repositorio.AppPath);
-			if (!flag)
+			if (Directory.Exists(Repositorio.AppPath))
 			{
 				try
 				{
 					// Every *.tmp file under AppPath and its subfolders is deleted. The first
 					// failure ends the cleanup silently.
-					IEnumerable<string> results = Directory.EnumerateFiles(Repositorio.AppPath, "*.tmp", SearchOption.AllDirectories);
-					foreach (string filename in results)
+					foreach (string filename in Directory.EnumerateFiles(Repositorio.AppPath, "*.tmp", SearchOption.AllDirectories))
 					{
 						File.Delete(filename);
 					}
@@ -1631,32 +1506,28 @@ namespace PellaRex.Net.Controller
 		public string ExportParametros(string caminhoRpt, CrystalReportController.EnuTipoExportacao formato, string localGeracaoArquivo = null)
 		{
 			StringBuilder arquivo = new StringBuilder();
-			bool flag = string.IsNullOrEmpty(caminhoRpt);
-			if (flag)
+			if (string.IsNullOrEmpty(caminhoRpt))
 			{
 				throw new PellaRexNetExeption("Informe o caminho do arquivo .rpt");
 			}
 			// The ".rpt" extension is stripped and added again, so "rel" and "rel.RPT" both load
 			// "rel.rpt".
-			bool flag2 = string.Equals(caminhoRpt.Substring(caminhoRpt.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase);
-			if (flag2)
+			if (string.Equals(caminhoRpt.Substring(caminhoRpt.Length - 4), ".rpt", StringComparison.OrdinalIgnoreCase))
 			{
 				caminhoRpt = caminhoRpt.Substring(0, caminhoRpt.Length - 4);
 			}
-			string arqPDF = string.Format("{0}.rpt", caminhoRpt);
-			bool flag3 = !File.Exists(arqPDF);
-			if (flag3)
+			string arquivoRpt = string.Format("{0}.rpt", caminhoRpt);
+			if (!File.Exists(arquivoRpt))
 			{
-				throw new PellaRexNetExeption("Arquivo: " + arqPDF + " não encontrado. Entre em contato com suporte técnico.");
+				throw new PellaRexNetExeption("Arquivo: " + arquivoRpt + " não encontrado. Entre em contato com suporte técnico.");
 			}
 			// An existing shared model is kept as it is. This path adds no title, filter or footer
 			// formulas of its own.
-			bool flag4 = CrystalReportController._modeloCrystal == null;
-			if (flag4)
+			if (CrystalReportController._modeloCrystal == null)
 			{
 				CrystalReportController._modeloCrystal = new mCrystalObject
 				{
-					NomeRelatorio = arqPDF,
+					NomeRelatorio = arquivoRpt,
 					ValidaSeExisteRegistro = false
 				};
 			}
@@ -1664,12 +1535,10 @@ namespace PellaRex.Net.Controller
 			{
 				string path = string.Empty;
 				string arq = string.Empty;
-				bool flag5 = !string.IsNullOrEmpty(localGeracaoArquivo);
-				if (flag5)
+				if (!string.IsNullOrEmpty(localGeracaoArquivo))
 				{
 					string caminho = localGeracaoArquivo;
-					bool flag6 = !caminho.EndsWith("\\");
-					if (flag6)
+					if (!caminho.EndsWith("\\"))
 					{
 						caminho = string.Format("{0}{1}", caminho, ".╗");
 					}
@@ -1681,14 +1550,12 @@ namespace PellaRex.Net.Controller
 					path = Path.GetTempPath();
 					arq = Path.GetRandomFileName().Replace(".", "");
 				}
-				bool flag7 = !Directory.Exists(path);
-				if (flag7)
+				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
 				}
-				this.cryRpt.Load(arqPDF);
-				bool flag8 = !this.cryRpt.IsLoaded;
-				if (flag8)
+				this.cryRpt.Load(arquivoRpt);
+				if (!this.cryRpt.IsLoaded)
 				{
 					throw new PellaRexNetExeption("Não foi possível gerar o relatório solicitado. Entre em contato com suporte Técnico.");
 				}
@@ -1702,13 +1569,11 @@ namespace PellaRex.Net.Controller
 				{
 				case CrystalReportController.EnuTipoExportacao.enuXML:
 				{
-					bool flag9 = arq.Length < 4 && !string.Equals(arq, ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag9)
+					if (arq.Length < 4 && !string.Equals(arq, ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "XMLArquivoExportacao";
 					}
-					bool flag10 = !string.Equals(arq.Substring(arq.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase);
-					if (flag10)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".xml", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xml");
 					}
@@ -1716,13 +1581,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuXLS:
 				{
-					bool flag11 = arq.Length < 4 && !string.Equals(arq, ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag11)
+					if (arq.Length < 4 && !string.Equals(arq, ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "XLSArquivoExportacao";
 					}
-					bool flag12 = !string.Equals(arq.Substring(arq.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase);
-					if (flag12)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".xls", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".xls");
 					}
@@ -1731,13 +1594,11 @@ namespace PellaRex.Net.Controller
 				case CrystalReportController.EnuTipoExportacao.enuHTML:
 				case CrystalReportController.EnuTipoExportacao.enuEMAIL:
 				{
-					bool flag13 = arq.Length < 5 && !string.Equals(arq, ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag13)
+					if (arq.Length < 5 && !string.Equals(arq, ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "HTMLArquivoExportacao";
 					}
-					bool flag14 = !string.Equals(arq.Substring(arq.Length - 5), ".html", StringComparison.OrdinalIgnoreCase);
-					if (flag14)
+					if (!string.Equals(arq.Substring(arq.Length - 5), ".html", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".html");
 					}
@@ -1745,13 +1606,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuTXT:
 				{
-					bool flag15 = arq.Length < 4 && !string.Equals(arq, ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag15)
+					if (arq.Length < 4 && !string.Equals(arq, ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "TXTArquivoExportacao";
 					}
-					bool flag16 = !string.Equals(arq.Substring(arq.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase);
-					if (flag16)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".txt", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".txt");
 					}
@@ -1759,13 +1618,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuRTF:
 				{
-					bool flag17 = arq.Length < 4 && !string.Equals(arq, ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag17)
+					if (arq.Length < 4 && !string.Equals(arq, ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "RTFArquivoExportacao";
 					}
-					bool flag18 = !string.Equals(arq.Substring(arq.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase);
-					if (flag18)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".rtf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".rtf");
 					}
@@ -1773,13 +1630,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuCSV:
 				{
-					bool flag19 = arq.Length < 4 && !string.Equals(arq, ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag19)
+					if (arq.Length < 4 && !string.Equals(arq, ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "CSVArquivoExportacao";
 					}
-					bool flag20 = !string.Equals(arq.Substring(arq.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase);
-					if (flag20)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".csv", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".csv");
 					}
@@ -1787,13 +1642,11 @@ namespace PellaRex.Net.Controller
 				}
 				case CrystalReportController.EnuTipoExportacao.enuDOC:
 				{
-					bool flag21 = arq.Length < 4 && !string.Equals(arq, ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag21)
+					if (arq.Length < 4 && !string.Equals(arq, ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "DOCArquivoExportacao";
 					}
-					bool flag22 = !string.Equals(arq.Substring(arq.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase);
-					if (flag22)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".doc", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".doc");
 					}
@@ -1801,13 +1654,11 @@ namespace PellaRex.Net.Controller
 				}
 				default:
 				{
-					bool flag23 = arq.Length < 4 && !string.Equals(arq, ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag23)
+					if (arq.Length < 4 && !string.Equals(arq, ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arq = "PDFArquivoExportacao";
 					}
-					bool flag24 = !string.Equals(arq.Substring(arq.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase);
-					if (flag24)
+					if (!string.Equals(arq.Substring(arq.Length - 4), ".pdf", StringComparison.OrdinalIgnoreCase))
 					{
 						arquivo.Append(".pdf");
 					}
@@ -1816,8 +1667,7 @@ namespace PellaRex.Net.Controller
 				}
 				// An earlier file with the same name is deleted before the export writes a new
 				// one.
-				bool flag25 = File.Exists(arquivo.ToString());
-				if (flag25)
+				if (File.Exists(arquivo.ToString()))
 				{
 					File.Delete(arquivo.ToString());
 				}
@@ -1863,9 +1713,8 @@ namespace PellaRex.Net.Controller
 		}
 		public string RecuperaIdsCrystal(string nomeCampo, string texto)
 		{
-			bool flag = string.IsNullOrEmpty(texto);
 			string result;
-			if (flag)
+			if (string.IsNullOrEmpty(texto))
 			{
 				result = "";
 			}
@@ -1882,13 +1731,11 @@ namespace PellaRex.Net.Controller
 				});
 				for (int i = 0; i < codEntidade.Length; i++)
 				{
-					bool flag2 = qdtRegistroCorte >= 990;
-					if (flag2)
+					if (qdtRegistroCorte >= 990)
 					{
 						// Before a new group opens, the comma after the last item of the previous
 						// group is removed.
-						bool flag3 = sb.ToString().Substring(sb.Length - 1, 1) == ",";
-						if (flag3)
+						if (sb.ToString().Substring(sb.Length - 1, 1) == ",")
 						{
 							sb.Remove(sb.Length - 1, 1);
 						}
@@ -1898,8 +1745,7 @@ namespace PellaRex.Net.Controller
 					sb.Append(string.Format("{0},", codEntidade[i]));
 					qdtRegistroCorte++;
 				}
-				bool flag4 = sb.ToString().Substring(sb.Length - 1, 1) == ",";
-				if (flag4)
+				if (sb.ToString().Substring(sb.Length - 1, 1) == ",")
 				{
 					sb.Remove(sb.Length - 1, 1);
 				}
@@ -1922,8 +1768,7 @@ namespace PellaRex.Net.Controller
 		public void ImpressaoDiretaSelecionaImpressora()
 		{
 			string impressoraPadrão = this.UseImpressora(false);
-			bool flag = string.IsNullOrEmpty(impressoraPadrão);
-			if (!flag)
+			if (!string.IsNullOrEmpty(impressoraPadrão))
 			{
 				CrystalReportController._modeloCrystal.Impressora = impressoraPadrão;
 				this.Show(null);
@@ -1948,14 +1793,12 @@ namespace PellaRex.Net.Controller
 					loop++;
 					arquivo = Path.Combine(path, Path.GetRandomFileName().Replace(".", ""));
 					arquivo = string.Format("{0}.{1}", arquivo, extensao);
-					bool flag = !File.Exists(arquivo);
-					if (flag)
+					if (!File.Exists(arquivo))
 					{
 						break;
 					}
 					File.Delete(arquivo);
-					bool flag2 = loop >= 50;
-					if (flag2)
+					if (loop >= 50)
 					{
 						return string.Empty;
 					}
@@ -1985,8 +1828,7 @@ namespace PellaRex.Net.Controller
 			{
 				// Both files live in a LinearPrinterTmp folder under the user's temp path.
 				string path = Path.Combine(Path.GetTempPath(), "LinearPrinterTmp");
-				bool flag = !Directory.Exists(path);
-				if (flag)
+				if (!Directory.Exists(path))
 				{
 					Directory.CreateDirectory(path);
 				}
@@ -1994,16 +1836,14 @@ namespace PellaRex.Net.Controller
 				arqZip = this.CriarArquivo(path, "zip");
 				// The method returns false without exporting when no free name was found, and
 				// false when compression fails.
-				bool flag2 = string.IsNullOrEmpty(arqPDF) || string.IsNullOrEmpty(arqZip);
-				if (flag2)
+				if (string.IsNullOrEmpty(arqPDF) || string.IsNullOrEmpty(arqZip))
 				{
 					result = false;
 				}
 				else
 				{
 					this.ExportarArquivoPdf(modelo, arqPDF);
-					bool flag3 = !PellaRexNet.Me.Library.CompactaArquivo(arqPDF, arqZip);
-					if (flag3)
+					if (!PellaRexNet.Me.Library.CompactaArquivo(arqPDF, arqZip))
 					{
 						result = false;
 					}
@@ -2027,13 +1867,11 @@ namespace PellaRex.Net.Controller
 				// The finally block waits one second before deleting the PDF and zip, whether
 				// saving succeeded or not.
 				Thread.Sleep(1000);
-				bool flag4 = !string.IsNullOrEmpty(arqPDF) && File.Exists(arqPDF);
-				if (flag4)
+				if (!string.IsNullOrEmpty(arqPDF) && File.Exists(arqPDF))
 				{
 					File.Delete(arqPDF);
 				}
-				bool flag5 = !string.IsNullOrEmpty(arqZip) && File.Exists(arqZip);
-				if (flag5)
+				if (!string.IsNullOrEmpty(arqZip) && File.Exists(arqZip))
 				{
 					File.Delete(arqZip);
 				}
