@@ -51,9 +51,8 @@ namespace PellaRex.Net
 
                         // StartVelriVelIni runs once, right after a successful load, with the
                         // current AppPath. AppPath must therefore be set before the first read.
-                        dynamic _tmpLinearSeguranca = _linearSeguranca;
-                        if (_tmpLinearSeguranca != null)
-                            _tmpLinearSeguranca.StartVelriVelIni(AppPath);
+                        if (_linearSeguranca != null)
+                            _linearSeguranca.StartVelriVelIni(AppPath);
                     }
                 }
 

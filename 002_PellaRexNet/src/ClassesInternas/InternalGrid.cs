@@ -404,15 +404,15 @@ namespace PellaRex.Net.ClassesInternas
             int i = RecuperaIndexSelecionado(grid_);
 
             if (i == -1)
-                return (T)resultado;
+                return resultado;
 
             if (grid_.Rows[i].Cells[numeroColuna].Value == null)
-                return (T)resultado;
+                return resultado;
 
             var valor = grid_.Rows[i].Cells[numeroColuna].Value;
             resultado = PellaRexNet.Me.Library.ConvertVariavel<T>(valor);
 
-            return (T)resultado;
+            return resultado;
         }
 
         /// <summary>
@@ -447,10 +447,10 @@ namespace PellaRex.Net.ClassesInternas
                     return;
 
                 int col = grid_.Columns[coluna_].Index;
-                bool valorAtual = !Convert.ToBoolean(grid_.Rows[i].Cells[col].Value);
+                bool novoValor = !Convert.ToBoolean(grid_.Rows[i].Cells[col].Value);
 
                 //aplico o valor na coluna
-                grid_.Rows[i].Cells[coluna_].Value = valorAtual;
+                grid_.Rows[i].Cells[coluna_].Value = novoValor;
             }
             catch (Exception ex)
             {

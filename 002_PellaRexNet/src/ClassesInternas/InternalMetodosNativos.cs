@@ -32,8 +32,8 @@ namespace PellaRex.Net.ClassesInternas
         /// </summary>
         public static Graphics RetornaGraphicsDadoHandle(IntPtr hWnd, out IntPtr hdc)
         {
-            IntPtr result = hdc = GetWindowDC(hWnd);
-            return System.Drawing.Graphics.FromHdc(result);
+            hdc = GetWindowDC(hWnd);
+            return System.Drawing.Graphics.FromHdc(hdc);
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace PellaRex.Net.ClassesInternas
                     using (var command = connection.CreateCommand())
                     {
                         command.CommandType = System.Data.CommandType.Text;
-                        command.CommandText = strsql.ToString();
+                        command.CommandText = strsql;
                         command.CommandTimeout = 99;
                         command.Connection = connection;
                         // now() is evaluated in the server session's time zone, so the result can
@@ -181,14 +181,14 @@ namespace PellaRex.Net.ClassesInternas
                 strSql = "show variables ";
                 try
                 {
-                    using (MySqlDataReader _dr = PellaRexNet.Me.Helper.RecuperaReader(strSql, conn))
+                    using (MySqlDataReader dr = PellaRexNet.Me.Helper.RecuperaReader(strSql, conn))
                     {
-                        while (_dr.Read())
+                        while (dr.Read())
                         {
                             mMySQL novaVariavel = new mMySQL()
                             {
-                                NomeVariavel = _dr.GetString(_dr.GetOrdinal("variable_name")),
-                                ValorVariavel = _dr.GetString(_dr.GetOrdinal("value"))
+                                NomeVariavel = dr.GetString(dr.GetOrdinal("variable_name")),
+                                ValorVariavel = dr.GetString(dr.GetOrdinal("value"))
                             };
                             mMySQL.ListaVariaveisMySQL.Add(novaVariavel);
                         }

@@ -31,8 +31,7 @@ namespace PellaRex.Net.Modelos
             }
             // The second argument reads like "Maquina: PC01|Impressora: HP01".
             var result = lib.Salvar("Cadastro de Impressoras - LinearPrint", "Maquina: " + modelo.HostnameMaquina + "|Impressora: " + modelo.NomeImpressora);
-            var idImpressora = result.LastId;
-            return idImpressora;           
+            return result.LastId;           
 
         }
     }
