@@ -31,7 +31,7 @@ namespace PellaRex.Net
 
         private static IHelperSqLiteController _helperSqlite;
 
-        private static InternalUtil _iUtil;
+        private static InternalUtil _util;
 
         private static IMigrationController _migrationController;
 
@@ -270,11 +270,11 @@ namespace PellaRex.Net
         {
             get
             {
-                if (_iUtil == null)
-                    _iUtil = new InternalUtil();
-                return _iUtil;
+                if (_util == null)
+                    _util = new InternalUtil();
+                return _util;
             }
-            set { _iUtil = value; }
+            set { _util = value; }
         }
 
         /// <summary>

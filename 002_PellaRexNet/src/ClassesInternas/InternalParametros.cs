@@ -41,22 +41,22 @@ namespace PellaRex.Net.ClassesInternas
                 else break;
             }
 
-            long userCount = 0;
+            long versao = 0;
 
             // coalesce turns the NULL sum of an empty table into 0.
             string strSql = "select coalesce(sum(versao),0) as versao from parametro ";
 
             using (var conn = InternalLinearSeguranca.InstanciaConexaoMySqlDataIni())
             {
-                using (var _dr = PellaRexNet.Me.Helper.RecuperaReader(strSql.ToString(), conn))
+                using (var dr = PellaRexNet.Me.Helper.RecuperaReader(strSql, conn))
                 {
-                    if (_dr.HasRows)
-                        if (_dr.Read())
-                            userCount = Convert.ToInt64(PellaRexNet.Me.Helper.RecuperaCampoDataReader(_dr, "versao"));
+                    if (dr.HasRows)
+                        if (dr.Read())
+                            versao = Convert.ToInt64(PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "versao"));
                 }
             }
 
-            return userCount;
+            return versao;
         }
 
         /// <summary>
@@ -110,14 +110,14 @@ namespace PellaRex.Net.ClassesInternas
 
                 using (var conn = InternalLinearSeguranca.InstanciaConexaoMySqlDataIni())
                 {
-                    using (var _dr = PellaRexNet.Me.Helper.RecuperaReader(strSql.ToString(), conn))
+                    using (var dr = PellaRexNet.Me.Helper.RecuperaReader(strSql.ToString(), conn))
                     {
                         // Only the first row is used. With no row, result stays empty.
-                        if (_dr.HasRows)
+                        if (dr.HasRows)
                         {
-                            if (_dr.Read())
+                            if (dr.Read())
                             {
-                                result = PellaRexNet.Me.Helper.RecuperaCampoDataReader(_dr, "pr_valor");
+                                result = PellaRexNet.Me.Helper.RecuperaCampoDataReader(dr, "pr_valor");
                             }
                         }
                         else

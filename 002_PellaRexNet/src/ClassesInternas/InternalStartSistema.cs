@@ -170,14 +170,14 @@ namespace PellaRex.Net.ClassesInternas
                         if (string.IsNullOrEmpty(Repositorio.RepositorioDLL) || !Directory.Exists(Repositorio.RepositorioDLL)) throw new Exception("Caminho do repositório não definido ou inválido no arquivo de configuração (INI) Chave: RepositorioDLL. ");
                         if (string.IsNullOrEmpty(Repositorio.Servidor)) throw new Exception("Provider não definido no arquivo de configuração (INI). Chave: PROVIDER. ");
                         if (string.IsNullOrEmpty(Repositorio.NomeBanco)) throw new Exception("Banco de dados não definido no arquivo de configuração (INI). chave: NOMEBANCO. ");
-                        if (string.IsNullOrEmpty(Repositorio.PortaBanco.ToString())) throw new Exception("Porta do banco de dados não definida no arquivo de configuração (INI). Chave: PORTA. ");
+                        if (string.IsNullOrEmpty(Repositorio.PortaBanco)) throw new Exception("Porta do banco de dados não definida no arquivo de configuração (INI). Chave: PORTA. ");
                         // In cloud mode the database may not be named velrivel, in any letter case.
                         if (Repositorio.LinearCloud && Repositorio.NomeBanco.ToLower().Equals("velrivel")) throw new Exception("Linear Cloud habilitado, não será possível informar o banco de dados com nome VelriVel, verifique o arquivo de configuração (INI). ");
 
                         // The security library must sit in a LinearNet subfolder of
                         // RepositorioDLL.
-                        string strProvider_ = Repositorio.RepositorioDLL.AjustaPath() + Path.Combine("LinearNet", "Linear.Seguranca.Net.dll");
-                        if (!File.Exists(strProvider_)) throw new Exception("No caminho informado para RepositorioDLL não existe o arquivo Linear.Seguranca.Net.dll, verifique o arquivo de configuração (INI). ");
+                        string dllSeguranca = Repositorio.RepositorioDLL.AjustaPath() + Path.Combine("LinearNet", "Linear.Seguranca.Net.dll");
+                        if (!File.Exists(dllSeguranca)) throw new Exception("No caminho informado para RepositorioDLL não existe o arquivo Linear.Seguranca.Net.dll, verifique o arquivo de configuração (INI). ");
 
                         // Runs last because it reads LinearCloud and NomeBanco and needs the
                         // connection settings loaded above. A false result ends the check without

@@ -132,17 +132,17 @@ namespace PellaRex.Net.ClassesInternas
                 // with the date.
                 string quebraLinha = (f.Exists) ? "\r\n" + "Data/Hora: " : "Data/Hora: ";
 
-                using (var Leitor = File.AppendText(arquivo))
+                using (var escritor = File.AppendText(arquivo))
                 {
-                    Leitor.Write("{0}{1}", quebraLinha, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
-                    Leitor.Write("\nLocal/Rotina: {0}", localRotina_);
+                    escritor.Write("{0}{1}", quebraLinha, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
+                    escritor.Write("\nLocal/Rotina: {0}", localRotina_);
                     switch (tipoLog_)
                     {
-                        case Enums.TipoLog.Normal: Leitor.Write("\n{0}", mensagem_); break;
-                        case Enums.TipoLog.Erro: Leitor.Write("\n[ERRO]: {0}", mensagem_); break;
-                        case Enums.TipoLog.Atencao: Leitor.Write("\n[ATENCAO]: {0}", mensagem_); break;
+                        case Enums.TipoLog.Normal: escritor.Write("\n{0}", mensagem_); break;
+                        case Enums.TipoLog.Erro: escritor.Write("\n[ERRO]: {0}", mensagem_); break;
+                        case Enums.TipoLog.Atencao: escritor.Write("\n[ATENCAO]: {0}", mensagem_); break;
                     }
-                    Leitor.Write("\n*------------------------------------------------------------------------------*");
+                    escritor.Write("\n*------------------------------------------------------------------------------*");
                 }
             }
             catch {}
@@ -191,10 +191,10 @@ namespace PellaRex.Net.ClassesInternas
                 var hostSql = nomeHost?.Replace("\\", "\\\\").Replace("'", "''");
                 var impressoraSql = nomeImpressora.Replace("\\", "\\\\").Replace("'", "''");
                 var filtro = string.Format("nomemaquina = '{0}' and impressora = '{1}' and statusimpressao = {2}", hostSql, impressoraSql, (int)Enums.enumStatusImpressaoRelatorio.pendente);
-                var dadosFila = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("filarelatorios", filtro);
+                var quantidadePendente = PellaRexNet.Me.Helper.RecuperaQuantidadeRegistroTabela("filarelatorios", filtro);
                 // With 100 or more pending jobs the user may cancel to pick another printer;
                 // answering no sends anyway.
-                if (dadosFila >= 100) if (Library.MsgBox($"Existem {dadosFila} relatórios que não foram impressos na impressora selecionada.\nDeseja escolher outra impressora?")) return;
+                if (quantidadePendente >= 100) if (Library.MsgBox($"Existem {quantidadePendente} relatórios que não foram impressos na impressora selecionada.\nDeseja escolher outra impressora?")) return;
 
                 // Only an active printer registered for this host and name has an id. Without one,
                 // the print form is not opened.
