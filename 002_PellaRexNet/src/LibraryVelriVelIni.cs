@@ -30,7 +30,7 @@ namespace PellaRex.Net
             set { _plugin = value; }
         }
 
-        #region Engnie
+        #region Engine
 
         /// <summary>
         /// Read-only here, as are CaminhoRel, BancoRepositorio, CaminhoMonitor, CaminhoPainelWs,

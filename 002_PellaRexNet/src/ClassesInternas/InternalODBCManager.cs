@@ -101,14 +101,14 @@ namespace PellaRex.Net.ClassesInternas
                 /* Máquina que utiliza Windows 7 ou superior, temos usar o Registro para HKCU */
                 if (ExisteDSN(ODBC_INI_REG_PATH + nomeDSN_))
                     Registry.CurrentUser.DeleteSubKeyTree(ODBC_INI_REG_PATH + nomeDSN_);
-                if (ExisteDSN("SOFTWARE\\ODBC\\ODBC.INI\\ODBC Data Sources", nomeDSN_))
+                if (ExisteDSN($@"{ODBC_INI_REG_PATH}ODBC Data Sources", nomeDSN_))
                 {
                     RegistryKey regKeyODBCSource = Registry.CurrentUser.CreateSubKey($@"{ODBC_INI_REG_PATH}ODBC Data Sources");
                     // false: no exception is raised if the value is already gone.
                     regKeyODBCSource.DeleteValue(nomeDSN_, false);
                 }
 
-                if (!ExisteDSN(ODBC_INI_REG_PATH + nomeDSN_) && !ExisteDSN("SOFTWARE\\ODBC\\ODBC.INI\\ODBC Data Sources", nomeDSN_))
+                if (!ExisteDSN(ODBC_INI_REG_PATH + nomeDSN_) && !ExisteDSN($@"{ODBC_INI_REG_PATH}ODBC Data Sources", nomeDSN_))
                     return true;
                 else
                     return false;

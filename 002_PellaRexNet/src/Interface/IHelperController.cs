@@ -73,7 +73,7 @@ namespace PellaRex.Net.Interface
         /// <summary>
         /// app_ defaults to -9999.
         /// </summary>
-        void CriarUsuariosPadrao(int app_ = -9999);
+        void CriarUsuariosPadrao(int app_ = (int)Enums.Aplicacao.Null);
 
 
         bool XCustomizar(int codigo_, int empresa_);
