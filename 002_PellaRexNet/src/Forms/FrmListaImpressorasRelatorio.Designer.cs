@@ -386,7 +386,7 @@ namespace PellaRex.Net.Forms
             this.Name = "FrmListaImpressorasRelatorio";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Seleção de impressora";
-            this.Load += new System.EventHandler(this.FrmListarImpressorasRelatorio_Load);
+            this.Load += new System.EventHandler(this.FrmListaImpressorasRelatorio_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrmListaImpressorasRelatorio_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox3)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DBGrid1)).EndInit();

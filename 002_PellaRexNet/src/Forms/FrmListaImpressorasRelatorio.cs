@@ -284,7 +284,7 @@ namespace PellaRex.Net.Forms
         /// <summary>  
         /// Listar impressoras definir no carregamento do formulário.  
         /// </summary>  
-        private void FrmListarImpressorasRelatorio_Load(object sender, EventArgs e)
+        private void FrmListaImpressorasRelatorio_Load(object sender, EventArgs e)
         {
             _funcoesController.Fontes(this, null);
 

@@ -152,8 +152,7 @@ namespace PellaRex.Net.Forms
             try
             {
                 var parsedJson = Newtonsoft.Json.Linq.JToken.Parse(json);
-                var knetformatted = parsedJson.ToString(Newtonsoft.Json.Formatting.Indented);
-                return (knetformatted);
+                return parsedJson.ToString(Newtonsoft.Json.Formatting.Indented);
             }
             catch (Exception)
             {

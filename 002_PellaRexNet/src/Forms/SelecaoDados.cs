@@ -202,7 +202,7 @@ namespace PellaRex.Net.Forms
                         if (string.Equals(item.CampoCodigo, _modelo.ItensSelecionados, StringComparison.OrdinalIgnoreCase))
                         {
                             DBGridSelecaoDados.ClearSelection();
-                            row.Cells[1].Selected = true;
+                            row.Cells[(int)Col.Codigo].Selected = true;
                             row.Selected = true; // Mono selects only the cell
                         }
                     }

@@ -301,7 +301,7 @@ namespace PellaRex.Net.Forms
                 _funcoesController.AguardeIniciar(this, Enums.TipoMensagemAguarde.preparandoExecutando);
                 // Setting the status back to 0 marks the ticked jobs as not printed, which puts
                 // them back in the queue.
-                _helperController.ExecutaInstrucaoSQL($"update filarelatorios set statusimpressao = {0} where id in({registros})");
+                _helperController.ExecutaInstrucaoSQL($"update filarelatorios set statusimpressao = {(int)Enums.enumStatusImpressaoRelatorio.pendente} where id in({registros})");
                 CarregaGrid();
             }
             catch (Exception ex)

@@ -22,12 +22,12 @@ namespace PellaRex.Net.Forms
         {
             InitializeComponent();
             _modeloCrystal = modelo;
-            _funcoesController = (IFuncoesController)TaldaRo.Setup.RecuperaServico<IFuncoesController>();
-            _crystalReportController = (ICrystalReportController)TaldaRo.Setup.RecuperaServico<ICrystalReportController>();
-            _dalController = (IDalController)TaldaRo.Setup.RecuperaServico<IDalController>();
-            _helperController = (IHelperController)TaldaRo.Setup.RecuperaServico<IHelperController>();
+            _funcoesController = TaldaRo.Setup.RecuperaServico<IFuncoesController>();
+            _crystalReportController = TaldaRo.Setup.RecuperaServico<ICrystalReportController>();
+            _dalController = TaldaRo.Setup.RecuperaServico<IDalController>();
+            _helperController = TaldaRo.Setup.RecuperaServico<IHelperController>();
             crystalReportViewer1.ReportSource = _modeloCrystal.ReportSource;
-            _funcoesController.Fontes((Form)this);
+            _funcoesController.Fontes(this);
             this.MinimizeBox = true;
             this.MaximizeBox = true;
             crystalReportViewer1.ToolPanelView = CrystalDecisions.Windows.Forms.ToolPanelViewType.None;
