@@ -71,7 +71,7 @@ namespace PellaRex.Net.UserControls
                         dataAux[i] = dataAux[i].PadLeft(2, '0');
                     else
                     {
-                        int maiorQue2000 = Convert.ToInt32(dataAux[i]);
+                        int ano = Convert.ToInt32(dataAux[i]);
 
                         // The year is completed by digit count: "7" becomes 2007 and "023" becomes
                         // 2023. Two digits become 20xx when less than ten above the current year's
@@ -83,7 +83,7 @@ namespace PellaRex.Net.UserControls
                                 dataAux[i] = "200" + dataAux[i];
                                 break;
                             case 2:
-                                if ((maiorQue2000 - Convert.ToInt32(_dataNow.Year.ToString().Substring(2, 2))) < 10)
+                                if ((ano - Convert.ToInt32(_dataNow.Year.ToString().Substring(2, 2))) < 10)
                                     dataAux[i] = "20" + dataAux[i];
                                 else
                                     dataAux[i] = "19" + dataAux[i];

@@ -78,7 +78,7 @@ namespace PellaRex.Net.UserControls
         public Int64 RecuperaCampoId()
         {
             if (string.IsNullOrWhiteSpace(txtCodigo.Text))
-                return Convert.ToInt64(0);
+                return 0;
             // Returns 0 when empty; padded text such as "000042" parses back to 42.
             return Convert.ToInt64(txtCodigo.Text);
         }

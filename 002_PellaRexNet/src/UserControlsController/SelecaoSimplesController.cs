@@ -63,28 +63,26 @@ namespace PellaRex.Net.UserControlsController
             {
                 // Waits synchronously for the query and uses only the first row.
                 var result = RecuperaListaAsync().Result;
-                var x = result.FirstOrDefault();
-                if (x == null)
+                var item = result.FirstOrDefault();
+                if (item == null)
                     return null;
 
                 // Pads to FormataCampoCodigo digits, e.g. "42" to "000042"; longer codes stay
                 // unchanged.
-                x.CampoCodigo = x.CampoCodigo.ToString().PadLeft(_modelo.FormataCampoCodigo, '0');
-                x.CampoDescricao = x.CampoDescricao;
-                return x;
+                item.CampoCodigo = item.CampoCodigo.PadLeft(_modelo.FormataCampoCodigo, '0');
+                return item;
             }
 
             // Codes are compared as numbers, so "000042" and "42" match; a non-numeric code
             // throws.
             var listaResult = _modelo.ListaDados.Where(p => Convert.ToInt64(p.CampoCodigo) == Convert.ToInt64(_modelo.ItensSelecionados));
-            var xLista = listaResult.FirstOrDefault(); 
-            if (xLista == null)
+            var itemLista = listaResult.FirstOrDefault(); 
+            if (itemLista == null)
                 return null;
 
             // Padding writes into the stored list item, so later lookups return the padded code.
-            xLista.CampoCodigo = xLista.CampoCodigo.ToString().PadLeft(_modelo.FormataCampoCodigo, '0');
-            xLista.CampoDescricao = xLista.CampoDescricao;
-            return xLista;
+            itemLista.CampoCodigo = itemLista.CampoCodigo.PadLeft(_modelo.FormataCampoCodigo, '0');
+            return itemLista;
         }
         #endregion
     }
