@@ -26,7 +26,7 @@ namespace ADODB
         /// taken as a DSN name. UserID and Password, when given, override UID and PWD.
         /// Options (such as asynchronous connect) are not used.
         /// </summary>
-        public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
+        public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = (int)ConnectOptionEnum.adConnectUnspecified)
         {
             if (_odbc != null)
                 throw new InvalidOperationException("The connection is already open.");
