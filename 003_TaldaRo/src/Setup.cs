@@ -10,7 +10,7 @@ namespace TaldaRo
 
         private static Container _container { get; set; }
 
-        private static List<MGlobal> _listaInstancias;
+        private static List<MInstancia> _listaInstancias;
 
         public static bool ContainerInstanciado { get { return _container != null; } }
 
@@ -34,7 +34,7 @@ namespace TaldaRo
                 // Clear sets the list to null, so it is rebuilt together with the container.
                 if (_listaInstancias == null)
                 {
-                    _listaInstancias = new List<MGlobal>();
+                    _listaInstancias = new List<MInstancia>();
                 }
             }
 
@@ -74,7 +74,7 @@ namespace TaldaRo
 
                 // The pair is listed before Register; if Register throws, it stays listed and
                 // later calls for it return early.
-                _listaInstancias.Add(new MGlobal()
+                _listaInstancias.Add(new MInstancia()
                 {
                     NomeController = typeof(TController).Name, 
                     NomeInterface = typeof(TInterface).Name
@@ -123,7 +123,7 @@ namespace TaldaRo
                     return;
                 }
 
-                _listaInstancias.Add(new MGlobal()
+                _listaInstancias.Add(new MInstancia()
                 {
                     NomeController = TController.Name,
                     NomeInterface = TInterface.Name
