@@ -112,7 +112,7 @@ namespace Linear.Controles.Net.Core
         var linha = 0;
         // The first matching row wins, and a null id cell counts as 0. With no visible column the
         // selection ends cleared and empty.
-        foreach (DataGridViewRow product in grid.Rows)
+        foreach (DataGridViewRow row in grid.Rows)
         {
           if (Convert.ToInt64(grid.Rows[linha].Cells[colunaId_].Value) != id_)
           {

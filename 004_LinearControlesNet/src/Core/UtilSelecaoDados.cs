@@ -65,9 +65,9 @@ namespace Linear.Controles.Net.Core
     /// <summary>
     /// At least one Add is needed since the last Clear, or the item loop throws.
     /// </summary>
-    public void ShowFormPesquisa(DataGridView nomeGridRetorno, int numeroColunaId, bool isInteger = true)
+    public void ShowFormPesquisa(DataGridView gridRetorno, int numeroColunaId, bool isInteger = true)
     {
-      var grid = _funcoesController.Grid(nomeGridRetorno);
+      var grid = _funcoesController.Grid(gridRetorno);
 
       var modelo = new MSelecaoDados();
 

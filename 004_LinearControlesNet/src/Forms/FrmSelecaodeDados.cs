@@ -20,7 +20,7 @@ namespace Linear.Controles.Net.Forms
         private readonly IGridController _grid1;
         private readonly IFuncoesController _funcoesController;
         private IList<MSelecaoDados> _listaDados;
-        private readonly LinearSelecaoController _selecaoSimplesController;
+        private readonly LinearSelecaoController _selecaoController;
 
         /// <summary>
         /// If any of Tabela, CampoCodigo or CampoDescricao is blank, the rows come from the
@@ -59,7 +59,7 @@ namespace Linear.Controles.Net.Forms
             // confirm from an exit.
             _modelo.Checado = false;
 
-            _selecaoSimplesController = new LinearSelecaoController(modelo);
+            _selecaoController = new LinearSelecaoController(modelo);
 
             Util.Me.Fontes(this);
 
@@ -136,7 +136,7 @@ namespace Linear.Controles.Net.Forms
                 if (AdicionarItensManualmente)
                     this._listaDados = _modelo.ListaDados;
                 else
-                    this._listaDados = await _selecaoSimplesController.RecuperaListaAsync();
+                    this._listaDados = await _selecaoController.RecuperaListaAsync();
 
                 if (string.IsNullOrWhiteSpace(_modelo.CampoEmpresa))
                 {

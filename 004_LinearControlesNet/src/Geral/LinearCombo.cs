@@ -127,35 +127,35 @@ namespace Linear.Controles.Net.Geral
 			// Value is always the code as text; Text follows ExibeInformacaoCombo. For code 12 and
 			// "Caixa": code only gives "12", CodigoeDescricao gives "12-Caixa", DescricaoeCodigo
 			// gives "Caixa-12". Any other value leaves Text unset.
-			var items = new ComboboxItem() { Value = codigo.ToString() };
+			var item = new ComboboxItem() { Value = codigo.ToString() };
 			switch (ExibeInformacaoCombo)
 			{
 				case EnuExibeCombo.TEnuExibeCodigo:
 					{
-						items.Text = codigo.ToString();
+						item.Text = codigo.ToString();
 						break;
 					}
 				case EnuExibeCombo.TEnuExibeDescricao:
 					{
-						items.Text = descricao;
+						item.Text = descricao;
 						break;
 					}
 				case EnuExibeCombo.TEnuExibeCodigoeDescricao:
 					{
-						items.Text = $@"{codigo.ToString()}-{descricao}";
+						item.Text = $@"{codigo.ToString()}-{descricao}";
 						break;
 					}
 				case EnuExibeCombo.TEnuExibeDescricaoeCodigo:
 					{
-						items.Text = $@"{descricao}-{codigo.ToString()}";
+						item.Text = $@"{descricao}-{codigo.ToString()}";
 						break;
 					}
 			}
-			this.cboCombo.Items.Add(items);
+			this.cboCombo.Items.Add(item);
 			var modelo = new MSelecaoDados()
 			{
-				CampoCodigo = items.Value.ToString(),
-				CampoDescricao = items.Text
+				CampoCodigo = item.Value.ToString(),
+				CampoDescricao = item.Text
 			};
 			this._listaDados.Add(modelo);
 		}

@@ -105,11 +105,11 @@ namespace Linear.Controles.Net.Geral
 					else
 					{
 						var numero = Convert.ToInt32(dadosdata[i]);
-						var diginos = dadosdata[i].Count();
+						var digitos = dadosdata[i].Count();
 						// Year completion: 1 digit "7" gives "2007", 3 digits "024" gives "2024".
 						// With 2 digits, a year 10 or more past the current two-digit year goes to
 						// 19xx, otherwise 20xx. Four digits are kept.
-						switch (diginos)
+						switch (digitos)
 						{
 							case 1:
 								dadosdata[i] = "200" + dadosdata[i];
@@ -192,9 +192,9 @@ namespace Linear.Controles.Net.Geral
 			modelo.DataMaxima = this.DataMaxima;
 			using (var tela = new FrmCalendario(modelo))
 			{
-				var maispontoNaTela = this.PointToScreen(Point.Empty);
-				maispontoNaTela.X += this.mskControle.Width;
-				tela.Location = maispontoNaTela;
+				var pontoNaTela = this.PointToScreen(Point.Empty);
+				pontoNaTela.X += this.mskControle.Width;
+				tela.Location = pontoNaTela;
 				tela.StartPosition = FormStartPosition.Manual;
 				tela.ShowDialog();
 				// Year 1 means the calendar was closed with Escape; the text is then left

@@ -174,11 +174,11 @@ namespace Linear.Controles.Net.SelecaoDados
     /// </summary>
     public void Add(long codigo, string descricao, int empresa = -1)
     {
-      var novo = Modelo;
+      var modelo = Modelo;
 
-      if (novo.ListaDados == null)
+      if (modelo.ListaDados == null)
       {
-        novo.ListaDados = new List<MSelecaoDados>();
+        modelo.ListaDados = new List<MSelecaoDados>();
       }
 
       var item = new MSelecaoDados()

@@ -157,11 +157,11 @@ namespace Linear.Controles.Net.SelecaoDados
       // The filter is built from the parsed number, so only digits reach the criterion. Example:
       // CampoCodigo "id" with text "0042" gives "id = 42", then " and " plus CriterioQuery, in
       // parentheses, if one is set.
-      StringBuilder sbCreteiro = new StringBuilder(string.Format("{0} = {1}", this.CampoCodigo, codigoNumerico));
+      StringBuilder sbCriterio = new StringBuilder(string.Format("{0} = {1}", this.CampoCodigo, codigoNumerico));
 
       if (!string.IsNullOrEmpty(CriterioQuery))
       {
-        sbCreteiro.Append(" and (" + CriterioQuery + ")");
+        sbCriterio.Append(" and (" + CriterioQuery + ")");
       }
 
 
@@ -170,7 +170,7 @@ namespace Linear.Controles.Net.SelecaoDados
         ValidaCampos();
 
         MSelecaoDados modelo = Modelo;
-        modelo.CriterioQuery = sbCreteiro.ToString();
+        modelo.CriterioQuery = sbCriterio.ToString();
 
         modelo = new LinearSelecaoController(modelo).RecuperaObjeto();
 
@@ -269,11 +269,11 @@ namespace Linear.Controles.Net.SelecaoDados
     /// </summary>
     public void Add(long codigo, string descricao)
     {
-      var novo = Modelo;
+      var modelo = Modelo;
 
-      if (novo.ListaDados == null)
+      if (modelo.ListaDados == null)
       {
-        novo.ListaDados = new List<MSelecaoDados>();
+        modelo.ListaDados = new List<MSelecaoDados>();
       }
 
       var item = new MSelecaoDados()
