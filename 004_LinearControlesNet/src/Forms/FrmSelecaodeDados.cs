@@ -455,12 +455,12 @@ namespace Linear.Controles.Net.Forms
             if (!_modelo.MultiSelecao)
                 return;
 
-            if (e.ColumnIndex != 0)
+            if (e.ColumnIndex != (int)Col.Sel)
                 return;
 
             // Sel is read after this call, so the list receives the cell state as left by that
             // call.
-            _grid1.ChecarColunaGrid(0);
+            _grid1.ChecarColunaGrid((int)Col.Sel);
 
             var id = _grid1.RecuperaInformacaoGrid<string>((int)Col.ID);
             var empresa = _grid1.RecuperaInformacaoGrid<string>((int)Col.Empresa);
