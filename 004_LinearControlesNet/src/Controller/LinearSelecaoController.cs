@@ -91,9 +91,7 @@ namespace Linear.Controles.Net.Controller
 
         // Zero-pads to FormataCampoCodigo digits, e.g. width 6 turns "42" into "000042". From
         // ListaDados this changes the list's own element.
-        model.CampoCodigo = model.CampoCodigo.ToString().PadLeft(_modelo.FormataCampoCodigo, '0');
-        model.CampoDescricao = model.CampoDescricao;
-        model.CampoEmpresa = model.CampoEmpresa;
+        model.CampoCodigo = model.CampoCodigo.PadLeft(_modelo.FormataCampoCodigo, '0');
       }
       catch
       {

@@ -82,8 +82,7 @@ namespace Linear.Controles.Net.Core
 
         if (isInteger)
         {
-          var convertItemSelecionadoParaInteiro = long.Parse(modelo.ItensSelecionados);
-          modelo.ItensSelecionados = convertItemSelecionadoParaInteiro.ToString();
+          modelo.ItensSelecionados = long.Parse(modelo.ItensSelecionados).ToString();
         }
       }
 

@@ -106,7 +106,7 @@ namespace Linear.Controles.Net.Geral
 			{
 				// Dots are turned into commas before parsing, so "1.5" is read as 1,5 under a
 				// comma-decimal culture.
-				valor = Convert.ToDecimal(txtBase.Text.ToString().Replace('.', ','));
+				valor = Convert.ToDecimal(txtBase.Text.Replace('.', ','));
 			}
 			catch
 			{

@@ -236,7 +236,7 @@ namespace Linear.Controles.Net.SelecaoDados
 
     private void LinearComboMultiSelecao_Load(object sender, EventArgs e)
     {
-      var s = RegistrosSelecionados;
+      _ = RegistrosSelecionados;
     }
   }
 }
