@@ -65,9 +65,9 @@ namespace Linear.Controles.Net.Core
     /// <summary>
     /// At least one Add is needed since the last Clear, or the item loop throws.
     /// </summary>
-    public void ShowFormPesquisa(DataGridView nomeGridRetorno, int numeroColunaId, bool isInteger = true)
+    public void ShowFormPesquisa(DataGridView gridRetorno, int numeroColunaId, bool isInteger = true)
     {
-      var grid = _funcoesController.Grid(nomeGridRetorno);
+      var grid = _funcoesController.Grid(gridRetorno);
 
       var modelo = new MSelecaoDados();
 
@@ -82,8 +82,7 @@ namespace Linear.Controles.Net.Core
 
         if (isInteger)
         {
-          var convertItemSelecionadoParaInteiro = long.Parse(modelo.ItensSelecionados);
-          modelo.ItensSelecionados = convertItemSelecionadoParaInteiro.ToString();
+          modelo.ItensSelecionados = long.Parse(modelo.ItensSelecionados).ToString();
         }
       }
 
