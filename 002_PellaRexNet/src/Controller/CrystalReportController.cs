@@ -921,9 +921,8 @@ namespace PellaRex.Net.Controller
 				PellaRex.Net.Enums.TipoDadoTemp dado = PellaRex.Net.Enums.TipoDadoTemp.varchar_;
 				try
 				{
-					foreach (object obj in report.Database.Tables)
+					foreach (Table table in report.Database.Tables)
 					{
-						Table table = (Table)obj;
 						nomeTabela = table.Name;
 						// A table name ending in "_1" is skipped if its base table exists;
 						// otherwise the base name is used. For example, "tmp_vendas_1" becomes
@@ -1008,9 +1007,8 @@ namespace PellaRex.Net.Controller
 					// loaded.
 					if (this.ListaDataTable.Count == 0)
 					{
-						foreach (object obj in report.Database.Tables)
+						foreach (Table table in report.Database.Tables)
 						{
-							Table table = (Table)obj;
 							nomeTabela = table.Name;
 							table.LogOnInfo.ConnectionInfo.AllowCustomConnection = true;
 							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria = (from p in this.ListaTabelasTemporarias
@@ -1027,15 +1025,14 @@ namespace PellaRex.Net.Controller
 					}
 					else
 					{
-						foreach (object obj2 in report.Database.Tables)
+						foreach (Table table in report.Database.Tables)
 						{
-							Table table2 = (Table)obj2;
-							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria2 = (from p in this.ListaDataTable
-							where string.Equals(p.NomeTabelaOriginal, table2.Name, StringComparison.InvariantCultureIgnoreCase)
+							PellaRex.Net.Modelos.mCrystal aliasTabelaTemporaria = (from p in this.ListaDataTable
+							where string.Equals(p.NomeTabelaOriginal, table.Name, StringComparison.InvariantCultureIgnoreCase)
 							select p).FirstOrDefault<PellaRex.Net.Modelos.mCrystal>();
-							if (aliasTabelaTemporaria2 != null)
+							if (aliasTabelaTemporaria != null)
 							{
-								table2.SetDataSource(aliasTabelaTemporaria2.ObjetoDataTable);
+								table.SetDataSource(aliasTabelaTemporaria.ObjetoDataTable);
 							}
 						}
 					}
@@ -1228,9 +1225,8 @@ namespace PellaRex.Net.Controller
 				string nome = this.RecuperaNomeFormula(item.FormulaName);
 				// Only the first formula field with a matching name is set. A name absent from the
 				// report is ignored without error.
-				foreach (object obj in report.DataDefinition.FormulaFields)
+				foreach (FormulaFieldDefinition formulaField in report.DataDefinition.FormulaFields)
 				{
-					FormulaFieldDefinition formulaField = (FormulaFieldDefinition)obj;
 					if (string.Equals(nome, formulaField.Name, StringComparison.OrdinalIgnoreCase))
 					{
 						nomeFormula = nome;
